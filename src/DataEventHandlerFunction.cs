@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler that receives a CEvent carrying the event data.
+/// </summary>
+public delegate void DataEventHandlerFunction( CEvent e );

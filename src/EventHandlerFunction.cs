@@ -1,0 +1,4 @@
+/// <summary>
+/// Parameterless counterpart of DataEventHandlerFunction, for events that carry no data.
+/// </summary>
+public delegate void EventHandlerFunction();
