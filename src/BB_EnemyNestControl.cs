@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Enemy nest that rotates in Normal, Quick or Penduram mode using the settings read from
+/// Enemy nest that rotates in Standard, Quick or Penduram mode using the settings read from
 /// BB_EnemyStatusData.
 /// </summary>
 public class BB_EnemyNestControl : BB_INestControl
@@ -11,7 +11,7 @@ public class BB_EnemyNestControl : BB_INestControl
     private string __hoge1;
 
     [SerializeField]
-    private EnemyRollTypeEnum rollType = EnemyRollTypeEnum.Normal;
+    private EnemyRollTypeEnum rollType = EnemyRollTypeEnum.Standard;
     [SerializeField]
     private float rollQuickTime = 1f;
     [SerializeField]
@@ -37,7 +37,7 @@ public class BB_EnemyNestControl : BB_INestControl
     {
         if (battleManager.battleStart)
         {
-            if (rollType == EnemyRollTypeEnum.Normal)
+            if (rollType == EnemyRollTypeEnum.Standard)
             {
                 base.roll(rollSpeed);
             }

@@ -125,7 +125,7 @@ public class CoinShopManager : ISceneManager
 		//購入処理
 		CoinPurchaseResultEnum result = Singleton<CoinPurchaseManager>.Instance.purchaseCoinPack(pack);
 
-		if(result == CoinPurchaseResultEnum.Ok)
+		if(result == CoinPurchaseResultEnum.Purchase_OK)
 		{
 			//通常
 			Debug.Log("Purchase OK");

@@ -766,7 +766,7 @@ public class GameController : Singleton<GameController> {
 
 		// Title抜けたので
 		if(tutorialStep == TutorialStepEnum.FirstHelp ||
-			tutorialStep == TutorialStepEnum.None){
+			tutorialStep == TutorialStepEnum.TutorialBegin){
 			startFistPlayTutorial();
 		} else {
 			// ログインボーナスチェック

@@ -53,7 +53,7 @@ public class ItemPurchaseManager : Singleton<ItemPurchaseManager> {
 
     public ItemPackData getPackData( PurchaseItemPackEnum pack )
     {
-        // This returns null for notBuy and for any pack that had no row in the table. Start must
+        // This returns null for None and for any pack that had no row in the table. Start must
         // have built itemPackDataHash before any call.
         if( !itemPackDataHash.ContainsKey( pack ) )
         {
@@ -210,11 +210,11 @@ public class ItemPurchaseManager : Singleton<ItemPurchaseManager> {
         itemPackDataHash.Clear();
 
 
-        // notBuy never gets an entry, so getPackData(notBuy) always returns null.
+        // None never gets an entry, so getPackData(None) always returns null.
         foreach( PurchaseItemPackEnum pack in System.Enum.GetValues( typeof( PurchaseItemPackEnum ) ) )
         {
 
-            if( pack == PurchaseItemPackEnum.notBuy )
+            if( pack == PurchaseItemPackEnum.None )
             {
                 continue;
             }

@@ -192,7 +192,7 @@ public class ItemShopManager : ISceneManager
 		{
 			coinLackError.show();
 		}
-		else if(result != ItemPurchaseResultEnum.Ok)
+		else if(result != ItemPurchaseResultEnum.Purchase_OK)
 		{
 			purchaseFailedError.show();
 		}

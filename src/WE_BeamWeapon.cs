@@ -24,7 +24,7 @@ public class WE_BeamWeapon: WE_IWeapon {
             beamEffect = eob;
         }
 
-        if( shotSE != SE_TAG.None ){
+        if( shotSE != SE_TAG.NONE ){
             Singleton<AudioManager>.Instance.playSE( this.shotSE );
         }
         playShotMotion();

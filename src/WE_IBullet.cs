@@ -181,7 +181,7 @@ public class WE_IBullet : MonoBehaviour
         {
             //なにもしない
         }
-        else if (hitBullet.bulletType == BulletTypeEnum.CollisionBreak)
+        else if (hitBullet.bulletType == BulletTypeEnum.Breakable)
         {
             //消えてフィールドを散弾銃のように打ち消す
             hitBullet.broken();
@@ -197,7 +197,7 @@ public class WE_IBullet : MonoBehaviour
         //攻撃を食らった判定
         if (sendDamage)
         {
-            if (bulletType == BulletTypeEnum.CollisionBreak)
+            if (bulletType == BulletTypeEnum.Breakable)
             {
                 //消滅シロップなど
                 broken();
@@ -225,7 +225,7 @@ public class WE_IBullet : MonoBehaviour
             hitWeapon.damaged(atk, weaponType);
 
             //消滅シロップなど
-            if (bulletType == BulletTypeEnum.CollisionBreak || bulletType == BulletTypeEnum.HPDamage)
+            if (bulletType == BulletTypeEnum.Breakable || bulletType == BulletTypeEnum.HPDamage)
             {
                 broken();
             }
@@ -245,7 +245,7 @@ public class WE_IBullet : MonoBehaviour
             hitNest.damaged(atk);
 
             //消滅シロップ、単発など
-            if (bulletType == BulletTypeEnum.CollisionBreak
+            if (bulletType == BulletTypeEnum.Breakable
                 || bulletType == BulletTypeEnum.HPDamage)
             {
                 broken();

@@ -285,7 +285,7 @@ public class WE_IWeapon : MonoBehaviour {
 
 		createEffect(effectOn, pos, transform.rotation);
 
-		if (seOn && shotSE != SE_TAG.none) {
+		if (seOn && shotSE != SE_TAG.NONE) {
 			
 			Singleton<AudioManager>.Instance.playSE(shotSE);
 		}

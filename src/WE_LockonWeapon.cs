@@ -46,7 +46,7 @@ public class WE_LockonWeapon : WE_IWeapon {
 
 		createEffect(effectOn, pos, transform.rotation);
 
-		if (seOn && shotSE != SE_TAG.none) {
+		if (seOn && shotSE != SE_TAG.NONE) {
 			
 			Singleton<AudioManager>.Instance.playSE(shotSE);
 		}

@@ -53,7 +53,7 @@ public class WE_ThunderBullet : WE_IBullet
 
     protected override void hitToBullet(WE_IBullet hitBullet)
     {
-        // Two thunder bullets cancel each other; Normal bullets break without harming this one;
+        // Two thunder bullets cancel each other; Breakable bullets break without harming this one;
         // HPDamage bullets are given maximum damage so they break through their own HP handling.
         if (hitBullet.weaponType == WeaponTypeEnum.Thunder_A ||
             hitBullet.weaponType == WeaponTypeEnum.Thunder_B ||
@@ -68,7 +68,7 @@ public class WE_ThunderBullet : WE_IBullet
                 ChallengeManager.Instance.countUp(ChallengeIDEnum.Thunder);
             }
         }
-        else if (hitBullet.bulletType == BulletTypeEnum.Normal)
+        else if (hitBullet.bulletType == BulletTypeEnum.Breakable)
         {
             hitBullet.broken(true);
 

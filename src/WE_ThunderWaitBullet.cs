@@ -114,7 +114,7 @@ public class WE_ThunderWaitBullet : WE_IBullet
                 ChallengeManager.Instance.countUp(ChallengeIDEnum.Thunder);
             }
         }
-        else if (hitBullet.bulletType == BulletTypeEnum.Normal)
+        else if (hitBullet.bulletType == BulletTypeEnum.Breakable)
         {
             hitBullet.broken(true);
             //////////------------challenge

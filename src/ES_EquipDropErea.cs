@@ -1,0 +1,74 @@
+using UnityEngine;
+
+/// <summary>
+/// Class name : ES_EquipDropErea
+/// Summary    : Equip Status Scene : 巣の装備スロット
+/// Slot no of the nest. The icon always follows the saved equipment, redrawn on every initialize
+/// and equip change, so a weapon moved out of another slot is drawn right too.
+/// </summary>
+public class ES_EquipDropErea : MonoBehaviour {
+
+	public int no = 0;
+
+	[SerializeField, Label("アイコン表示")]
+	private UIWidget iconRoot;
+
+	private EquipStatusManager equipStatusManager;
+	private GameObject iconObj;
+
+	private void Awake()
+	{
+		equipStatusManager = GameObject.FindGameObjectWithTag( "SceneManager" ).GetComponent<EquipStatusManager>();
+		equipStatusManager.initializeEvent.registEvent( dispEquipIcon );
+		equipStatusManager.changeEquipItemEvent.registEvent( onChangeEquipItem );
+	}
+
+	/// <summary>
+	/// 装備を外す
+	/// </summary>
+	public void removeItem()
+	{
+		equipStatusManager.changeEquipItem( WeaponTypeEnum.None, no );
+	}
+
+	/// <summary>
+	/// ドロップされた武器を装備する
+	/// </summary>
+	public void droppedItem( GameObject obj )
+	{
+		ES_EquipDragItem item = obj.GetComponent<ES_EquipDragItem>();
+		if( item == null ) return;
+		equipStatusManager.changeEquipItem( item.type, no );
+	}
+
+	private void OnClick()
+	{
+		equipStatusManager.equipEreaTap( this );
+	}
+
+	private void OnDrop( GameObject obj )
+	{
+		if( !equipStatusManager.isEnableEquipItemTap() ) return;
+		droppedItem( obj );
+	}
+
+	private void onChangeEquipItem( WeaponTypeEnum type, int no )
+	{
+		dispEquipIcon();
+	}
+
+	private void dispEquipIcon()
+	{
+		if( iconObj != null ) {
+			Destroy( iconObj );
+			iconObj = null;
+		}
+
+		WeaponTypeEnum type = Singleton<PlayerDataManager>.Instance.getNestStatus().equipWeapons[no];
+		if( type == WeaponTypeEnum.None ) return;
+
+		UISprite atlasObj = Singleton<WeaponDataManager>.Instance.getAtlasPrefab( type );
+		iconObj = NGUITools.AddChild( iconRoot.gameObject, atlasObj.gameObject );
+		NGUITools.AdjustDepth( iconObj, iconRoot.depth + 1 );
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Mail component that ReviewReminder requires beside it; nothing calls into it.
+/// </summary>
+public class SendMail : MonoBehaviour {
+}

@@ -1,0 +1,10 @@
+// Stands in for the NIFTY Cloud mBaaS (NCMB) SDK's NCMBException and NCMBCallback.
+using System;
+
+namespace NCMB {
+	public class NCMBException : Exception {
+		public NCMBException(string message) : base(message){}
+	}
+
+	public delegate void NCMBCallback(NCMBException e);
+}

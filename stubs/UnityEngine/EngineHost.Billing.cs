@@ -1,0 +1,15 @@
+// Host-only part for the store stand-ins: a test pays for a purchase, or sets the store's version.
+namespace UnityEngine
+{
+	public static partial class EngineHost
+	{
+		/// <summary>The next purchase of productId is paid. Only a test calls this.</summary>
+		public static void PayNext(string productId)
+		{
+			InAppBilling.paidNext.Add(productId);
+		}
+
+		/// <summary>The version the store answers (StoreVersion); null when none is known.</summary>
+		public static string StoreAppVersion { get; set; }
+	}
+}
