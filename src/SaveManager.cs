@@ -953,7 +953,7 @@ public class SaveManager : Singleton<SaveManager> {
 	}
 	public bool loadShopUser(){
 		if(exist(KEY_ShopUser)){
-			return true;
+			return load<bool>(KEY_ShopUser);
 		}else{
 			//デフォルトをしてそのまま保存
 			saveShopUser(false);
