@@ -452,7 +452,9 @@ public class GameController : Singleton<GameController> {
 
 		// チュートリアル中制御
 		if (tutorialStep != TutorialStepEnum.TutorialEnd) {
-			if (currentScene == "Title" && nextSceneName == "StageSelect") {
+			if (nextSceneName == "Title") {
+				// 起動時の Title
+			} else if (currentScene == "Title" && nextSceneName == "StageSelect") {
 				// Titleから StageSelectは 飛ばない
 			} else if (tutorialStep == TutorialStepEnum.WaitBattleStart && nextSceneName == "BattleStartting") {
 				// 敵情報見せ画面前

@@ -85,6 +85,7 @@ public class LoadingManager : MonoBehaviour {
 					// a manager that already exists is not created twice.
 					if(common.transform.FindChild(prefab.name) == null){
 						GameObject obj	= Instantiate (prefab) as GameObject;
+						obj.name	= prefab.name;
 						obj.transform.parent	= common.transform;
 						Debug.Log("Resouces ["+res+"] loading Time :" + (Time.time - loadStartTime).ToString());
 					}
