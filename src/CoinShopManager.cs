@@ -73,7 +73,7 @@ public class CoinShopManager : ISceneManager
 					// Discount is 1 minus the ratio of the baseline coins per price to this
 					// pack's. If the base gives 1 coin per unit and this pack 1.25, that is (1 -
 					// 0.8) * 100 = 20.
-					int discount = (int)((1.0 - (basePrice / dataPrice)) * 100.0);
+					int discount = (int)Math.Round((1.0 - (basePrice / dataPrice)) * 100.0);
 					table.initialze(data, discount, purchaseButtonTouched);
 
 					//名前をNGUIが整列するために　番号に変更

@@ -157,8 +157,8 @@ public class ItemPurchaseManager : Singleton<ItemPurchaseManager> {
             //通常のアイテム
             else
             {
-                // Other packs grant data.item. They return early on Unvalid_Item or Item_Max, so
-                // no analytics event is sent for those results.
+                // Other packs grant data.item. They return early on Unvalid_Item or Item_Max (whose
+                // coins are given back), so no analytics event is sent for those results.
                 ChangeItemResultEnum itemResult =ItemManager.Instance.addItem( data.item , data.num );
 
                 if( itemResult == ChangeItemResultEnum.Unvalid_Item )
@@ -167,6 +167,7 @@ public class ItemPurchaseManager : Singleton<ItemPurchaseManager> {
                 }
                 else if( itemResult == ChangeItemResultEnum.Item_Max )
                 {
+                    CoinManager.Instance.addCoin( data.price );
                     return ItemPurchaseResultEnum.Item_Max;
                 }
 

@@ -1,0 +1,73 @@
+using System;
+using UnityEngine;
+using Xunit;
+using static HostTools;
+
+// J14 Login and share bonus: the daily roulette of SS_LoginBonus on stage select, and the share
+// bonus mark (SS_ShareBonus).
+public class J14_LoginShareBonus : HostTest
+{
+	static CoinManager Coins { get { return Singleton<CoinManager>.Instance; } }
+	static ItemManager Items { get { return Singleton<ItemManager>.Instance; } }
+	static readonly SpecialItemEnum[] battlePack = { SpecialItemEnum.BattleEXPUp, SpecialItemEnum.AtkUp, SpecialItemEnum.HPUp, SpecialItemEnum.AspdUp };
+
+	[Fact]
+	public void J14_LoginBonus_RouletteOnceADay()
+	{
+		ShopPath.ToStageSelect();
+		SS_LoginBonus bonus = Singleton<SS_LoginBonus>.Instance;
+		SS_BonusItemRoll roll = Get<SS_BonusItemRoll>(bonus, "itemRoll");
+		UITweener stop = Get<UITweener[]>(bonus, "stopButtonTweens")[0];
+		Assert.True(EngineHost.StepUntil(() => stop.gameObject.activeInHierarchy && !stop.enabled, 300));
+
+		// A table per bonus item, turning.
+		SS_BonusItemTable[] tables = Get<SS_BonusItemTable[]>(roll, "itemTables");
+		Assert.Equal(Get<ExcelBonusItemSO>(bonus, "bonusItemData").list.Count, tables.Length);
+		float at = Get<float[]>(roll, "childAngs")[0];
+		EngineHost.Step();
+		Assert.NotEqual(at, Get<float[]>(roll, "childAngs")[0]);
+
+		// Stopped: the front table's item is given, and OK closes the roulette.
+		int coins = Coins.currentCoinNum();
+		int[] held = Array.ConvertAll(battlePack, Items.currentItemNum);
+		int gotRare = Items.currentItemNum(SpecialItemEnum.GetRare);
+		bonus.stopButtonTouched();
+		UITweener ok = Get<UITweener[]>(bonus, "okButtonTweens")[0];
+		Assert.True(EngineHost.StepUntil(() => ok.gameObject.activeSelf, 600));
+		SS_BonusItemTable front = tables[0];
+		foreach (SS_BonusItemTable t in tables)
+			if (t.getDepth() > front.getDepth()) front = t;
+		BonusItemData prize = front.getItemData();
+		Assert.Equal(coins + (prize.item == BonusItemEnum.PiyoCoin ? prize.num : 0), Coins.currentCoinNum());
+		Assert.Equal(gotRare + (prize.item == BonusItemEnum.GetRare ? prize.num : 0), Items.currentItemNum(SpecialItemEnum.GetRare));
+		for (int i = 0; i < battlePack.Length; i++)
+		{
+			bool given = prize.item == BonusItemEnum.BattlePack || prize.item.ToString() == battlePack[i].ToString();
+			Assert.Equal(held[i] + (given ? prize.num : 0), Items.currentItemNum(battlePack[i]));
+		}
+		bonus.okBUttonTouched();
+		Assert.True(EngineHost.StepUntil(() => Get<UIWidget>(bonus, "frame") == null, 300));
+		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
+
+		// The next start the same day: no roulette.
+		Restart();
+		ShopPath.ToStageSelect();
+		coins = Coins.currentCoinNum();
+		EngineHost.Step(150);
+		Assert.False(Get<UIWidget>(Singleton<SS_LoginBonus>.Instance, "untouchPanel").gameObject.activeSelf);
+		Assert.Equal(coins, Coins.currentCoinNum());
+	}
+
+	// The share bonus mark stays until a share bonus is recorded, then goes within a second.
+	[Fact]
+	public void J14_ShareBonus_MarkGoesAfterAShare()
+	{
+		ShopPath.ToStageSelect();
+		GameObject mark = GameObject.Find("ShareBonusMark");
+		EngineHost.Step(60);
+		Assert.True(mark != null);
+		SaveManager.ShareBonus.save(DateTime.Now);
+		EngineHost.Step(35);
+		Assert.True(mark == null);
+	}
+}
