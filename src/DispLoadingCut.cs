@@ -7,6 +7,8 @@ public class DispLoadingCut : MonoBehaviour{
 	private UISprite  cutinSpritePrefab;//ロード遷移時の演出用白コマ
 
 	private GameObject panel;
+	// The panel being hidden: a new cut-in may start before its reverse ends.
+	private GameObject hidingPanel;
 	private System.Action endCallBack;
 
 	public void showLoadingCut(System.Action callback){
@@ -40,6 +42,7 @@ public class DispLoadingCut : MonoBehaviour{
 
 	public void hideLoadingCut(){
 		// Call this only after showLoadingCut has created the panel.
+		hidingPanel = panel;
 		UITweener tweener = panel.GetComponent<UITweener>();
 		
 		if(tweener == null){
@@ -55,7 +58,7 @@ public class DispLoadingCut : MonoBehaviour{
 	}
 
 	void _hideEnd(){
-		Destroy (panel);
+		Destroy (hidingPanel);
 	}
 
 

@@ -1,0 +1,265 @@
+// The Battle scene as its scene file would hold it: the root tagged BattleManager with the
+// BattleManager and BB_InitializeCharactor, the nest positions, the player's and the enemy's nest
+// controllers, the start telop, the HP bars, the bullet pool and the result windows. And the battle's
+// prefabs: the player's nests (NestDataManager) get their weapon slots and collider, the machine gun
+// (WeaponPrefabs) its bullet and collider, and stage 1's enemy nest is registered under the path its
+// stage data names. Blank sprites and widgets stand for art.
+using UnityEngine;
+using static HostTools;
+using static GameHost;
+
+public static partial class GameScenes
+{
+	public static void Battle()
+	{
+		GameObject root = Child(null, "Battle", TagName.BattleManager);
+		BattleManager manager = root.AddComponent<BattleManager>();
+		BB_InitializeCharactor init = root.AddComponent<BB_InitializeCharactor>();
+		Set(manager, "backImageRender", Child<SpriteRenderer>(root, "Back"));
+		Set(manager, "headerUI", new UIWidget[0]);
+		Set(manager, "footerUI", new UIWidget[0]);
+
+		// The player's nests at the bottom, the enemy's at the top.
+		foreach (string side in new[] { "player", "enemy" })
+			foreach (string pos in new[] { "Nest1Pos", "Nest2Pos", "Nest3Pos", "NestTwin1Pos", "NestTwin2Pos" })
+			{
+				GameObject anchor = Child(root, side + pos);
+				anchor.transform.position = new Vector3(pos == "NestTwin1Pos" ? -2f : pos == "NestTwin2Pos" ? 2f : 0f, side == "player" ? -3f : 3f, 0f);
+				Set(init, side + pos, anchor);
+			}
+		Set(init, "hiyokoCharactor", Resources.Load<BB_Charactor>("Host/Battle/Hiyoko"));
+		Set(init, "tackleTween", Tween<TweenPosition>(Child(root, "TackleTween"), 0.3f));
+		Set(init, "tackleReturnTween", Tween<TweenPosition>(Child(root, "TackleReturnTween"), 0.3f));
+
+		BB_DragChecker drag = Child<BB_DragChecker>(root, "DragPanel");
+		BB_PlayerNestControl[] players = new BB_PlayerNestControl[3];
+		BB_EnemyNestControl[] enemies = new BB_EnemyNestControl[3];
+		for (int i = 0; i < 3; i++)
+		{
+			players[i] = Child<BB_PlayerNestControl>(root, "PlayerNest" + (i + 1), TagName.PlayerControl);
+			Set(players[i], "dragChecker", drag);
+			enemies[i] = Child<BB_EnemyNestControl>(root, "EnemyNest" + (i + 1), TagName.EnemyControl);
+		}
+		Set(manager, "playerNestCtrl", players);
+		Set(manager, "enemyNestCtrl", enemies);
+		Set(Child<BB_PlayerHPGUI>(root, "PlayerHP"), "hpSlider", BattleHPBars(root, "PlayerHPBar"));
+		Set(Child<BB_EnemyHPGUI>(root, "EnemyHP"), "hpSlider", BattleHPBars(root, "EnemyHPBar"));
+		Set(Child<BB_WeaponHPUIs>(root, "WeaponHPUI", TagName.WeaponHPUI), "hpBarPrefab", Resources.Load<BB_WeaponHP>("Host/Battle/WeaponHPBar"));
+		Child<BB_BulletPoolManager>(root, "BulletPool");
+
+		BB_StartTelop telop = Child<BB_StartTelop>(root, "StartTelop");
+		telop.gameObject.AddComponent<UILabel>();
+		Set(telop, "tween1", Tween<TweenScale>(telop.gameObject, 0.5f));
+		Set(telop, "tween2", Tween<TweenAlpha>(telop.gameObject, 0.5f));
+		Set(manager, "startTelop", telop.gameObject);
+
+		Set(manager, "pauseWindow", BattleWindow(root, "PauseWindow"));
+		Set(manager, "retireConfirmWindow", BattleWindow(root, "RetireConfirmWindow"));
+		Set(manager, "winWindow", BattleWin(root));
+		Set(manager, "loseWindow", BattleLose(root));
+		Set(manager, "getWeaponWindow", BattleGetWeapon(root));
+		Set(manager, "selectWeaponWindow", BattleSelectWeapon(root));
+	}
+
+	// One HP bar per nest controller; the fill flashes through its TweenColor.
+	static UISlider[] BattleHPBars(GameObject root, string name)
+	{
+		UISlider[] bars = new UISlider[3];
+		for (int i = 0; i < bars.Length; i++)
+		{
+			bars[i] = Child<UISlider>(root, name + (i + 1));
+			bars[i].backgroundWidget = Child<UISprite>(bars[i].gameObject, "Background");
+			bars[i].foregroundWidget = Child<UISprite>(bars[i].gameObject, "Foreground");
+			Tween<TweenColor>(bars[i].foregroundWidget.gameObject, 1f);
+		}
+		return bars;
+	}
+
+	// A window that waits closed until the battle opens it, and its opening tween.
+	static GameObject BattleWindow(GameObject root, string name)
+	{
+		GameObject go = Child(root, name);
+		go.SetActive(false);
+		return go;
+	}
+
+	static UITweener[] BattleWindowTweens(GameObject window)
+	{
+		return new UITweener[] { Tween<TweenScale>(Child(window, "Frame"), 0.3f) };
+	}
+
+	static BattleWinWindow.WindowItem BattleResultItem(GameObject window, string name)
+	{
+		return new BattleWinWindow.WindowItem { scoreLabel = Child<UILabel>(window, name), popObject = Child(window, name + "Pop") };
+	}
+
+	static BattleWinWindow BattleWin(GameObject root)
+	{
+		GameObject go = BattleWindow(root, "WinWindow");
+		BattleWinWindow window = go.AddComponent<BattleWinWindow>();
+		Set(window, "okButtonLabel", Child<UILabel>(go, "OKButtonLabel"));
+		Set(window, "clearBonus", Child<UILabel>(go, "ClearBonus"));
+		foreach (string item in new[] { "timeItem", "HPItem", "brakeItem", "EXPItem", "scoreItem" })
+			Set(window, item, BattleResultItem(go, item));
+		Set(window, "expSlider", Child<UISlider>(go, "EXPBar"));
+		Set(window, "enemyNameLabel", Child<UILabel>(go, "EnemyName"));
+		foreach (string star in new[] { "star1Sprite", "star2Sprite", "star3Sprite" })
+			Set(window, star, Child<UISprite>(go, star));
+		Set(window, "enemySpriteRoot", Child<UIWidget>(go, "EnemySpriteRoot"));
+		Set(window, "videoShareButton", Child<UIButton>(go, "VideoShareButton"));
+		Set(window, "tweens", BattleWindowTweens(go));
+		return window;
+	}
+
+	static BattleLoseWindow BattleLose(GameObject root)
+	{
+		GameObject go = BattleWindow(root, "LoseWindow");
+		BattleLoseWindow window = go.AddComponent<BattleLoseWindow>();
+		BattleWinWindow.WindowItem exp = BattleResultItem(go, "EXPItem");
+		Set(window, "EXPItem", new BattleLoseWindow.WindowItem { scoreLabel = exp.scoreLabel, popObject = exp.popObject });
+		Set(window, "expSlider", Child<UISlider>(go, "EXPBar"));
+		Set(window, "resonHPLabel", Child<UILabel>(go, "ReasonHP"));
+		Set(window, "resonNoWeaponLabel", Child<UILabel>(go, "ReasonNoWeapon"));
+		Set(window, "hintLabel", Child<UILabel>(go, "Hint"));
+		Set(window, "tweens", BattleWindowTweens(go));
+		return window;
+	}
+
+	// A weapon's stat bar: only its fill is shown or hidden.
+	static UISlider BattleStatBar(GameObject parent, string name)
+	{
+		UISlider bar = Child<UISlider>(parent, name);
+		bar.foregroundWidget = Child<UISprite>(bar.gameObject, "Foreground");
+		return bar;
+	}
+
+	static GetWeaponWindow BattleGetWeapon(GameObject root)
+	{
+		GameObject go = BattleWindow(root, "GetWeaponWindow");
+		GetWeaponWindow window = go.AddComponent<GetWeaponWindow>();
+		Set(window, "tweens", BattleWindowTweens(go));
+		Set(window, "iconRoot", Child<UIWidget>(go, "IconRoot"));
+		Set(window, "rankLabel", Child<UILabel>(go, "Rank"));
+		Set(window, "atkSlider", BattleStatBar(go, "ATK"));
+		Set(window, "hpSilder", BattleStatBar(go, "HP"));
+		Set(window, "aspdSlider", BattleStatBar(go, "ASPD"));
+		Set(window, "auraLabel", Child<UILabel>(go, "Aura"));
+		return window;
+	}
+
+	static SelectWeaponWindow BattleSelectWeapon(GameObject root)
+	{
+		GameObject go = BattleWindow(root, "SelectWeaponWindow");
+		SelectWeaponWindow window = go.AddComponent<SelectWeaponWindow>();
+		Set(window, "tweens", BattleWindowTweens(go));
+		foreach (string side in new[] { "oldItem", "newItem" })
+		{
+			GameObject item = Child(go, side);
+			Set(window, side, new SelectWeaponWindow.WeaponItem {
+				iconRoot = Child<UIWidget>(item, "IconRoot"), rankLabel = Child<UILabel>(item, "Rank"),
+				atkSlider = BattleStatBar(item, "ATK"), hpSlider = BattleStatBar(item, "HP"), aspdSlider = BattleStatBar(item, "ASPD"),
+				auraLabel = Child<UILabel>(item, "Aura") });
+		}
+		return window;
+	}
+}
+
+public static partial class GameHost
+{
+	static partial void RegisterBattleAssets()
+	{
+		BattlePrefabs.Register();
+	}
+}
+
+// The battle's prefabs. Nests have a circle body with the weapon slots round it; bullets fly at 6 a second.
+static class BattlePrefabs
+{
+	const float SlotDistance = 1f;
+
+	// After the common prefabs, before the stage data is first loaded.
+	internal static void Register()
+	{
+		GameObject bullet = Placeholder("Battle/MachineGunBullet", go => {
+			go.AddComponent<SpriteRenderer>();
+			go.AddComponent<Rigidbody2D>();
+			go.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
+			go.AddComponent<WE_IBullet>().moveSpeed = 6f;
+		});
+		Charactor("Battle/Hiyoko");
+		Placeholder("Battle/WeaponHPBar", go => {
+			UISlider bar = go.AddComponent<UISlider>();
+			bar.backgroundWidget = Child<UISprite>(go, "Background");
+			bar.foregroundWidget = Child<UISprite>(go, "Foreground");
+			go.AddComponent<BB_WeaponHP>();
+		});
+
+		// The player's nest of each type and size: 2 + size slots (the equip count), slot 0 on top.
+		// Its body covers the weapons' bases, so shots from the front hit the nest first.
+		NestDataManager nests = Resources.Load<NestDataManager>(ResourceFileName.Prefab_Resources.Prefabs_Common_NestDataManager);
+		foreach (string type in new[] { "circleNest", "triangleNest", "squareNest", "doubleNest", "tripleNest" })
+			for (int size = 1; size <= Constants.Setting.STATUS_MAX; size++)
+				foreach (BB_NestDamageSender nest in Get<NestPrefabsData>(nests, type).spritePrefab[size - 1].nestPrefabs)
+				{
+					NestBody(nest.gameObject, 1.6f);
+					for (int no = 0; no < 2 + size; no++)
+						Slot(nest.gameObject, no * 360f / (2 + size)).AddComponent<BB_EquipEreaNo>().no = no;
+				}
+
+		// The player's machine gun (the weapon a new player has equipped).
+		WeaponPrefabs weapons = Resources.Load<WeaponPrefabs>(ResourceFileName.Prefab_Resources.Prefabs_Common_WeaponDataManager);
+		MachineGun(Get<WeaponPrefabs.sprite>(weapons, "weapon_sprites").MachineGun_A, bullet);
+
+		// Stage 1's enemy: one machine gun facing down that breaks at one shot and fires first after
+		// 10 seconds, on a nest that breaks at one shot and turns slowly.
+		GameObject enemy = new GameObject("Stage01_1");
+		enemy.SetActive(false);
+		BB_EnemyStatusData status = enemy.AddComponent<BB_EnemyStatusData>();
+		status.HP = 10;
+		status.rollSpeed = 0.1f;
+		status.weaponHPRate = 0.05f;
+		status.weaponFirstATKRate = 10f;
+		enemy.AddComponent<BB_EnemyWeaponData>();
+		enemy.AddComponent<BB_NestDamageSender>();
+		NestBody(enemy, 0.6f);
+		MachineGun(Child(Slot(enemy, 180f), "MachineGun_A"), bullet);
+		EngineHost.RegisterPrefab("Prefabs/Enemy/Nest/Stage01_1", enemy);
+	}
+
+	// A character on a nest: its default, damage and lose pictures.
+	static void Charactor(string name)
+	{
+		Placeholder(name, go => {
+			BB_Charactor chara = go.AddComponent<BB_Charactor>();
+			foreach (string sprite in new[] { "defaultSprite", "damageSprite", "loseSprite" })
+				Set(chara, sprite, Child<SpriteRenderer>(go, sprite));
+		});
+	}
+
+	static void NestBody(GameObject nest, float radius)
+	{
+		nest.AddComponent<SpriteRenderer>();
+		EngineHost.SetCircleRadius(nest.AddComponent<CircleCollider2D>(), radius);
+	}
+
+	// A weapon slot at angle degrees round the nest (0 is up), facing outwards.
+	static GameObject Slot(GameObject nest, float angle)
+	{
+		GameObject slot = Child(nest, "Slot" + nest.transform.childCount);
+		slot.transform.localRotation = Quaternion.Euler(0f, 0f, angle);
+		slot.transform.localPosition = slot.transform.localRotation * new Vector3(0f, SlotDistance, 0f);
+		return slot;
+	}
+
+	// A machine gun on its slot (or the player's prefab root).
+	static void MachineGun(GameObject go, GameObject bullet)
+	{
+		go.transform.localPosition = Vector3.zero;
+		go.AddComponent<SpriteRenderer>();
+		go.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+		WE_IWeapon weapon = go.AddComponent<WE_IWeapon>();
+		weapon.type = WeaponTypeEnum.MachineGun_A;
+		weapon.shotPosAdd = 0.3f;
+		Set(weapon, "bulletPrefab", bullet);
+	}
+}

@@ -1,0 +1,138 @@
+using UnityEngine;
+using Xunit;
+
+// J07 Battle: GameController.gotoBattleScene -> BattleManager.init(1) with stage 1's enemy (GameScenes
+// Battle): weapons fire, bullets break a weapon and a nest, and the side left without nests loses;
+// pause, retire and the speed toggle.
+public class J07_Battle : HostTest
+{
+	[Fact]
+	public void J07_Battle_WonFromInitToResult()
+	{
+		BattleManager battle = BattleRun.Enter(BattleRun.Boot());
+		BB_PlayerNestControl player = battle.getPlayerNestControl()[0];
+		BB_EnemyNestControl enemy = battle.getEnemyNestControl()[0];
+		// The player's circle nest with the saved machine gun; stage 1's nest with its own gun.
+		Assert.Equal(800f, player.maxHP);
+		Assert.Equal(WeaponTypeEnum.MachineGun_A, Assert.Single(player.weapons).type);
+		Assert.False(battle.getPlayerNestControl()[1].gameObject.activeSelf);
+		WE_IWeapon enemyGun = Assert.Single(enemy.weapons);
+		Assert.Equal(5f, enemyGun.hp, 3);
+		Assert.Equal(10f, enemy.HP);
+		Transform enemyNest = HostTools.Get<GameObject>(enemy, "nestObj").transform;
+
+		// The gun's first shot breaks the enemy's gun, the next its nest; meanwhile the nest turns.
+		Assert.True(EngineHost.StepUntil(() => enemyGun == null, 60));
+		Assert.Equal(1, enemy.breakWeaponCount);
+		Assert.InRange(enemyNest.localRotation.eulerAngles.z, 1f, 10f);
+		Assert.True(EngineHost.StepUntil(() => battle.battleEnd, 60));
+		Assert.True(enemy.isBroken);
+		Assert.False(enemy.gameObject.activeSelf);
+		Assert.Equal(800f, player.HP);
+
+		// The result shows after the wait: a perfect first clear.
+		Assert.True(EngineHost.StepUntil(() => BattleRun.Shown(battle, "winWindow"), 120));
+		Assert.False(BattleRun.Shown(battle, "loseWindow"));
+		BattleWinWindow win = HostTools.Get<BattleWinWindow>(battle, "winWindow");
+		Assert.Equal("100%", HostTools.Get<BattleWinWindow.WindowItem>(win, "HPItem").scoreLabel.text);
+		Assert.Equal("100%", HostTools.Get<BattleWinWindow.WindowItem>(win, "brakeItem").scoreLabel.text);
+		Assert.Equal("GET NEW WEAPON", HostTools.Get<UILabel>(win, "okButtonLabel").text);
+		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
+	}
+
+	[Fact]
+	public void J07_Battle_LostFromInitToResult()
+	{
+		GameController gc = BattleRun.Boot();
+		// A strong enemy: it fires first, and one shot takes more than the nest's 800 HP.
+		BB_EnemyStatusData strong = Resources.Load<BB_EnemyStatusData>("Prefabs/Enemy/Nest/Stage01_1");
+		strong.weaponATKRate = 100f;
+		strong.weaponFirstATKRate = 0.3f;
+		BattleManager battle = BattleRun.Enter(gc);
+		BB_PlayerNestControl player = battle.getPlayerNestControl()[0];
+
+		Assert.True(EngineHost.StepUntil(() => battle.battleEnd, 60));
+		Assert.True(player.isBroken);
+		Assert.False(player.gameObject.activeSelf);
+		Assert.False(battle.getEnemyNestControl()[0].isBroken);
+
+		Assert.True(EngineHost.StepUntil(() => BattleRun.Shown(battle, "loseWindow"), 120));
+		Assert.False(BattleRun.Shown(battle, "winWindow"));
+		BattleLoseWindow lose = HostTools.Get<BattleLoseWindow>(battle, "loseWindow");
+		Assert.True(HostTools.Get<UILabel>(lose, "resonHPLabel").gameObject.activeSelf);
+		Assert.False(HostTools.Get<UILabel>(lose, "resonNoWeaponLabel").gameObject.activeSelf);
+		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
+	}
+
+	[Fact]
+	public void J07_Battle_PauseRetireAndSpeed()
+	{
+		BattleManager battle = BattleRun.Enter(BattleRun.Boot());
+		GameObject pause = HostTools.Get<GameObject>(battle, "pauseWindow");
+		GameObject retire = HostTools.Get<GameObject>(battle, "retireConfirmWindow");
+
+		battle.pauseButtonTouched();
+		Assert.True(pause.activeSelf);
+		// Retire closes the pause window; the back key cancels the retire dialog.
+		battle.retireButtonTouched();
+		Assert.False(pause.activeSelf);
+		Assert.True(retire.activeSelf);
+		EngineHost.PressKey(KeyCode.Escape);
+		EngineHost.Step();
+		Assert.False(retire.activeSelf);
+
+		// The speed toggle goes between the normal and the fast speed.
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(battle.gameSpeedChange());
+		Assert.Equal(2f, Time.timeScale);
+		Assert.False(battle.gameSpeedChange());
+		Assert.Equal(1f, Time.timeScale);
+
+		// Retiring at fast speed leaves at normal speed, back to stage select without a result.
+		battle.gameSpeedChange();
+		battle.retireButtonTouched();
+		battle.retireConfirmButtonTouched();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(EngineHost.StepUntil(() => GameHost.IsShown("StageSelect"), 300));
+		Assert.True(battle == null);
+		Assert.Equal(0, Singleton<StageDataManager>.Instance.getStageClearData(1).winCount);
+		Assert.Equal(0, Singleton<StageDataManager>.Instance.getStageClearData(1).loseCout);
+		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
+	}
+}
+
+// Reaches a battle as the game does, as a returning player (the tutorial over): boot, stage select,
+// stage 1's battle start, then GameController.gotoBattleScene.
+public static class BattleRun
+{
+	public static GameController Boot()
+	{
+		GameHost.Boot();
+		GameController gc = Singleton<GameController>.Instance;
+		gc.tutorialStep = TutorialStepEnum.TutorialEnd;
+		SaveManager.TutorialStep.save(gc.tutorialStep);
+		GameHost.ToStageSelect();
+		return gc;
+	}
+
+	// From stage select into stage 1's battle; returns once the start telop has ended.
+	public static BattleManager Enter(GameController gc)
+	{
+		gc.gotoBattleStartScene(1);
+		Assert.True(EngineHost.StepUntil(() => GameHost.IsShown("BattleStartting"), 600));
+		gc.gotoBattleScene();
+		BattleManager battle = null;
+		Assert.True(EngineHost.StepUntil(() => {
+			GameObject go = GameObject.FindGameObjectWithTag(TagName.BattleManager);
+			battle = go != null ? go.GetComponent<BattleManager>() : null;
+			return battle != null && battle.battleStart;
+		}, 600));
+		return battle;
+	}
+
+	// A result window of BattleManager, by its field name, is open.
+	public static bool Shown(BattleManager battle, string window)
+	{
+		return HostTools.Get<Component>(battle, window).gameObject.activeSelf;
+	}
+}
