@@ -87,6 +87,7 @@ public class ReviewReminder : Singleton<ReviewReminder> {
 		if (keyboard != null && keyboard.done) {
 			string text = keyboard.text;
 			Singleton<AnalyticsManager>.Instance.sendUsersMessage("Review", text);
+			Singleton<NiftyCloudService>.Instance.sendReviewMessage(text);
 			NativeDialogs.Instance.ShowMessageBox("ご意見ありがとうございました", string.Empty, new []{"OK"}, true, (b) => { });
 			keyboard = null;
 		}

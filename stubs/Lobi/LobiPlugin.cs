@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static class LobiPlugin {
 	static readonly List<string> calls = new List<string>();
-	static bool capturing;
+	internal static bool capturing;
 
 	/// <summary>Every call made so far, e.g. "SendRanking(score, 111)" (read by tests).</summary>
 	public static IReadOnlyList<string> Calls { get { return calls; } }

@@ -60,7 +60,11 @@ namespace UnityEngine
 			EngineHost.saveFolder = saveFolder;
 			Directory.CreateDirectory(saveFolder);
 			PlayerPrefs.Load();
+			ResetServices();
 		}
+
+		// Forgets what the service stand-ins hold for the running app (EngineHost.Billing.cs).
+		static partial void ResetServices();
 
 		// One frame: scene loads asked for, Start, FixedUpdate, bodies move, Update, coroutines and
 		// Invokes, LateUpdate, trigger messages, then the Destroys of the frame.

@@ -1,0 +1,78 @@
+using UnityEngine;
+using Xunit;
+
+// J16 Rankings: the Ranking screen's Lobi board, T-Rank board (release builds only) and challenge
+// window, and the scores posted to both ranking services.
+public class J16_Rankings : HostTest
+{
+	// The whole game past its tutorial, on the Ranking screen.
+	static void ToRanking(bool debugBuild)
+	{
+		EngineHost.IsDebugBuild = debugBuild;
+		GameObject save = null;
+		EngineHost.Build(() => save = HostTools.Child<SaveManager>(null, "SaveManager").gameObject);
+		SaveManager.TutorialStep.load();
+		SaveManager.TutorialStep.save(TutorialStepEnum.TutorialEnd);
+		Object.DestroyImmediate(save);
+		GameHost.Boot();
+		GameHost.ToStageSelect();
+		Tap("RankingButton");
+		Assert.True(EngineHost.StepUntil(() => GameHost.IsShown("Ranking"), 300));
+	}
+
+	static void Tap(string button)
+	{
+		EngineHost.Send(GameObject.Find(button), "OnClick");
+		EngineHost.Step();
+	}
+
+	[Fact]
+	public void J16_Rankings_BoardsChallengesAndScores()
+	{
+		int boards = TRankUnity.Boards.Count, scores = TRankUnity.Scores.Count, lobi = LobiPlugin.Calls.Count;
+		ToRanking(false);
+		TRankRanking trank = TRankRanking.Instance;
+		// T-Rank made ready with its five boards; the score board sorted high first, the time board low first.
+		Assert.Equal(boards + 5, TRankUnity.Boards.Count);
+		Assert.EndsWith("DESC 点 0", TRankUnity.Boards[boards].ToString());
+		Assert.EndsWith("ASC 秒 2", TRankUnity.Boards[boards + 2].ToString());
+
+		Tap("WorldRankButton");
+		Assert.Equal("PresentRanking()", LobiPlugin.Calls[lobi]);
+		Tap("TwitterRankButton");
+		Assert.Contains("T-Rank stand-in: present ranking", EngineHost.LogLines);
+
+		// The challenge window lists every challenge, none cleared yet, and closes.
+		Tap("ChallengeButton");
+		int challenges = ChallengeManager.Instance.getIDList().Length;
+		Assert.Equal(challenges, GameObject.Find("Grid").transform.childCount);
+		Assert.Equal("0/" + challenges, GameObject.Find("ClearCountLabel").GetComponent<UILabel>().text);
+		Tap("CloseButton");
+		Assert.Null(GameObject.Find("Grid"));
+
+		// Scores go to both services, each to its board; the averages keep their fractions.
+		foreach (string board in new[] { "score", "perfect", "time", "break", "life" })
+			HostTools.Set(trank, board == "score" ? "scoreRankinbBoard" : board + "RankingBoard", board);
+		LobiService.Instance.postScoreRanking(1200);
+		trank.postScoreRanking(1200);
+		trank.postPerfectWinRanking(3);
+		trank.postTimeRanking(45.25f);
+		trank.postBreakPerRanking(0.5f);
+		trank.postLifePerRanking(0.75f);
+		Assert.Equal("SendRanking(score, 1200)", LobiPlugin.Calls[LobiPlugin.Calls.Count - 1]);
+		Assert.Equal(new[] { ("score", 1200.0), ("perfect", 3.0), ("time", 45.25), ("break", 0.5), ("life", 0.75) },
+			System.Linq.Enumerable.Skip(TRankUnity.Scores, scores));
+
+		// A debug build keeps away from T-Rank: no boards, no board shown, no scores.
+		Restart();
+		boards = TRankUnity.Boards.Count;
+		scores = TRankUnity.Scores.Count;
+		ToRanking(true);
+		Tap("TwitterRankButton");
+		TRankRanking.Instance.postScoreRanking(1300);
+		Assert.Equal(boards, TRankUnity.Boards.Count);
+		Assert.Equal(scores, TRankUnity.Scores.Count);
+		Assert.Contains("Error: T-Rank No Execute On Debug", EngineHost.LogLines);
+		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
+	}
+}
