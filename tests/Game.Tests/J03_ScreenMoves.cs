@@ -30,22 +30,10 @@ public class J03_ScreenMoves : HostTest
 		EngineHost.Step();
 	}
 
-	// A player past the tutorial who has had today's login bonus.
-	void PastTutorial()
-	{
-		GameObject go = null;
-		EngineHost.Build(() => go = Child<SaveManager>(null, "SaveManager").gameObject);
-		SaveManager.TutorialStep.load();
-		SaveManager.TutorialStep.save(TutorialStepEnum.TutorialEnd);
-		SaveManager.LoginBonus.load();
-		SaveManager.LoginBonus.save(DateTime.Now);
-		UnityEngine.Object.DestroyImmediate(go);
-	}
-
 	[Fact]
 	public void J03_ScreenMoves_PoolReuseAndRefusals()
 	{
-		PastTutorial();
+		LaterRun.Saves(true);
 		GameHost.Boot();
 		GameHost.ToStageSelect();
 		GameObject stageSelect = Root("StageSelect");
@@ -83,7 +71,7 @@ public class J03_ScreenMoves : HostTest
 	[Fact]
 	public void J03_ScreenMoves_BackKeyClosesWindowsFirst_MainFrameFollowsData()
 	{
-		PastTutorial();
+		LaterRun.Saves(true);
 		GameHost.Boot();
 		GameHost.ToStageSelect();
 		MainFrameManager frame = Frame;

@@ -107,12 +107,8 @@ public static class BattleRun
 {
 	public static GameController Boot()
 	{
-		GameHost.Boot();
-		GameController gc = Singleton<GameController>.Instance;
-		gc.tutorialStep = TutorialStepEnum.TutorialEnd;
-		SaveManager.TutorialStep.save(gc.tutorialStep);
-		GameHost.ToStageSelect();
-		return gc;
+		LaterRun.ToStageSelect(false);
+		return Singleton<GameController>.Instance;
 	}
 
 	// From stage select into stage 1's battle; returns once the start telop has ended.

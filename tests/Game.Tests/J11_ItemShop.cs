@@ -2,21 +2,9 @@ using UnityEngine;
 using Xunit;
 using static HostTools;
 
-// A later run (the tutorial ended, saved through SaveManager before the game starts) from the title
-// to stage select, and the screen moves through the main frame and the shop entrance.
+// Screen moves of a later run (LaterRun) through the main frame and the shop entrance.
 public static class ShopPath
 {
-	public static void ToStageSelect()
-	{
-		GameObject saves = null;
-		EngineHost.Build(() => saves = Child<SaveManager>(null, "SaveManager").gameObject);
-		SaveManager.TutorialStep.load();
-		SaveManager.TutorialStep.save(TutorialStepEnum.TutorialEnd);
-		Object.DestroyImmediate(saves);
-		GameHost.Boot();
-		GameHost.ToStageSelect();
-	}
-
 	// The shown screen's manager once the move to sceneName is over.
 	public static T Shown<T>(string sceneName) where T : ISceneManager
 	{
@@ -43,7 +31,7 @@ public class J11_ItemShop : HostTest
 
 	void open()
 	{
-		ShopPath.ToStageSelect();
+		LaterRun.ToStageSelect(false);
 		ShopPath.ToShopEntrance().itemShopButtonTouched();
 		shop = ShopPath.Shown<ItemShopManager>("ItemShop");
 		tables = Get<IS_ShopTable[]>(shop, "shopTables");

@@ -12,7 +12,7 @@ public class J12_CoinShop : HostTest
 
 	void open()
 	{
-		ShopPath.ToStageSelect();
+		LaterRun.ToStageSelect(false);
 		ShopPath.ToShopEntrance().coinShopButtonTouched();
 		CoinShopManager shop = ShopPath.Shown<CoinShopManager>("CoinShop");
 		grid = Get<UIGrid>(shop, "tableRootGrid").transform;

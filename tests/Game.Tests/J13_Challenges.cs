@@ -11,7 +11,7 @@ public class J13_Challenges : HostTest
 	[Fact]
 	public void J13_Challenges_ClearPopupAwardOnceAndSaved()
 	{
-		ShopPath.ToStageSelect();
+		LaterRun.ToStageSelect(false);
 		Transform queue = GameObject.FindGameObjectWithTag(TagName.ChallengePopupQueue).transform;
 		StageDataManager stages = Singleton<StageDataManager>.Instance;
 		// Nine lost battles of the ten: counted, not cleared.

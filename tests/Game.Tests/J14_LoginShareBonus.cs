@@ -14,7 +14,7 @@ public class J14_LoginShareBonus : HostTest
 	[Fact]
 	public void J14_LoginBonus_RouletteOnceADay()
 	{
-		ShopPath.ToStageSelect();
+		LaterRun.ToStageSelect(false);
 		SS_LoginBonus bonus = Singleton<SS_LoginBonus>.Instance;
 		SS_BonusItemRoll roll = Get<SS_BonusItemRoll>(bonus, "itemRoll");
 		UITweener stop = Get<UITweener[]>(bonus, "stopButtonTweens")[0];
@@ -51,7 +51,7 @@ public class J14_LoginShareBonus : HostTest
 
 		// The next start the same day: no roulette.
 		Restart();
-		ShopPath.ToStageSelect();
+		LaterRun.ToStageSelect(false);
 		coins = Coins.currentCoinNum();
 		EngineHost.Step(150);
 		Assert.False(Get<UIWidget>(Singleton<SS_LoginBonus>.Instance, "untouchPanel").gameObject.activeSelf);
@@ -62,7 +62,7 @@ public class J14_LoginShareBonus : HostTest
 	[Fact]
 	public void J14_ShareBonus_MarkGoesAfterAShare()
 	{
-		ShopPath.ToStageSelect();
+		LaterRun.ToStageSelect(false);
 		GameObject mark = GameObject.Find("ShareBonusMark");
 		EngineHost.Step(60);
 		Assert.True(mark != null);

@@ -7,13 +7,10 @@ public class J15_Options : HostTest
 	// The whole game past its tutorial, on the Option screen.
 	static void ToOption(bool speedUpBought = false)
 	{
-		GameObject save = null;
-		EngineHost.Build(() => save = HostTools.Child<SaveManager>(null, "SaveManager").gameObject);
-		SaveManager.TutorialStep.load();
-		SaveManager.TutorialStep.save(TutorialStepEnum.TutorialEnd);
-		SaveManager.BattleSpeedUp.load();
-		SaveManager.BattleSpeedUp.save(speedUpBought);
-		Object.DestroyImmediate(save);
+		LaterRun.Saves(false, () => {
+			SaveManager.BattleSpeedUp.load();
+			SaveManager.BattleSpeedUp.save(speedUpBought);
+		});
 		GameHost.Boot();
 		GameHost.ToStageSelect();
 		Tap("OptionButton");

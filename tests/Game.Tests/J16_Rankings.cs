@@ -9,13 +9,7 @@ public class J16_Rankings : HostTest
 	static void ToRanking(bool debugBuild)
 	{
 		EngineHost.IsDebugBuild = debugBuild;
-		GameObject save = null;
-		EngineHost.Build(() => save = HostTools.Child<SaveManager>(null, "SaveManager").gameObject);
-		SaveManager.TutorialStep.load();
-		SaveManager.TutorialStep.save(TutorialStepEnum.TutorialEnd);
-		Object.DestroyImmediate(save);
-		GameHost.Boot();
-		GameHost.ToStageSelect();
+		LaterRun.ToStageSelect(false);
 		Tap("RankingButton");
 		Assert.True(EngineHost.StepUntil(() => GameHost.IsShown("Ranking"), 300));
 	}
