@@ -2,5 +2,5 @@
 using System;
 
 public class ES2InvalidDataException : Exception {
-	public ES2InvalidDataException(string message) : base(message){}
+	internal ES2InvalidDataException(string message) : base(message){}
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace NCMB {
 	public class NCMBException : Exception {
-		public NCMBException(string message) : base(message){}
+		internal NCMBException(string message) : base(message){}
 	}
 
 	public delegate void NCMBCallback(NCMBException e);

@@ -1,14 +1,11 @@
-// Stands in for the NIFTY Cloud mBaaS (NCMB) SDK's NCMBUser. SignUpAsync keeps the user in SignedUp
-// and calls back at once: no error, or an NCMBException when the UserName is already signed up.
+// Stands in for the NIFTY Cloud mBaaS (NCMB) SDK's NCMBUser. SignUpAsync keeps the user and calls
+// back at once: no error, or an NCMBException when the UserName is already signed up.
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace NCMB {
 	public class NCMBUser : NCMBObject {
 		static readonly List<NCMBUser> signedUp = new List<NCMBUser>();
-
-		/// <summary>Every user signed up so far (read by tests).</summary>
-		public static IReadOnlyList<NCMBUser> SignedUp { get { return signedUp; } }
 
 		public NCMBUser() : base("user"){}
 

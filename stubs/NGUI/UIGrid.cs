@@ -7,8 +7,7 @@ public class UIGrid : UIWidgetContainer
 {
 	public bool sorted;
 
-	// Step from one cell to the next: down a column by default.
-	[SerializeField] float cellWidth;
+	// Step from one cell to the next, down a column.
 	[SerializeField] float cellHeight = 200f;
 
 	public void Reposition()
@@ -22,6 +21,6 @@ public class UIGrid : UIWidgetContainer
 		if (sorted)
 			list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		for (int i = 0; i < list.Count; i++)
-			list[i].localPosition = new Vector3(cellWidth * i, -cellHeight * i, list[i].localPosition.z);
+			list[i].localPosition = new Vector3(0f, -cellHeight * i, list[i].localPosition.z);
 	}
 }

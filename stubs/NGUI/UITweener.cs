@@ -23,7 +23,7 @@ public abstract class UITweener : MonoBehaviour
 	// Sets the tweened value for a factor in 0..1.
 	protected abstract void Apply(float factor);
 
-	protected void Update()
+	void Update()
 	{
 		float delta = ignoreTimeScale ? EngineHost.FrameLength : Time.deltaTime;
 		if (!mStarted)

@@ -1,5 +1,5 @@
 // Stands in for the native dialogs plugin component. Nothing is shown: each message box is logged
-// and waits in Pending until the host answers it with EngineHost.AnswerDialog(button).
+// and waits until the host answers it with EngineHost.AnswerDialog(button).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,11 +9,6 @@ public class NativeDialogs : MonoBehaviour {
 	readonly List<(string title, string message, string[] buttons, Action<string> callback)> pending = new List<(string title, string message, string[] buttons, Action<string> callback)>();
 
 	public static NativeDialogs Instance { get { return instance; } }
-
-	/// <summary>The message boxes waiting for an answer, oldest first (read by tests).</summary>
-	public IReadOnlyList<(string title, string message, string[] buttons)> Pending {
-		get { return pending.ConvertAll(d => (d.title, d.message, d.buttons)); }
-	}
 
 	void Awake(){
 		instance = this;

@@ -1,5 +1,5 @@
 // Stands in for the nend ad SDK's NendAd base component. No ad is fetched or drawn: Show and Hide
-// log the request and keep the shown flag.
+// log the request.
 using System;
 using UnityEngine;
 
@@ -33,16 +33,11 @@ public class NendAd : MonoBehaviour {
 	public Gravity[] gravity;
 	public Margin margin;
 
-	/// <summary>Whether the last request was Show (read by tests).</summary>
-	public bool shown { get; private set; }
-
 	public void Show(){
-		shown = true;
 		Debug.Log("nend stand-in: Show " + GetType().Name);
 	}
 
 	public void Hide(){
-		shown = false;
 		Debug.Log("nend stand-in: Hide " + GetType().Name);
 	}
 }

@@ -1,5 +1,5 @@
-// Host-only part for the service stand-ins: a test pays for a purchase, or sets the store's version;
-// a reset forgets both and ends a Lobi recording.
+// Host-only part for the service stand-ins: a test pays for a purchase; a reset forgets it and ends
+// a Lobi recording.
 namespace UnityEngine
 {
 	public static partial class EngineHost
@@ -10,14 +10,10 @@ namespace UnityEngine
 			InAppBilling.paidNext.Add(productId);
 		}
 
-		/// <summary>The version the store answers (StoreVersion); null when none is known.</summary>
-		public static string StoreAppVersion { get; set; }
-
 		// A new start of the app: no purchase is paid ahead and no recording runs.
 		static partial void ResetServices()
 		{
 			InAppBilling.paidNext.Clear();
-			StoreAppVersion = null;
 			LobiPlugin.capturing = false;
 		}
 	}

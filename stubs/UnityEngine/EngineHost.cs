@@ -14,16 +14,10 @@ namespace UnityEngine
 	{
 		// ---- For the host ----
 
-		// Real seconds a frame lasts; game time moves by FrameLength * Time.timeScale a frame.
-		public static float FrameLength { get; set; } = 1f / 30f;
-
 		public static bool IsDebugBuild { get; set; }
 
 		// Every line of Debug output, with "Warning: ", "Error: " or "Exception: " in front where it applies.
 		public static List<string> LogLines { get; } = new List<string>();
-
-		// Real seconds stepped since Reset (unscaled time).
-		public static float UnscaledTime { get { return (float)realTime; } }
 
 		// Destroys every object and forgets scenes, prefabs, loaded data, routines and input; time starts
 		// at 0 with timeScale 1 in a release build; PlayerPrefs are read from saveFolder (made if missing).
@@ -49,10 +43,9 @@ namespace UnityEngine
 			pressedKeys.Clear();
 			keysDown.Clear();
 			clickedLabel = null;
-			time = realTime = 0.0;
+			time = 0.0;
 			frameCount = 0;
 			Time.timeScale = 1f;
-			FrameLength = 1f / 30f;
 			IsDebugBuild = false;
 			loadedLevel = "";
 			Application.targetFrameRate = -1;
@@ -75,7 +68,6 @@ namespace UnityEngine
 				frameCount++;
 				float dt = FrameLength * Time.timeScale;
 				time += dt;
-				realTime += FrameLength;
 				keysDown.Clear();
 				keysDown.UnionWith(pressedKeys);
 				pressedKeys.Clear();
@@ -146,20 +138,10 @@ namespace UnityEngine
 			}
 		}
 
-		// Collider shapes that a scene file would set: a circle's radius, a polygon's bounding size, an offset.
+		// A circle collider's radius, as a scene file would set it.
 		public static void SetCircleRadius(CircleCollider2D collider, float radius)
 		{
 			collider.radius = radius;
-		}
-
-		public static void SetPolygonBounds(PolygonCollider2D collider, Vector2 size)
-		{
-			collider.bounds = size;
-		}
-
-		public static void SetColliderOffset(Collider2D collider, Vector2 offset)
-		{
-			collider.offset = offset;
 		}
 
 		// Input.GetKeyDown(key) is true during the next frame.
@@ -222,9 +204,10 @@ namespace UnityEngine
 
 		// ---- The engine's own state and rules ----
 
+		// Real seconds a frame lasts; game time moves by FrameLength * Time.timeScale a frame.
+		internal const float FrameLength = 1f / 30f;
 		internal const double TimeEpsilon = 1e-6;
 		internal static double time;
-		static double realTime;
 		internal static int frameCount;
 		internal static string saveFolder;
 		internal static string loadedLevel = "";

@@ -61,10 +61,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>()
 		{
-			foreach (Component c in components)
-				if (c is T found && !c.destroyed)
-					return found;
-			return default(T);
+			return (T)(object)FindComponent(typeof(T));
 		}
 
 		internal Component FindComponent(Type type)

@@ -51,11 +51,9 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in EngineHost.objects)
 			{
-				if (!go.activeInHierarchy)
-					continue;
-				foreach (Component c in go.components)
-					if (!c.destroyed && t.IsInstanceOfType(c))
-						return c;
+				Component c = go.activeInHierarchy ? go.FindComponent(t) : null;
+				if (c is not null)
+					return c;
 			}
 			return null;
 		}

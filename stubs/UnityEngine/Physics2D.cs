@@ -1,7 +1,7 @@
 // Stand-in for Unity's engine 2D physics (Collider2D and its circle, box and polygon kinds, Rigidbody2D,
-// RaycastHit2D, Physics2D), plain: shapes in world space from the transform (a polygon by its bounds,
-// set by the host), bodies moved by their velocities each frame, trigger messages for overlapping
-// pairs, and ray, line and circle queries against the same shapes with layer masks.
+// RaycastHit2D, Physics2D), plain: shapes in world space from the transform (a polygon by its bounds),
+// bodies moved by their velocities each frame, trigger messages for overlapping pairs, and ray, line
+// and circle queries against the same shapes with layer masks.
 using System;
 using System.Collections.Generic;
 
@@ -9,8 +9,6 @@ namespace UnityEngine
 {
 	public class Collider2D : Behaviour
 	{
-		internal Vector2 offset;
-
 		// Radius of a circle, or a negative number for a box of BoxSize.
 		internal virtual float Radius { get { return -1f; } }
 
@@ -20,7 +18,7 @@ namespace UnityEngine
 		{
 			Transform t = transform;
 			Vector3 s = t.lossyScale;
-			Vector3 c = t.LocalToWorld(new Vector3(offset.x, offset.y, 0f));
+			Vector3 c = t.position;
 			Vector3 ax = t.rotation * new Vector3(1f, 0f, 0f);
 			float n = (float)Math.Sqrt(ax.x * ax.x + ax.y * ax.y);
 			var shape = new Shape2D { x = c.x, y = c.y, ax = n > 1e-6f ? ax.x / n : 1f, ay = n > 1e-6f ? ax.y / n : 0f };

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public static class Random
 	{
-		internal static System.Random rng = new System.Random();
+		static readonly System.Random rng = new System.Random();
 
 		// Both ends included.
 		public static float Range(float min, float max)
