@@ -7,7 +7,7 @@ using UnityEngine;
 public class AudioTag : MonoBehaviour
 {
 	[System.Serializable]
-	public class BGMData
+	private class BGMData
 	{
 		public BGM_TAG tag;
 		public string filePath;
@@ -15,7 +15,7 @@ public class AudioTag : MonoBehaviour
 	}
 
 	[System.Serializable]
-	public class SEData
+	private class SEData
 	{
 		public SE_TAG tag;
 		public string filePath;

@@ -7,7 +7,7 @@ public class CoinPurchaseManager : Singleton<CoinPurchaseManager> {
 
 	[Heading( "コインパック" )]
 	[SerializeField]
-	CoinPackData[] packDatas = new CoinPackData[]{
+	private CoinPackData[] packDatas = new CoinPackData[]{
 		new CoinPackData{ pack = PurchaseCoinPackEnum.PiyoCoin_00, num = 100,   price = 100f,   priceString = "¥100" },
 		new CoinPackData{ pack = PurchaseCoinPackEnum.PiyoCoin_01, num = 310,   price = 300f,   priceString = "¥300" },
 		new CoinPackData{ pack = PurchaseCoinPackEnum.PiyoCoin_02, num = 530,   price = 500f,   priceString = "¥500" },

@@ -2,9 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Class name : ES_EquipDragItem
-/// Summary    : Equip Status Scene : 装備できる武器アイコン
-/// A tap selects the weapon for a later slot tap; a drag carries the icon and an ES_EquipDropErea
-/// takes it through OnDrop. The icon goes back to its place when the drag ends.
+/// Summary    : Equip Status Scene : 装備できる武器アイコン（タップで選択、ドラッグでスロットへ）
 /// </summary>
 public class ES_EquipDragItem : MonoBehaviour {
 

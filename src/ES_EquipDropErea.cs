@@ -3,8 +3,6 @@ using UnityEngine;
 /// <summary>
 /// Class name : ES_EquipDropErea
 /// Summary    : Equip Status Scene : 巣の装備スロット
-/// Slot no of the nest. The icon always follows the saved equipment, redrawn on every initialize
-/// and equip change, so a weapon moved out of another slot is drawn right too.
 /// </summary>
 public class ES_EquipDropErea : MonoBehaviour {
 
@@ -52,6 +50,7 @@ public class ES_EquipDropErea : MonoBehaviour {
 		droppedItem( obj );
 	}
 
+	// どのスロットの変更でも保存された装備から描き直す
 	private void onChangeEquipItem( WeaponTypeEnum type, int no )
 	{
 		dispEquipIcon();

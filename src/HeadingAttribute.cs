@@ -4,9 +4,6 @@ using UnityEngine;
 /// インスペクタに表示する見出し
 /// </summary>
 public class HeadingAttribute : PropertyAttribute {
-	public readonly string heading;
-
 	public HeadingAttribute(string heading){
-		this.heading = heading;
 	}
 }

@@ -131,16 +131,11 @@ public class HealthManager : Singleton<HealthManager> {
 		changeHealthEvent.execute(ChangeHealthResultEnum.Add_OK);
 	}
 
-	/// <summary>
-	/// プッシュONなら全回復する時刻に通知する。満タンなら通知を消す。
-	/// </summary>
+	// 全回復する時刻に通知する。満タンなら通知を消す
 	private void setFullNotification(){
 		PushNotificationManager push = Singleton<PushNotificationManager>.Instance;
 		if(currentHealth >= getMaxHealth()){
 			push.cancelLocalMessage(PushNotifiTypeEnum.HealthRecover);
-			return;
-		}
-		if(!Singleton<OptionManager>.Instance.PushNotifiOn){
 			return;
 		}
 		push.localMessageSecond(PushNotifiTypeEnum.HealthRecover, fullHealthMessage, (int)Math.Ceiling(getRemainingTime().TotalSeconds));

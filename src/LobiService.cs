@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class LobiService : Singleton<LobiService> {
 
-	[SerializeField] string rankingID = "score";
+	[SerializeField] private string rankingID = "score";
 
 	//-----------------------------------------------------//
 	// 録画

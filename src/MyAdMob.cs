@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>
 public class MyAdMob : MonoBehaviour {
 
-	[SerializeField ,Heading("バナー設定")] string android_bannerID = string.Empty;
-	[SerializeField] string iOS_bannerID = string.Empty;
-	[SerializeField] GADBannerSize banner_size = GADBannerSize.SMART_BANNER;
+	[SerializeField, Heading("バナー設定")] private string android_bannerID = string.Empty;
+	[SerializeField] private string iOS_bannerID = string.Empty;
+	[SerializeField] private GADBannerSize banner_size = GADBannerSize.SMART_BANNER;
 
 	bool created = false;
 	bool showingBanner = false;

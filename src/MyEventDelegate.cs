@@ -1,9 +1,7 @@
 using System;
 
 /// <summary>
-/// 登録された処理をまとめて呼ぶイベント。
-/// A delegate is immutable, so a handler that unregisters during execute does not disturb the
-/// running call; the change counts from the next execute.
+/// 登録された処理をまとめて呼ぶイベント
 /// </summary>
 public class MyEventDelegate {
 	private Action events;
@@ -15,8 +13,7 @@ public class MyEventDelegate {
 		events -= a;
 	}
 	public void execute(){
-		Action e = events;
-		if(e != null) e();
+		if(events != null) events();
 	}
 }
 
@@ -30,8 +27,7 @@ public class MyEventDelegate<T> {
 		events -= a;
 	}
 	public void execute(T a){
-		Action<T> e = events;
-		if(e != null) e(a);
+		if(events != null) events(a);
 	}
 }
 
@@ -45,8 +41,7 @@ public class MyEventDelegate<T1, T2> {
 		events -= a;
 	}
 	public void execute(T1 a, T2 b){
-		Action<T1, T2> e = events;
-		if(e != null) e(a, b);
+		if(events != null) events(a, b);
 	}
 }
 
@@ -60,7 +55,6 @@ public class MyEventDelegate<T1, T2, T3> {
 		events -= a;
 	}
 	public void execute(T1 a, T2 b, T3 c){
-		Action<T1, T2, T3> e = events;
-		if(e != null) e(a, b, c);
+		if(events != null) events(a, b, c);
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class MyGameFeat : MonoBehaviour {
 
-	[SerializeField] string mediaID = string.Empty;
+	[SerializeField] private string mediaID = string.Empty;
 
 	bool activated = false;
 	bool showingIcon = false;

@@ -3,8 +3,7 @@ using System;
 using System.Globalization;
 
 /// <summary>
-/// Asks the store for its published version and compares it with CURRENT_VERSION. The callback
-/// is called either way; an unknown store version counts as no update.
+/// ストアの公開バージョンとCURRENT_VERSIONを比べる。結果によらずコールバックする
 /// </summary>
 public class UpdateChecker : MonoBehaviour {
 
