@@ -68,27 +68,31 @@ public static partial class GameHost
 
 	// ---- Prefabs ----
 
-	// A prefab root: built inactive so that no Awake runs on the asset.
-	static GameObject NewPrefab(string name)
+	// A prefab registered under path, named by its last part. The root is built inactive so that no
+	// Awake runs on the asset; fill adds to it first.
+	static GameObject Prefab(string path, Action<GameObject> fill)
 	{
-		GameObject go = new GameObject(name);
+		GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
 		go.SetActive(false);
+		if (fill != null) fill(go);
+		EngineHost.RegisterPrefab(path, go);
 		return go;
 	}
 
 	// A blank placeholder asset (art), registered under Host/<name>; fill adds to it first.
 	public static GameObject Placeholder(string name, Action<GameObject> fill = null)
 	{
-		GameObject go = NewPrefab(name);
-		if (fill != null) fill(go);
-		EngineHost.RegisterPrefab("Host/" + name, go);
-		return go;
+		return Prefab("Host/" + name, fill);
 	}
 
-	public static T Placeholder<T>(string name) where T : Component
+	// The same with a component T, added before fill runs.
+	public static T Placeholder<T>(string name, Action<T> fill = null) where T : Component
 	{
 		T c = null;
-		Placeholder(name, go => c = go.AddComponent<T>());
+		Placeholder(name, go => {
+			c = go.AddComponent<T>();
+			if (fill != null) fill(c);
+		});
 		return c;
 	}
 
@@ -109,11 +113,17 @@ public static partial class GameHost
 		return b.gameObject;
 	}
 
-	// Another host file may register the stage data's enemy nests and characters in full here; the
-	// stage assets left unregistered get blank placeholders.
-	static partial void RegisterBattleAssets();
+	// A window of type T with the "frame" and "untouchPanel" widgets its code shows and hides.
+	public static T Window<T>(GameObject parent, string name) where T : Component
+	{
+		T window = Child<T>(parent, name);
+		Set(window, "frame", Child<UIWidget>(window.gameObject, "Frame"));
+		Set(window, "untouchPanel", Child<UIWidget>(window.gameObject, "UntouchPanel"));
+		return window;
+	}
 
-	// The prefabs the stage data assets name: register them before StageDataManager loads the data.
+	// Blank prefabs for those the stage data assets name that RegisterBattleAssets left out; before
+	// StageDataManager loads the data.
 	static void RegisterStageAssets()
 	{
 		string folder = Path.Combine(Path.GetDirectoryName(typeof(UnityEngine.Object).Assembly.Location), "Resources");
@@ -135,10 +145,7 @@ public static partial class GameHost
 
 	static void StageAsset(string path, Action<GameObject> fill)
 	{
-		if (Resources.Load(path) != null) return;
-		GameObject go = NewPrefab(path.Substring(path.LastIndexOf('/') + 1));
-		fill(go);
-		EngineHost.RegisterPrefab(path, go);
+		if (Resources.Load(path) == null) Prefab(path, fill);
 	}
 
 	static void RegisterSounds()
@@ -152,13 +159,9 @@ public static partial class GameHost
 	static void RegisterCommonPrefabs()
 	{
 		foreach (string path in ResourceFileName.Prefab_Resources.Prefab_List)
-		{
-			if (!path.Contains("Prefabs/Common")) continue;
-			string name = path.Substring(path.LastIndexOf('/') + 1);
-			GameObject root = NewPrefab(name);
-			typeof(GameHost).GetMethod("Build" + name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { root });
-			EngineHost.RegisterPrefab(path, root);
-		}
+			if (path.Contains("Prefabs/Common"))
+				Prefab(path, root => typeof(GameHost).GetMethod("Build" + root.name, BindingFlags.NonPublic | BindingFlags.Static)
+					.Invoke(null, new object[] { root }));
 	}
 
 	static void BuildADsManager(GameObject root)
@@ -248,13 +251,11 @@ public static partial class GameHost
 	{
 		DispLoadingCut cut = Child<DispLoadingCut>(parent, name);
 		Set(cut, "guiRootTag", TagName.TopGUIRoot);
-		GameObject sprite = Placeholder(name + "Sprite", go => {
-			go.AddComponent<UISprite>();
-			TweenAlpha tw = Tween<TweenAlpha>(go, 0.3f);
+		Set(cut, "cutinSpritePrefab", Placeholder<UISprite>(name + "Sprite", sprite => {
+			TweenAlpha tw = Tween<TweenAlpha>(sprite.gameObject, 0.3f);
 			tw.from = 0f;
 			tw.to = 1f;
-		});
-		Set(cut, "cutinSpritePrefab", sprite.GetComponent<UISprite>());
+		}));
 		return cut;
 	}
 
@@ -300,11 +301,10 @@ public static partial class GameHost
 		ItemPurchaseManager items = root.AddComponent<ItemPurchaseManager>();
 		Set(items, "excelData", Resources.Load(ResourceFileName.Asset_Resources._ItemPackData));
 		foreach (string icon in new[] { "getEXP", "battleEXPUp", "getRare", "AtkUp", "HPUp", "AspdUp", "BattlePack", "BattleSpeedUp" })
-			Set(items, icon + "_IconPrefab", Placeholder(icon + "Icon", go => {
+			Set(items, icon + "_IconPrefab", Placeholder<UISprite>(icon + "Icon", sprite => {
 				// The EXP icon shows its amount on its first child "EXPLabel" (the shops and challenge rows use it).
-				if (icon == "getEXP") Child<UILabel>(go, "EXPLabel");
-				go.AddComponent<UISprite>();
-			}).GetComponent<UISprite>());
+				if (icon == "getEXP") Child<UILabel>(sprite.gameObject, "EXPLabel");
+			}));
 		root.AddComponent<CoinPurchaseManager>();
 	}
 
@@ -318,20 +318,18 @@ public static partial class GameHost
 
 	static void BuildReviewReminder(GameObject root)
 	{
+		// ReviewReminder brings the SendMail it requires.
 		ReviewReminder reminder = root.AddComponent<ReviewReminder>();
-		root.AddComponent<SendMail>();
 		root.AddComponent<NiftyCloudService>();
-		ReviewPanel panel = Child<ReviewPanel>(root, "ReviewPanel");
-		UIWidget frame = Child<UIWidget>(panel.gameObject, "Frame");
+		ReviewPanel panel = Window<ReviewPanel>(root, "ReviewPanel");
+		GameObject frame = Get<UIWidget>(panel, "frame").gameObject;
 		ReviewPanelStar[] stars = new ReviewPanelStar[5];
 		for (int i = 0; i < stars.Length; i++)
 		{
-			GameObject star = Child(frame.gameObject, "Star" + (i + 1));
+			GameObject star = Child(frame, "Star" + (i + 1));
 			star.AddComponent<UISprite>();
 			stars[i] = Set(star.AddComponent<ReviewPanelStar>(), "reviewPanel", panel);
 		}
-		Set(panel, "frame", frame);
-		Set(panel, "untouchPanel", Child<UIWidget>(panel.gameObject, "UntouchPanel"));
 		Set(panel, "stars", stars);
 		Set(reminder, "reviewPanel", panel);
 	}

@@ -16,7 +16,6 @@ public static partial class GameScenes
 		BattleManager manager = root.AddComponent<BattleManager>();
 		BB_InitializeCharactor init = root.AddComponent<BB_InitializeCharactor>();
 		Set(manager, "backImageRender", Child<SpriteRenderer>(root, "Back"));
-		Set(manager, "headerUI", new UIWidget[0]);
 		Set(manager, "footerUI", new UIWidget[0]);
 
 		// The player's nests at the bottom, the enemy's at the top.
@@ -67,15 +66,14 @@ public static partial class GameScenes
 		UISlider[] bars = new UISlider[3];
 		for (int i = 0; i < bars.Length; i++)
 		{
-			bars[i] = Child<UISlider>(root, name + (i + 1));
+			bars[i] = Slider(root, name + (i + 1));
 			bars[i].backgroundWidget = Child<UISprite>(bars[i].gameObject, "Background");
-			bars[i].foregroundWidget = Child<UISprite>(bars[i].gameObject, "Foreground");
 			Tween<TweenColor>(bars[i].foregroundWidget.gameObject, 1f);
 		}
 		return bars;
 	}
 
-	// A window that waits closed until the battle opens it, and its opening tween.
+	// A window that waits closed until the battle opens it.
 	static GameObject BattleWindow(GameObject root, string name)
 	{
 		GameObject go = Child(root, name);
@@ -83,6 +81,7 @@ public static partial class GameScenes
 		return go;
 	}
 
+	// Its opening tween, on its frame.
 	static UITweener[] BattleWindowTweens(GameObject window)
 	{
 		return new UITweener[] { Tween<TweenScale>(Child(window, "Frame"), 0.3f) };
@@ -115,22 +114,13 @@ public static partial class GameScenes
 	{
 		GameObject go = BattleWindow(root, "LoseWindow");
 		BattleLoseWindow window = go.AddComponent<BattleLoseWindow>();
-		BattleWinWindow.WindowItem exp = BattleResultItem(go, "EXPItem");
-		Set(window, "EXPItem", new BattleLoseWindow.WindowItem { scoreLabel = exp.scoreLabel, popObject = exp.popObject });
+		Set(window, "EXPItem", new BattleLoseWindow.WindowItem { scoreLabel = Child<UILabel>(go, "EXPItem"), popObject = Child(go, "EXPItemPop") });
 		Set(window, "expSlider", Child<UISlider>(go, "EXPBar"));
 		Set(window, "resonHPLabel", Child<UILabel>(go, "ReasonHP"));
 		Set(window, "resonNoWeaponLabel", Child<UILabel>(go, "ReasonNoWeapon"));
 		Set(window, "hintLabel", Child<UILabel>(go, "Hint"));
 		Set(window, "tweens", BattleWindowTweens(go));
 		return window;
-	}
-
-	// A weapon's stat bar: only its fill is shown or hidden.
-	static UISlider BattleStatBar(GameObject parent, string name)
-	{
-		UISlider bar = Child<UISlider>(parent, name);
-		bar.foregroundWidget = Child<UISprite>(bar.gameObject, "Foreground");
-		return bar;
 	}
 
 	static GetWeaponWindow BattleGetWeapon(GameObject root)
@@ -140,9 +130,9 @@ public static partial class GameScenes
 		Set(window, "tweens", BattleWindowTweens(go));
 		Set(window, "iconRoot", Child<UIWidget>(go, "IconRoot"));
 		Set(window, "rankLabel", Child<UILabel>(go, "Rank"));
-		Set(window, "atkSlider", BattleStatBar(go, "ATK"));
-		Set(window, "hpSilder", BattleStatBar(go, "HP"));
-		Set(window, "aspdSlider", BattleStatBar(go, "ASPD"));
+		Set(window, "atkSlider", Slider(go, "ATK"));
+		Set(window, "hpSilder", Slider(go, "HP"));
+		Set(window, "aspdSlider", Slider(go, "ASPD"));
 		Set(window, "auraLabel", Child<UILabel>(go, "Aura"));
 		return window;
 	}
@@ -157,28 +147,20 @@ public static partial class GameScenes
 			GameObject item = Child(go, side);
 			Set(window, side, new SelectWeaponWindow.WeaponItem {
 				iconRoot = Child<UIWidget>(item, "IconRoot"), rankLabel = Child<UILabel>(item, "Rank"),
-				atkSlider = BattleStatBar(item, "ATK"), hpSlider = BattleStatBar(item, "HP"), aspdSlider = BattleStatBar(item, "ASPD"),
+				atkSlider = Slider(item, "ATK"), hpSlider = Slider(item, "HP"), aspdSlider = Slider(item, "ASPD"),
 				auraLabel = Child<UILabel>(item, "Aura") });
 		}
 		return window;
 	}
 }
 
-public static partial class GameHost
-{
-	static partial void RegisterBattleAssets()
-	{
-		BattlePrefabs.Register();
-	}
-}
-
 // The battle's prefabs. Nests have a circle body with the weapon slots round it; bullets fly at 6 a second.
-static class BattlePrefabs
+public static partial class GameHost
 {
 	const float SlotDistance = 1f;
 
 	// After the common prefabs, before the stage data is first loaded.
-	internal static void Register()
+	static void RegisterBattleAssets()
 	{
 		GameObject bullet = Placeholder("Battle/MachineGunBullet", go => {
 			go.AddComponent<SpriteRenderer>();
@@ -186,7 +168,11 @@ static class BattlePrefabs
 			go.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
 			go.AddComponent<WE_IBullet>().moveSpeed = 6f;
 		});
-		Charactor("Battle/Hiyoko");
+		// A character on a nest: its default, damage and lose pictures.
+		Placeholder<BB_Charactor>("Battle/Hiyoko", chara => {
+			foreach (string sprite in new[] { "defaultSprite", "damageSprite", "loseSprite" })
+				Set(chara, sprite, Child<SpriteRenderer>(chara.gameObject, sprite));
+		});
 		Placeholder("Battle/WeaponHPBar", go => {
 			UISlider bar = go.AddComponent<UISlider>();
 			bar.backgroundWidget = Child<UISprite>(go, "Background");
@@ -212,27 +198,16 @@ static class BattlePrefabs
 
 		// Stage 1's enemy: one machine gun facing down that breaks at one shot and fires first after
 		// 10 seconds, on a nest that breaks at one shot and turns slowly.
-		GameObject enemy = new GameObject("Stage01_1");
-		enemy.SetActive(false);
-		BB_EnemyStatusData status = enemy.AddComponent<BB_EnemyStatusData>();
-		status.HP = 10;
-		status.rollSpeed = 0.1f;
-		status.weaponHPRate = 0.05f;
-		status.weaponFirstATKRate = 10f;
-		enemy.AddComponent<BB_EnemyWeaponData>();
-		enemy.AddComponent<BB_NestDamageSender>();
-		NestBody(enemy, 0.6f);
-		MachineGun(Child(Slot(enemy, 180f), "MachineGun_A"), bullet);
-		EngineHost.RegisterPrefab("Prefabs/Enemy/Nest/Stage01_1", enemy);
-	}
-
-	// A character on a nest: its default, damage and lose pictures.
-	static void Charactor(string name)
-	{
-		Placeholder(name, go => {
-			BB_Charactor chara = go.AddComponent<BB_Charactor>();
-			foreach (string sprite in new[] { "defaultSprite", "damageSprite", "loseSprite" })
-				Set(chara, sprite, Child<SpriteRenderer>(go, sprite));
+		Prefab("Prefabs/Enemy/Nest/Stage01_1", enemy => {
+			BB_EnemyStatusData status = enemy.AddComponent<BB_EnemyStatusData>();
+			status.HP = 10;
+			status.rollSpeed = 0.1f;
+			status.weaponHPRate = 0.05f;
+			status.weaponFirstATKRate = 10f;
+			enemy.AddComponent<BB_EnemyWeaponData>();
+			enemy.AddComponent<BB_NestDamageSender>();
+			NestBody(enemy, 0.6f);
+			MachineGun(Child(Slot(enemy, 180f), "MachineGun_A"), bullet);
 		});
 	}
 

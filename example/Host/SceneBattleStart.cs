@@ -7,6 +7,9 @@ using static GameHost;
 
 public static partial class GameScenes
 {
+	// The items a battle can use, as the shop and the battle start list them.
+	static readonly SpecialItemEnum[] BattleItems = { SpecialItemEnum.BattleEXPUp, SpecialItemEnum.GetRare, SpecialItemEnum.AtkUp, SpecialItemEnum.HPUp, SpecialItemEnum.AspdUp };
+
 	public static void BattleStartting()
 	{
 		GameObject root = Child(null, "BattleStartting", "SceneManager");
@@ -14,14 +17,13 @@ public static partial class GameScenes
 		Set(manager, "tweens", new UITweener[] { Tween<TweenPosition>(Child<UIWidget>(root, "Panel").gameObject, 0.3f) });
 		for (int i = 1; i <= 3; i++)
 			Set(manager, "enemyRoot" + i, Child<UIWidget>(root, "EnemyRoot" + i));
-		SpecialItemEnum[] items = { SpecialItemEnum.BattleEXPUp, SpecialItemEnum.GetRare, SpecialItemEnum.AtkUp, SpecialItemEnum.HPUp, SpecialItemEnum.AspdUp };
-		BS_UseItemButton[] buttons = new BS_UseItemButton[items.Length];
-		for (int i = 0; i < items.Length; i++)
+		BS_UseItemButton[] buttons = new BS_UseItemButton[BattleItems.Length];
+		for (int i = 0; i < BattleItems.Length; i++)
 		{
-			buttons[i] = Child<BS_UseItemButton>(root, "UseItem" + items[i]);
+			buttons[i] = Child<BS_UseItemButton>(root, "UseItem" + BattleItems[i]);
 			buttons[i].gameObject.AddComponent<UISprite>();
 			buttons[i].gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(buttons[i], "onClick"));
-			Set(buttons[i], "item", items[i]);
+			Set(buttons[i], "item", BattleItems[i]);
 			Set(buttons[i], "itemNumLabel", Child<UILabel>(buttons[i].gameObject, "Num"));
 			Set(buttons[i], "checkMarkSprite", Child<UISprite>(buttons[i].gameObject, "Check"));
 			Set(buttons[i], "itemPlusSprite", Child<UISprite>(buttons[i].gameObject, "Plus"));

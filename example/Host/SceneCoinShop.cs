@@ -3,6 +3,7 @@
 // button) and the reward wall row.
 using UnityEngine;
 using static HostTools;
+using static GameHost;
 
 public static partial class GameScenes
 {
@@ -10,27 +11,17 @@ public static partial class GameScenes
 	{
 		GameObject root = Child(null, "CoinShop", "SceneManager");
 		CoinShopManager manager = root.AddComponent<CoinShopManager>();
-		UIScrollView scroll = Child<UIScrollView>(root, "TableScroll");
-		Set(manager, "tableScroll", scroll);
-		Set(manager, "tableRootGrid", Child<UIGrid>(scroll.gameObject, "TableRootGrid"));
+		Set(manager, "tableRootGrid", Child<UIGrid>(root, "TableRootGrid"));
 		Set(manager, "scrollBar", Child<UIScrollBar>(root, "ScrollBar"));
 		Set(manager, "connectionMessage", Child<UILabel>(root, "ConnectionMessage"));
 
-		GameObject row = new GameObject("CS_ShopTable");
-		row.SetActive(false);
-		CS_ShopTable table = row.AddComponent<CS_ShopTable>();
-		Set(table, "coinNumLabel", Child<UILabel>(row, "CoinNum"));
-		Set(table, "priceLabel", Child<UILabel>(row, "Price"));
-		Set(table, "discountLabel", Child<UILabel>(row, "Discount"));
-		GameHost.Button(row, "PurchaseButton", table, "purchaseButtonTouched");
-		EngineHost.RegisterPrefab("Host/CoinShop/ShopTable", row);
-		Set(manager, "shopTablePrefab", table);
-
-		GameObject rewardRow = new GameObject("CS_RewardTable");
-		rewardRow.SetActive(false);
-		CS_RewardTable reward = rewardRow.AddComponent<CS_RewardTable>();
-		GameHost.Button(rewardRow, "RewardButton", reward, "rewardButtonTouched");
-		EngineHost.RegisterPrefab("Host/CoinShop/RewardTable", rewardRow);
-		Set(manager, "rewardTablePrefab", reward);
+		Set(manager, "shopTablePrefab", Placeholder<CS_ShopTable>("CoinShop/ShopTable", table => {
+			Set(table, "coinNumLabel", Child<UILabel>(table.gameObject, "CoinNum"));
+			Set(table, "priceLabel", Child<UILabel>(table.gameObject, "Price"));
+			Set(table, "discountLabel", Child<UILabel>(table.gameObject, "Discount"));
+			Button(table.gameObject, "PurchaseButton", table, "purchaseButtonTouched");
+		}));
+		Set(manager, "rewardTablePrefab", Placeholder<CS_RewardTable>("CoinShop/RewardTable",
+			reward => Button(reward.gameObject, "RewardButton", reward, "rewardButtonTouched")));
 	}
 }

@@ -4,6 +4,7 @@
 using System;
 using UnityEngine;
 using static HostTools;
+using static GameHost;
 
 public static partial class GameScenes
 {
@@ -33,13 +34,12 @@ public static partial class GameScenes
 		}
 		Set(manager, "shopTables", tables);
 
-		SpecialItemEnum[] held = { SpecialItemEnum.BattleEXPUp, SpecialItemEnum.GetRare, SpecialItemEnum.AtkUp, SpecialItemEnum.HPUp, SpecialItemEnum.AspdUp };
-		IS_HaveItemLabel[] counts = new IS_HaveItemLabel[held.Length];
-		for (int i = 0; i < held.Length; i++)
+		IS_HaveItemLabel[] counts = new IS_HaveItemLabel[BattleItems.Length];
+		for (int i = 0; i < BattleItems.Length; i++)
 		{
-			GameObject go = Child(root, "Have" + held[i]);
+			GameObject go = Child(root, "Have" + BattleItems[i]);
 			go.AddComponent<UILabel>();
-			counts[i] = Set(go.AddComponent<IS_HaveItemLabel>(), "itemType", held[i]);
+			counts[i] = Set(go.AddComponent<IS_HaveItemLabel>(), "itemType", BattleItems[i]);
 		}
 		Set(manager, "haveItemCount", counts);
 
@@ -61,20 +61,11 @@ public static partial class GameScenes
 		Set(window, "itemNumLabel", Child<UILabel>(window.gameObject, "ItemNum"));
 		Set(window, "priceLabel", Child<UILabel>(window.gameObject, "Price"));
 		Set(window, "itemTable", Child<UISprite>(window.gameObject, "ItemTable"));
-		GameHost.Button(window.gameObject, "OKButton", window, "okButtonTouched");
-		GameHost.Button(window.gameObject, "CancelButton", window, "cancelButtonTouched");
+		Button(window.gameObject, "OKButton", window, "okButtonTouched");
+		Button(window.gameObject, "CancelButton", window, "cancelButtonTouched");
 		Set(manager, "consumeWindow", window);
 
-		Set(manager, "coinLackError", shopErrorBoard(root, "CoinLackError"));
-		Set(manager, "purchaseFailedError", shopErrorBoard(root, "PurchaseFailedError"));
-	}
-
-	// An error board that shows, then hides itself when its fade ends.
-	static ErrorMessageBoard shopErrorBoard(GameObject parent, string name)
-	{
-		ErrorMessageBoard board = Child<ErrorMessageBoard>(parent, name);
-		board.gameObject.AddComponent<UILabel>();
-		Set(board, "tween", GameHost.Tween<TweenAlpha>(board.gameObject, 0.3f));
-		return board;
+		Set(manager, "coinLackError", ErrorBoard(root, "CoinLackError", 0.3f));
+		Set(manager, "purchaseFailedError", ErrorBoard(root, "PurchaseFailedError", 0.3f));
 	}
 }

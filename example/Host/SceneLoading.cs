@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using static HostTools;
+using static GameHost;
 
 public static partial class GameScenes
 {
@@ -27,17 +28,15 @@ public static partial class GameScenes
 
 		ChallengePopupQueue queue = Child<ChallengePopupQueue>(null, "ChallengePopupQueue", TagName.ChallengePopupQueue);
 		Set(queue, "guiRoot", top);
-		Set(queue, "popPrefab", GameHost.Placeholder("ChallengePopUI", go => {
-			go.AddComponent<AudioSource>();
-			ChallengePopUI pop = go.AddComponent<ChallengePopUI>();
-			Set(pop, "frameSprite", Child<UISprite>(go, "Frame"));
-			Set(pop, "titleLabel", Child<UILabel>(go, "Title"));
-		}).GetComponent<ChallengePopUI>());
+		// ChallengePopUI brings the AudioSource it requires.
+		Set(queue, "popPrefab", Placeholder<ChallengePopUI>("ChallengePopUI", pop => {
+			Set(pop, "frameSprite", Child<UISprite>(pop.gameObject, "Frame"));
+			Set(pop, "titleLabel", Child<UILabel>(pop.gameObject, "Title"));
+		}));
 
-		GameObject loadingRoot = Child<UIRoot>(null, "LoadingGUIRoot").gameObject;
 		LoadingManager loading = Child<LoadingManager>(null, "LoadingManager", TagName.LoadingManager);
 		loading.commonPrefabNames = CommonPrefabNames();
-		Set(loading, "loadingImagePrefab", GameHost.Placeholder<UISprite>("LoadingImage"));
-		Set(loading, "imageRoot", Child<UIWidget>(loadingRoot, "ImageRoot"));
+		Set(loading, "loadingImagePrefab", Placeholder<UISprite>("LoadingImage"));
+		Set(loading, "imageRoot", Child<UIWidget>(null, "ImageRoot"));
 	}
 }

@@ -2,6 +2,7 @@
 // displays, the screen buttons, and the heal window with its error boards.
 using UnityEngine;
 using static HostTools;
+using static GameHost;
 
 public static partial class GameScenes
 {
@@ -14,13 +15,12 @@ public static partial class GameScenes
 		UIWidget footer = Child<UIWidget>(root, "Footer");
 		header.transform.localPosition = new Vector3(0f, 280f, 0f);
 		footer.transform.localPosition = new Vector3(0f, -280f, 0f);
-		TweenPosition headerIn = GameHost.Tween<TweenPosition>(header.gameObject, 0.4f);
+		TweenPosition headerIn = Tween<TweenPosition>(header.gameObject, 0.4f);
 		headerIn.from = new Vector3(0f, 400f, 0f);
 		headerIn.to = header.transform.localPosition;
-		TweenPosition footerIn = GameHost.Tween<TweenPosition>(footer.gameObject, 0.4f);
+		TweenPosition footerIn = Tween<TweenPosition>(footer.gameObject, 0.4f);
 		footerIn.from = new Vector3(0f, -400f, 0f);
 		footerIn.to = footer.transform.localPosition;
-		Set(frame, "headerRect", header);
 		Set(frame, "footerRect", footer);
 		Set(frame, "switchTweens", new UITweener[] { headerIn, footerIn });
 
@@ -34,23 +34,23 @@ public static partial class GameScenes
 		coin.AddComponent<UILabel>();
 		Set(frame, "coinLabel", coin.AddComponent<MF_DispCoinLabel>());
 
-		GameHost.Button(header.gameObject, "HealButton", frame, "healBtnClicked");
-		GameHost.Button(footer.gameObject, "StageSelectButton", frame, "stageSelectBtnClicked");
-		GameHost.Button(footer.gameObject, "EquipButton", frame, "equipBtnClicked");
-		GameHost.Button(footer.gameObject, "ShopButton", frame, "shopBtnClicked");
-		GameHost.Button(footer.gameObject, "OtherLinkButton", frame, "otherLinkBtnClicked");
-		GameHost.Button(footer.gameObject, "OptionButton", frame, "optionBtnClicked");
-		GameHost.Button(footer.gameObject, "RankingButton", frame, "rankingBtnClicked");
+		Button(header.gameObject, "HealButton", frame, "healBtnClicked");
+		Button(footer.gameObject, "StageSelectButton", frame, "stageSelectBtnClicked");
+		Button(footer.gameObject, "EquipButton", frame, "equipBtnClicked");
+		Button(footer.gameObject, "ShopButton", frame, "shopBtnClicked");
+		Button(footer.gameObject, "OtherLinkButton", frame, "otherLinkBtnClicked");
+		Button(footer.gameObject, "OptionButton", frame, "optionBtnClicked");
+		Button(footer.gameObject, "RankingButton", frame, "rankingBtnClicked");
 
 		// The heal window opens over the frame; its buttons show once it has opened.
 		MF_HealWindow heal = Child<MF_HealWindow>(root, "HealWindow");
 		heal.gameObject.SetActive(false);
-		TweenScale open = GameHost.Tween<TweenScale>(heal.gameObject, 0.3f);
+		TweenScale open = Tween<TweenScale>(heal.gameObject, 0.3f);
 		open.from = Vector3.zero;
 		Set(heal, "tweens", new UITweener[] { open });
 		Set(heal, "buttonTweens", new UITweener[] {
-			GameHost.Tween<TweenAlpha>(GameHost.Button(heal.gameObject, "OKButton", heal, "OKButtonTouched"), 0.2f),
-			GameHost.Tween<TweenAlpha>(GameHost.Button(heal.gameObject, "CloseButton", heal, "closeButtonTouched"), 0.2f) });
+			Tween<TweenAlpha>(Button(heal.gameObject, "OKButton", heal, "OKButtonTouched"), 0.2f),
+			Tween<TweenAlpha>(Button(heal.gameObject, "CloseButton", heal, "closeButtonTouched"), 0.2f) });
 		Set(frame, "healWindow", heal);
 		Set(frame, "healErrorMessage", ErrorBoard(root, "HealFullMessage"));
 		Set(frame, "healCoinLackErrorMessage", ErrorBoard(root, "HealCoinLackMessage"));
@@ -64,11 +64,11 @@ public static partial class GameScenes
 	}
 
 	// A message that shows for its tween's time, then hides itself.
-	static ErrorMessageBoard ErrorBoard(GameObject parent, string name)
+	static ErrorMessageBoard ErrorBoard(GameObject parent, string name, float time = 1f)
 	{
 		ErrorMessageBoard board = Child<ErrorMessageBoard>(parent, name);
 		board.gameObject.AddComponent<UILabel>();
-		Set(board, "tween", GameHost.Tween<TweenAlpha>(board.gameObject, 1f));
+		Set(board, "tween", Tween<TweenAlpha>(board.gameObject, time));
 		return board;
 	}
 }

@@ -3,6 +3,7 @@
 // to off (x 40).
 using UnityEngine;
 using static HostTools;
+using static GameHost;
 
 public static partial class GameScenes
 {
@@ -16,14 +17,13 @@ public static partial class GameScenes
 		Set(manager, "battleSpeedTween", OptionSwitch(root, "BattleSpeed", manager, "battleSpeedButtonTouched"));
 		Set(manager, "recTween", OptionSwitch(root, "BattleRec", manager, "battleRecButtonTouched"));
 		Set(manager, "battleSpeedMenu", root.transform.FindChild("BattleSpeedButton").GetComponent<UIButton>());
-		Set(manager, "battleRecMenu", root.transform.FindChild("BattleRecButton").GetComponent<UIButton>());
 	}
 
 	// <name>Button with its <name>Knob; the knob's tween.
 	static UITweener OptionSwitch(GameObject root, string name, OptionViewManager manager, string method)
 	{
-		GameObject button = GameHost.Button(root, name + "Button", manager, method);
-		TweenPosition knob = GameHost.Tween<TweenPosition>(Child<UISprite>(button, name + "Knob").gameObject, 0.2f);
+		GameObject button = Button(root, name + "Button", manager, method);
+		TweenPosition knob = Tween<TweenPosition>(Child<UISprite>(button, name + "Knob").gameObject, 0.2f);
 		knob.to = new Vector3(40f, 0f, 0f);
 		return knob;
 	}

@@ -3,6 +3,7 @@
 // (back to stage select), with its challenge window closed.
 using UnityEngine;
 using static HostTools;
+using static GameHost;
 
 public static partial class GameScenes
 {
@@ -12,10 +13,7 @@ public static partial class GameScenes
 	{
 		GameObject root = Child(null, "OtherLink", "SceneManager");
 		RankingViewManager manager = root.AddComponent<RankingViewManager>();
-		ChallengeWindow window = Child<ChallengeWindow>(root, "ChallengeWindow");
-		Set(window, "frame", Child<UIWidget>(window.gameObject, "Frame"));
-		Set(window, "untouchPanel", Child<UIWidget>(window.gameObject, "UntouchPanel"));
-		Set(manager, "challengeWindow", window);
+		Set(manager, "challengeWindow", Window<ChallengeWindow>(root, "ChallengeWindow"));
 
 		OpenURL link = Child<OpenURL>(root, "OtherAppButton");
 		Set(link, "androidURL", OtherAppURL);

@@ -3,6 +3,7 @@
 // row prefab per challenge), clear count and close button.
 using UnityEngine;
 using static HostTools;
+using static GameHost;
 
 public static partial class GameScenes
 {
@@ -10,35 +11,31 @@ public static partial class GameScenes
 	{
 		GameObject root = Child(null, "Ranking", "SceneManager");
 		RankingViewManager manager = root.AddComponent<RankingViewManager>();
-		GameHost.Button(root, "WorldRankButton", manager, "worldRankButtonTouched");
-		GameHost.Button(root, "TwitterRankButton", manager, "twitterRankButtonTouched");
-		GameHost.Button(root, "ChallengeButton", manager, "challengeButtonTouched");
+		Button(root, "WorldRankButton", manager, "worldRankButtonTouched");
+		Button(root, "TwitterRankButton", manager, "twitterRankButtonTouched");
+		Button(root, "ChallengeButton", manager, "challengeButtonTouched");
 
-		ChallengeWindow window = Child<ChallengeWindow>(root, "ChallengeWindow");
+		ChallengeWindow window = Window<ChallengeWindow>(root, "ChallengeWindow");
 		Set(manager, "challengeWindow", window);
-		UIWidget frame = Child<UIWidget>(window.gameObject, "Frame");
-		Set(window, "frame", frame);
-		Set(window, "untouchPanel", Child<UIWidget>(window.gameObject, "UntouchPanel"));
+		UIWidget frame = Get<UIWidget>(window, "frame");
 		UIScrollView scroll = Child<UIScrollView>(frame.gameObject, "ScrollView");
 		Set(window, "scrollView", scroll);
 		Set(window, "tableRootGrid", Child<UIGrid>(scroll.gameObject, "Grid"));
 		Set(window, "clearCountLabel", Child<UILabel>(frame.gameObject, "ClearCountLabel"));
-		Set(window, "tablePrefab", GameHost.Placeholder("ChallengeTable", challengeTable).GetComponent<ChallengeTable>());
-		GameHost.Button(frame.gameObject, "CloseButton", window, "hide");
+		Set(window, "tablePrefab", Placeholder<ChallengeTable>("ChallengeTable", challengeTable));
+		Button(frame.gameObject, "CloseButton", window, "hide");
 	}
 
-	static void challengeTable(GameObject go)
+	static void challengeTable(ChallengeTable table)
 	{
-		ChallengeTable table = go.AddComponent<ChallengeTable>();
+		GameObject go = table.gameObject;
 		Set(table, "icon", Child<UISprite>(go, "Icon"));
 		Set(table, "title", Child<UILabel>(go, "Title"));
 		Set(table, "descript", Child<UILabel>(go, "Descript"));
 		Set(table, "progressLabel", Child<UILabel>(go, "ProgressLabel"));
-		UISlider bar = Child<UISlider>(go, "ProgressBar");
-		bar.foregroundWidget = Child<UISprite>(bar.gameObject, "Foreground");
-		Set(table, "progressBar", bar);
+		Set(table, "progressBar", Slider(go, "ProgressBar"));
 		Set(table, "rewardIconRoot", Child<UIWidget>(go, "RewardIconRoot"));
 		Set(table, "rewardNum", Child<UILabel>(go, "RewardNum"));
-		Set(table, "getButton", GameHost.Button(go, "GetButton", table, "getButtonTouched").GetComponent<UIButton>());
+		Set(table, "getButton", Button(go, "GetButton", table, "getButtonTouched").GetComponent<UIButton>());
 	}
 }

@@ -1,7 +1,8 @@
-// The ShopEntrance scene: the root tagged SceneManager with ShopEntranceManager, its labels, the
+// The ShopEntrance scene: the root tagged SceneManager with ShopEntranceManager, the
 // attention notice shown on the first visit, and the buttons to the item shop and the coin shop.
 using UnityEngine;
 using static HostTools;
+using static GameHost;
 
 public static partial class GameScenes
 {
@@ -9,15 +10,9 @@ public static partial class GameScenes
 	{
 		GameObject root = Child(null, "ShopEntrance", "SceneManager");
 		ShopEntranceManager manager = root.AddComponent<ShopEntranceManager>();
-		foreach (string label in new[] { "EXPUpLabel", "getRareLabel", "ATKUpLabel", "HPUpLabel", "ASPDUpLabel" })
-			Set(manager, label, Child<UILabel>(root, label));
+		Set(manager, "attentionWindow", Window<SE_AttentionWindow>(root, "AttentionWindow"));
 
-		SE_AttentionWindow attention = Child<SE_AttentionWindow>(root, "AttentionWindow");
-		Set(attention, "frame", Child<UISprite>(attention.gameObject, "Frame"));
-		Set(attention, "untouchPanel", Child<UIWidget>(attention.gameObject, "UntouchPanel"));
-		Set(manager, "attentionWindow", attention);
-
-		GameHost.Button(root, "ItemShopButton", manager, "itemShopButtonTouched");
-		GameHost.Button(root, "CoinShopButton", manager, "coinShopButtonTouched");
+		Button(root, "ItemShopButton", manager, "itemShopButtonTouched");
+		Button(root, "CoinShopButton", manager, "coinShopButtonTouched");
 	}
 }

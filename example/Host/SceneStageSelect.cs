@@ -82,10 +82,8 @@ public static partial class GameScenes
 	// The daily login roulette: a table per bonus item turns until stopped.
 	static void loginBonus(GameObject root)
 	{
-		SS_LoginBonus bonus = Child<SS_LoginBonus>(root, "LoginBonus");
-		GameObject frame = Child<UIWidget>(bonus.gameObject, "Frame").gameObject;
-		Set(bonus, "frame", frame.GetComponent<UIWidget>());
-		Set(bonus, "untouchPanel", Child<UIWidget>(bonus.gameObject, "UntouchPanel"));
+		SS_LoginBonus bonus = Window<SS_LoginBonus>(root, "LoginBonus");
+		GameObject frame = Get<UIWidget>(bonus, "frame").gameObject;
 		Set(bonus, "bonusItemData", Resources.Load<ExcelBonusItemSO>("BonusItemData"));
 		Set(bonus, "tweens", new UITweener[] { Tween<TweenScale>(frame, 0.3f) });
 		Set(bonus, "stopButtonTweens", new UITweener[] { Tween<TweenScale>(Child(frame, "StopButton"), 0.3f) });
@@ -103,24 +101,18 @@ public static partial class GameScenes
 	// The roulette's table prefab with its item icons (the battle pack shows four).
 	static SS_BonusItemTable bonusItemTable()
 	{
-		GameObject go = new GameObject("BonusItemTable");
-		go.SetActive(false);
-		go.AddComponent<UISprite>();
-		Tween<TweenPosition>(go, 0.3f);
-		Tween<TweenScale>(go, 0.3f);
-		SS_BonusItemTable table = go.AddComponent<SS_BonusItemTable>();
-		Set(table, "iconRoot", Child<UIWidget>(go, "IconRoot"));
-		Set(table, "numLabel", Child<UILabel>(go, "Num"));
-		foreach (string icon in new[] { "coin", "expUp", "atkUp", "defUp", "aspdUp", "getRare", "battlePack" })
-		{
-			GameObject iconGo = new GameObject(icon);
-			iconGo.SetActive(false);
-			for (int i = 0; icon == "battlePack" && i < 4; i++)
-				Child<UISprite>(iconGo, "Icon" + i);
-			Set(table, icon, iconGo.AddComponent<UISprite>());
-			EngineHost.RegisterPrefab("Host/StageSelect/BonusIcon_" + icon, iconGo);
-		}
-		EngineHost.RegisterPrefab("Host/StageSelect/BonusItemTable", go);
-		return table;
+		return Placeholder<SS_BonusItemTable>("StageSelect/BonusItemTable", table => {
+			GameObject go = table.gameObject;
+			go.AddComponent<UISprite>();
+			Tween<TweenPosition>(go, 0.3f);
+			Tween<TweenScale>(go, 0.3f);
+			Set(table, "iconRoot", Child<UIWidget>(go, "IconRoot"));
+			Set(table, "numLabel", Child<UILabel>(go, "Num"));
+			foreach (string icon in new[] { "coin", "expUp", "atkUp", "defUp", "aspdUp", "getRare", "battlePack" })
+				Set(table, icon, Placeholder<UISprite>("StageSelect/BonusIcon_" + icon, sprite => {
+					for (int i = 0; icon == "battlePack" && i < 4; i++)
+						Child<UISprite>(sprite.gameObject, "Icon" + i);
+				}));
+		});
 	}
 }
