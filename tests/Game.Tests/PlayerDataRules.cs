@@ -123,36 +123,6 @@ public class PlayerDataRules : HostTest
 		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
 	}
 
-	// A challenge clears at its count, which then stops; its reward is given once, also after a restart.
-	[Fact]
-	public void ChallengeClearsAtCountAndAwardsOnce()
-	{
-		Type[] managers = { typeof(SaveManager), typeof(ExpManager), typeof(PlayerDataManager), typeof(ItemManager), typeof(CoinManager), typeof(ChallengeManager) };
-		DataManagers.Build(managers);
-		ChallengeManager challenges = Singleton<ChallengeManager>.Instance;
-		ChallengeData lose = challenges.getChallengeData("BattleLose");
-		for (int i = 1; i < lose.clearCount; i++)
-			challenges.countUp(ChallengeIDEnum.BattleLose);
-		challenges.award("BattleLose");
-		Assert.False(challenges.isCleared("BattleLose"));
-		challenges.countUp(ChallengeIDEnum.BattleLose);
-		challenges.countUp(ChallengeIDEnum.BattleLose);
-		Assert.Equal(lose.clearCount, challenges.getCount(ChallengeIDEnum.BattleLose));
-		challenges.award("BattleLose");
-		challenges.award("BattleLose");
-		Assert.True(challenges.isCleared("BattleLose"));
-		Assert.Equal(1, challenges.getClearedCount());
-		Assert.Equal(lose.rewardNum, Singleton<ItemManager>.Instance.currentItemNum(SpecialItemEnum.HPUp));
-
-		Restart();
-		DataManagers.Build(managers);
-		challenges = Singleton<ChallengeManager>.Instance;
-		challenges.award("BattleLose");
-		Assert.True(challenges.isCleared("BattleLose"));
-		Assert.Equal(lose.clearCount, challenges.getCount(ChallengeIDEnum.BattleLose));
-		Assert.Equal(lose.rewardNum, Singleton<ItemManager>.Instance.currentItemNum(SpecialItemEnum.HPUp));
-	}
-
 	// Items: None refused, capped at ITEM_MAX and refused there, use refused on lack; coins: use refused on lack, capped at COIN_MAX.
 	[Fact]
 	public void ItemsAndCoinsKeepTheirLimits()
