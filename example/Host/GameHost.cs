@@ -113,6 +113,15 @@ public static partial class GameHost
 		return b.gameObject;
 	}
 
+	// The game's own button on go: an NGUIButton (with the Animator it plays) whose tap runs method on
+	// target, as its clickEvents in the scene would.
+	public static GameObject GameButton(GameObject go, MonoBehaviour target, string method)
+	{
+		go.AddComponent<Animator>();
+		go.AddComponent<NGUIButton>().clickEvents.Add(new EventDelegate(target, method));
+		return go;
+	}
+
 	// A window of type T with the "frame" and "untouchPanel" widgets its code shows and hides.
 	public static T Window<T>(GameObject parent, string name) where T : Component
 	{

@@ -1,6 +1,7 @@
 // The StageSelect scene as its scene file would hold it: the root tagged SceneManager with the
-// StageSelectManager, the level tabs and maps with a button per stage, the heal-lack window, the
-// equip error, the level-clear display and the login bonus roulette. Blank widgets stand for art.
+// StageSelectManager, the level selector with its tabs, the maps with a button per stage, the
+// heal-lack window with its buttons, the equip error, the level-clear display with its share buttons
+// and the login bonus roulette. Blank widgets stand for art.
 using UnityEngine;
 using static HostTools;
 using static GameHost;
@@ -12,6 +13,9 @@ public static partial class GameScenes
 		GameObject root = Child(null, "StageSelect", "SceneManager");
 		StageSelectManager manager = root.AddComponent<StageSelectManager>();
 		Set(manager, "mapFrame", Child<UISprite>(root, "MapFrame"));
+		// The level selector holds the tabs; it moves clear of the ad icons.
+		GameObject levelSelect = Child<UIWidget>(root, "LevelSelect").gameObject;
+		levelSelect.AddComponent<SS_LevelSelect>();
 		int firstStage = 1;
 		for (int lv = 1; lv <= 3; lv++)
 		{
@@ -23,8 +27,9 @@ public static partial class GameScenes
 			for (int stage = firstStage; stage < firstStage + 19; stage++)
 				stageButton(field.gameObject, stage);
 			firstStage += 19;
-			SS_GameLvChange tab = Child<SS_GameLvChange>(root, "Lv" + lv + "Button");
+			SS_GameLvChange tab = Child<SS_GameLvChange>(levelSelect, "Lv" + lv + "Button");
 			tab.gameObject.AddComponent<UISprite>();
+			GameButton(tab.gameObject, tab, "buttonTouched");
 			Set(tab, "lv", lv);
 			Set(manager, "stageFieldLv" + lv, field);
 			Set(manager, "gameLv" + lv, panel);
@@ -35,13 +40,19 @@ public static partial class GameScenes
 		SS_HealLackWindow healLack = Child<SS_HealLackWindow>(root, "HealLackWindow");
 		GameObject healFrame = Child(healLack.gameObject, "Frame");
 		Set(healLack, "tweens", new UITweener[] { Tween<TweenScale>(healFrame, 0.3f) });
-		Set(healLack, "buttonTweens", new UITweener[] { Tween<TweenScale>(Child(healFrame, "Buttons"), 0.3f) });
+		GameObject healButtons = Child(healFrame, "Buttons");
+		Set(healLack, "buttonTweens", new UITweener[] { Tween<TweenScale>(healButtons, 0.3f) });
+		GameButton(Child(healButtons, "OKButton"), healLack, "OKButtonTouched");
+		GameButton(Child(healButtons, "ADsButton"), healLack, "ADsButtonTouched");
+		GameButton(Child(healButtons, "CloseButton"), healLack, "closeButtonTouched");
 		Set(manager, "healthLackWindow", healLack);
 		Set(manager, "equipError", ErrorBoard(root, "EquipError"));
 
 		SS_LevelClearDisp clearDisp = Child<SS_LevelClearDisp>(root, "LevelClearDisp");
-		foreach (string view in new[] { "level1View", "level2View", "level3View", "level3_2View" })
-			Set(clearDisp, view, levelClearView(Child(clearDisp.gameObject, view)));
+		// Level 3's display goes on to a second view.
+		string[] views = { "level1View", "level2View", "level3View", "level3_2View" };
+		for (int i = 0; i < views.Length; i++)
+			Set(clearDisp, views[i], levelClearView(Child(clearDisp.gameObject, views[i]), System.Math.Min(i + 1, 3)));
 		Set(manager, "levelClearDisp", clearDisp);
 
 		loginBonus(root);
@@ -54,6 +65,7 @@ public static partial class GameScenes
 	{
 		SS_StageButton button = Child<SS_StageButton>(field, "Stage" + stage.ToString("00"));
 		button.stageNum = stage;
+		GameButton(button.gameObject, button, "onClick");
 		Set(button, "charactorRoot", Child<UIWidget>(button.gameObject, "Charactor"));
 		Set(button, "weaponRoot", Child<UIWidget>(button.gameObject, "Weapon"));
 		Set(button, "rankLabel", Child<UILabel>(button.gameObject, "Rank"));
@@ -62,8 +74,12 @@ public static partial class GameScenes
 		Set(button, "starSprite", Child<UISprite>(button.gameObject, "Star"));
 	}
 
-	static SS_LevelClearDisp.LevelClearView levelClearView(GameObject parent)
+	// A level-clear view of level lv; its share button tells of the clear.
+	static SS_LevelClearDisp.LevelClearView levelClearView(GameObject parent, int lv)
 	{
+		SendSNSButton share = Child<UIButton>(parent, "ShareButton").gameObject.AddComponent<SendSNSButton>();
+		Set(share, "message", "レベル" + lv + "のマップをクリアしたッピ！");
+		Set(share, "scene", "LevelClear" + lv);
 		TitleTelop telop = Child<TitleTelop>(parent, "Telop");
 		TextRoll roll = Child<TextRoll>(telop.gameObject, "Text");
 		roll.gameObject.AddComponent<UILabel>();
@@ -74,7 +90,7 @@ public static partial class GameScenes
 			clearImage = Child<UISprite>(parent, "ClearImage"),
 			telop = telop,
 			untouchPanel = Child<UIWidget>(parent, "UntouchPanel"),
-			shareButton = Child<UIButton>(parent, "ShareButton"),
+			shareButton = share.GetComponent<UIButton>(),
 			lateDisps = new[] { Child(parent, "LateDisp") },
 		};
 	}

@@ -23,6 +23,17 @@ public abstract class HostTest : IDisposable
 		EngineHost.Reset(saveFolder);
 	}
 
+	// A player's tap on the game's own button (NGUIButton) on c, or at path under it: pressed, then
+	// released over it, as UICamera sends a touch.
+	protected static void Tap(Component c, string path = null)
+	{
+		GameObject button = path == null ? c.gameObject : c.transform.FindChild(path).gameObject;
+		UICamera.currentTouch = new UICamera.MouseOrTouch { pressed = button };
+		UICamera.hoveredObject = button;
+		EngineHost.Send(button, "OnPress", true);
+		EngineHost.Send(button, "OnPress", false);
+	}
+
 	public void Dispose()
 	{
 		EngineHost.Reset(saveFolder);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static HostTools;
@@ -29,6 +30,8 @@ public class J05_StageSelect : HostTest
 		Assert.True(TabShown(manager, 1));
 		Assert.False(TabShown(manager, 2));
 		Assert.False(TabShown(manager, 3));
+		// The tabs' level selector sits below the ad icons (100 high).
+		Assert.Equal(-210, Get<SS_GameLvChange>(manager, "lv1Button").transform.parent.GetComponent<UIWidget>().topAnchor.absolute);
 		// Only stage 1 is playable: its button shows its cost; no weapon before the first win.
 		SS_StageButton stage1 = Stage(1);
 		Assert.True(stage1.gameObject.activeInHierarchy);
@@ -36,7 +39,7 @@ public class J05_StageSelect : HostTest
 		Assert.Equal("-1", Get<UILabel>(stage1, "costHealathLabel").text);
 		Assert.False(Get<UIWidget>(stage1, "weaponRoot").gameObject.activeSelf);
 
-		stage1.onClick();
+		Tap(stage1);
 		Assert.True(LaterRun.MovedTo("BattleStartting"));
 		Assert.Equal(1, Controller.stageNum);
 		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
@@ -53,14 +56,17 @@ public class J05_StageSelect : HostTest
 		GameObject equipError = Get<ErrorMessageBoard>(manager, "equipError").gameObject;
 		Singleton<PlayerDataManager>.Instance.changeWeapon(0, WeaponTypeEnum.Shield_A);
 
-		Stage(1).onClick();
+		Tap(Stage(1));
 		Assert.True(equipError.activeSelf);
 		Assert.False(healLack.isShowWindow());
 
 		Singleton<HealthManager>.Instance.useHealth(Constants.Setting.HEALTH_MAX);
-		Stage(1).onClick();
+		Tap(Stage(1));
 		Assert.True(healLack.isShowWindow());
-		healLack.OKButtonTouched();
+		// Its buttons come once the window has opened.
+		GameObject ok = healLack.transform.FindChild("Frame/Buttons/OKButton").gameObject;
+		Assert.True(EngineHost.StepUntil(() => ok.activeInHierarchy, 30));
+		Tap(ok.transform);
 		Assert.False(healLack.isShowWindow());
 		Assert.True(EngineHost.StepUntil(() => LaterRun.MainFrame().isShowHealWindow(), 60));
 		EngineHost.Step(60);
@@ -94,6 +100,9 @@ public class J05_StageSelect : HostTest
 		Assert.True(view.clearImage.gameObject.activeSelf);
 		Assert.True(EngineHost.StepUntil(() => view.untouchPanel.GetComponent<UIEventTrigger>() != null, 600));
 		Assert.True(view.lateDisps[0].activeSelf);
+		// Its share button tells of the clear.
+		EngineHost.Send(view.shareButton.gameObject, "OnClick");
+		Assert.StartsWith("レベル1のマップをクリアしたッピ！\n", SocialConnector.Shares.Last().text);
 		EngineHost.Send(view.untouchPanel.gameObject, "OnClick");
 		EngineHost.Step(2);
 		Assert.False(view.clearImage.gameObject.activeSelf);
@@ -103,7 +112,7 @@ public class J05_StageSelect : HostTest
 		Assert.False(GameFlagState.Instance.getFlag(GameFlagEnum.FirstLevel1Cleared));
 
 		// The level 2 tab shows the level 2 map with stage 20.
-		Get<SS_GameLvChange>(manager, "lv2Button").buttonTouched();
+		Tap(Get<SS_GameLvChange>(manager, "lv2Button"));
 		Assert.True(Stage(20).gameObject.activeInHierarchy);
 		Assert.False(Get<UIPanel>(manager, "gameLv1").gameObject.activeSelf);
 
