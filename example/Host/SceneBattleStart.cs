@@ -1,6 +1,6 @@
 // The BattleStartting scene as its scene file would hold it: the root tagged SceneManager with the
-// BattleStartManager, the enemy roots, an item use button per battle item, the enemy info window and
-// the recording toggle. Blank widgets stand for art.
+// BattleStartManager, the enemy roots, an item use button per battle item, the enemy info window, the
+// recording toggle and the start, return and enemy info buttons. Blank widgets stand for art.
 using UnityEngine;
 using static HostTools;
 using static GameHost;
@@ -31,6 +31,9 @@ public static partial class GameScenes
 		Set(manager, "itemUseButtons", buttons);
 		Set(manager, "enemyInfo", enemyInfoWindow(root));
 		Set(manager, "recButton", Child<UIToggle>(root, "RecButton"));
+		GameButton(Child(root, "StartButton"), manager, "startButtonTouched");
+		GameButton(Child(root, "ReturnButton"), manager, "returnButtonTouched");
+		GameButton(Child(root, "EnemyInfoButton"), manager, "enemyInfoButtonTouched");
 	}
 
 	// The enemy info window: its frame (the first child) holds the name, stars, nest roots and records.

@@ -35,7 +35,7 @@ public class J06_BattleStart : HostTest
 
 		// Enemy info: stage 1's enemy, its nest, no record before a win; closed by its button.
 		EnemyInfoWindow info = Get<EnemyInfoWindow>(manager, "enemyInfo");
-		manager.enemyInfoButtonTouched();
+		Tap(manager, "EnemyInfoButton");
 		Assert.True(info.isShow());
 		Assert.Equal(Singleton<StageDataManager>.Instance.getStageData(1).charName, Get<UILabel>(info, "enemyNameLabel").text);
 		Assert.Equal("--:--", Get<UILabel>(info, "timeLabel").text);
@@ -56,8 +56,8 @@ public class J06_BattleStart : HostTest
 
 		// Start pays the stage's health and uses the chosen item once, however often it is tapped.
 		int health = Health.getCurrentHealth();
-		manager.startButtonTouched();
-		manager.startButtonTouched();
+		Tap(manager, "StartButton");
+		Tap(manager, "StartButton");
 		Assert.Equal(health - Singleton<StageDataManager>.Instance.getStageData(1).costHealth, Health.getCurrentHealth());
 		Assert.Equal(1, Items.currentItemNum(SpecialItemEnum.AtkUp));
 		Assert.Equal("Battle", Controller.currentScene);
@@ -73,7 +73,7 @@ public class J06_BattleStart : HostTest
 		BattleStartManager manager = ToBattleStart(SpecialItemEnum.HPUp, 1);
 		int health = Health.getCurrentHealth();
 		EngineHost.Send(ItemButton(manager, SpecialItemEnum.HPUp).gameObject, "OnClick");
-		manager.returnButtonTouched();
+		Tap(manager, "ReturnButton");
 		Assert.True(LaterRun.MovedTo("StageSelect"));
 		Assert.Equal(health, Health.getCurrentHealth());
 		Assert.Equal(1, Items.currentItemNum(SpecialItemEnum.HPUp));
