@@ -52,12 +52,19 @@ public static partial class GameScenes
 		Set(telop, "tween2", Tween<TweenAlpha>(telop.gameObject, 0.5f));
 		Set(manager, "startTelop", telop.gameObject);
 
-		Set(manager, "pauseWindow", BattleWindow(root, "PauseWindow"));
-		Set(manager, "retireConfirmWindow", BattleWindow(root, "RetireConfirmWindow"));
-		Set(manager, "winWindow", BattleWin(root));
-		Set(manager, "loseWindow", BattleLose(root));
-		Set(manager, "getWeaponWindow", BattleGetWeapon(root));
-		Set(manager, "selectWeaponWindow", BattleSelectWeapon(root));
+		GameButton(Child(root, "PauseButton"), manager, "pauseButtonTouched");
+		GameObject pause = BattleWindow(root, "PauseWindow");
+		GameButton(Child(pause, "ResumeButton"), manager, "resumeButtonTouched");
+		GameButton(Child(pause, "RetireButton"), manager, "retireButtonTouched");
+		Set(manager, "pauseWindow", pause);
+		GameObject retire = BattleWindow(root, "RetireConfirmWindow");
+		GameButton(Child(retire, "ConfirmButton"), manager, "retireConfirmButtonTouched");
+		GameButton(Child(retire, "CancelButton"), manager, "retireCancelButtonTouched");
+		Set(manager, "retireConfirmWindow", retire);
+		Set(manager, "winWindow", BattleWin(root, manager));
+		Set(manager, "loseWindow", BattleLose(root, manager));
+		Set(manager, "getWeaponWindow", BattleGetWeapon(root, manager));
+		Set(manager, "selectWeaponWindow", BattleSelectWeapon(root, manager));
 	}
 
 	// One HP bar per nest controller; the fill flashes through its TweenColor.
@@ -92,10 +99,20 @@ public static partial class GameScenes
 		return new BattleWinWindow.WindowItem { scoreLabel = Child<UILabel>(window, name), popObject = Child(window, name + "Pop") };
 	}
 
-	static BattleWinWindow BattleWin(GameObject root)
+	// A result window's OK button: the window lets go of the EXP event, then the battle goes on.
+	static UIButton BattleOKButton(MonoBehaviour window, BattleManager manager, string method)
+	{
+		UIButton ok = Child<UIButton>(window.gameObject, "OKButton");
+		ok.onClick.Add(new EventDelegate(window, "touchOKButton"));
+		ok.onClick.Add(new EventDelegate(manager, method));
+		return ok;
+	}
+
+	static BattleWinWindow BattleWin(GameObject root, BattleManager manager)
 	{
 		GameObject go = BattleWindow(root, "WinWindow");
 		BattleWinWindow window = go.AddComponent<BattleWinWindow>();
+		Set(window, "okButton", BattleOKButton(window, manager, "winButtonTouched"));
 		Set(window, "okButtonLabel", Child<UILabel>(go, "OKButtonLabel"));
 		Set(window, "clearBonus", Child<UILabel>(go, "ClearBonus"));
 		foreach (string item in new[] { "timeItem", "HPItem", "brakeItem", "EXPItem", "scoreItem" })
@@ -105,15 +122,18 @@ public static partial class GameScenes
 		foreach (string star in new[] { "star1Sprite", "star2Sprite", "star3Sprite" })
 			Set(window, star, Child<UISprite>(go, star));
 		Set(window, "enemySpriteRoot", Child<UIWidget>(go, "EnemySpriteRoot"));
-		Set(window, "videoShareButton", Child<UIButton>(go, "VideoShareButton"));
+		UIButton videoShare = Child<UIButton>(go, "VideoShareButton");
+		videoShare.onClick.Add(new EventDelegate(manager, "videoShareButtonTouched"));
+		Set(window, "videoShareButton", videoShare);
 		Set(window, "tweens", BattleWindowTweens(go));
 		return window;
 	}
 
-	static BattleLoseWindow BattleLose(GameObject root)
+	static BattleLoseWindow BattleLose(GameObject root, BattleManager manager)
 	{
 		GameObject go = BattleWindow(root, "LoseWindow");
 		BattleLoseWindow window = go.AddComponent<BattleLoseWindow>();
+		Set(window, "okButton", BattleOKButton(window, manager, "loseButtonTouched"));
 		Set(window, "EXPItem", new BattleLoseWindow.WindowItem { scoreLabel = Child<UILabel>(go, "EXPItem"), popObject = Child(go, "EXPItemPop") });
 		Set(window, "expSlider", Child<UISlider>(go, "EXPBar"));
 		Set(window, "resonHPLabel", Child<UILabel>(go, "ReasonHP"));
@@ -123,10 +143,11 @@ public static partial class GameScenes
 		return window;
 	}
 
-	static GetWeaponWindow BattleGetWeapon(GameObject root)
+	static GetWeaponWindow BattleGetWeapon(GameObject root, BattleManager manager)
 	{
 		GameObject go = BattleWindow(root, "GetWeaponWindow");
 		GetWeaponWindow window = go.AddComponent<GetWeaponWindow>();
+		GameButton(Child(go, "OKButton"), manager, "getWeaponButtonTouched");
 		Set(window, "tweens", BattleWindowTweens(go));
 		Set(window, "iconRoot", Child<UIWidget>(go, "IconRoot"));
 		Set(window, "rankLabel", Child<UILabel>(go, "Rank"));
@@ -137,10 +158,12 @@ public static partial class GameScenes
 		return window;
 	}
 
-	static SelectWeaponWindow BattleSelectWeapon(GameObject root)
+	static SelectWeaponWindow BattleSelectWeapon(GameObject root, BattleManager manager)
 	{
 		GameObject go = BattleWindow(root, "SelectWeaponWindow");
 		SelectWeaponWindow window = go.AddComponent<SelectWeaponWindow>();
+		GameButton(Child(go, "OldButton"), manager, "selectOldWeaponButtonTouched");
+		GameButton(Child(go, "NewButton"), manager, "selectNewWeaponButtonTouched");
 		Set(window, "tweens", BattleWindowTweens(go));
 		foreach (string side in new[] { "oldItem", "newItem" })
 		{

@@ -71,10 +71,10 @@ public class J07_Battle : HostTest
 		GameObject pause = HostTools.Get<GameObject>(battle, "pauseWindow");
 		GameObject retire = HostTools.Get<GameObject>(battle, "retireConfirmWindow");
 
-		battle.pauseButtonTouched();
+		Tap(battle, "PauseButton");
 		Assert.True(pause.activeSelf);
 		// Retire closes the pause window; the back key cancels the retire dialog.
-		battle.retireButtonTouched();
+		Tap(battle, "PauseWindow/RetireButton");
 		Assert.False(pause.activeSelf);
 		Assert.True(retire.activeSelf);
 		EngineHost.PressKey(KeyCode.Escape);
@@ -91,7 +91,7 @@ public class J07_Battle : HostTest
 		// Retiring at fast speed leaves at normal speed, back to stage select without a result.
 		battle.gameSpeedChange();
 		battle.retireButtonTouched();
-		battle.retireConfirmButtonTouched();
+		Tap(battle, "RetireConfirmWindow/ConfirmButton");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(EngineHost.StepUntil(() => GameHost.IsShown("StageSelect"), 300));
 		Assert.True(battle == null);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -23,6 +24,18 @@ public class J08_BattleResults : HostTest
 	static void RecordingEnded()
 	{
 		Assert.True(EngineHost.StepUntil(() => !Singleton<LobiService>.Instance.isRecCapturing(), 90));
+	}
+
+	// A result window's OK button, as the player taps it.
+	static void OK(MonoBehaviour window)
+	{
+		EngineHost.Send(HostTools.Get<UIButton>(window, "okButton").gameObject, "OnClick");
+	}
+
+	// The window still follows the player's EXP.
+	static bool Hears(MonoBehaviour window)
+	{
+		return HostTools.Get<System.Delegate>(Singleton<PlayerDataManager>.Instance.getEXPEvent, "events").GetInvocationList().Any(d => d.Target == window);
 	}
 
 	static BattleWinWindow.WindowItem Item(BattleWinWindow win, string item)
@@ -62,10 +75,15 @@ public class J08_BattleResults : HostTest
 		Assert.True(drop.haveWeapon);
 		Assert.InRange(drop.rank, 1, Constants.Setting.RANK_B);
 		Assert.False(Saves.loadWeaponPointData()[WeaponTypeEnum.Missile_A].haveWeapon);
-		battle.winButtonTouched();
+		// Its video share posts the battle's video; its OK lets go of the EXP and shows the weapon.
+		EngineHost.Send(HostTools.Get<UIButton>(win, "videoShareButton").gameObject, "OnClick");
+		Assert.StartsWith("PresentPost(", LobiPlugin.Calls.Last());
+		Assert.True(Hears(win));
+		OK(win);
+		Assert.False(Hears(win));
 		Assert.True(BattleRun.Shown(battle, "getWeaponWindow"));
 		Assert.False(BattleRun.Shown(battle, "winWindow"));
-		battle.getWeaponButtonTouched();
+		Tap(battle, "GetWeaponWindow/OKButton");
 		Assert.True(EngineHost.StepUntil(() => GameHost.IsShown("StageSelect"), 300));
 		EquipWeaponData saved = Saves.loadWeaponPointData()[WeaponTypeEnum.Missile_A];
 		Assert.True(saved.haveWeapon);
@@ -80,12 +98,12 @@ public class J08_BattleResults : HostTest
 		Assert.Equal("+" + exp2, Item(win, "EXPItem").scoreLabel.text);
 		Assert.Equal(exp + exp2, Saves.loadPlayerExp());
 		Assert.False(Item(win, "timeItem").popObject.activeSelf);
-		battle.winButtonTouched();
-		battle.getWeaponButtonTouched();
+		OK(win);
+		Tap(battle, "GetWeaponWindow/OKButton");
 		Assert.True(BattleRun.Shown(battle, "selectWeaponWindow"));
 		Assert.Same(drop, Weapons.getEquipWeaponData(WeaponTypeEnum.Missile_A));
 		EquipWeaponData second = HostTools.Get<EquipWeaponData>(battle, "newWeapon");
-		battle.selectNewWeaponButtonTouched();
+		Tap(battle, "SelectWeaponWindow/NewButton");
 		Assert.Same(second, Weapons.getEquipWeaponData(WeaponTypeEnum.Missile_A));
 		Assert.True(EngineHost.StepUntil(() => GameHost.IsShown("StageSelect"), 300));
 		Assert.Equal(second.rank, Saves.loadWeaponPointData()[WeaponTypeEnum.Missile_A].rank);
@@ -105,11 +123,12 @@ public class J08_BattleResults : HostTest
 		Assert.Equal(1, Stages.getStageClearData(1).loseCout);
 		Assert.Equal(0, Stages.getStageClearData(1).winCount);
 		Assert.False(Stages.getStageClearData(2).playable);
-		BattleLoseWindow.WindowItem item = HostTools.Get<BattleLoseWindow.WindowItem>(HostTools.Get<BattleLoseWindow>(battle, "loseWindow"), "EXPItem");
+		BattleLoseWindow lose = HostTools.Get<BattleLoseWindow>(battle, "loseWindow");
+		BattleLoseWindow.WindowItem item = HostTools.Get<BattleLoseWindow.WindowItem>(lose, "EXPItem");
 		Assert.Equal("+6", item.scoreLabel.text);
 
 		RecordingEnded();
-		battle.loseButtonTouched();
+		OK(lose);
 		Assert.True(EngineHost.StepUntil(() => GameHost.IsShown("StageSelect"), 300));
 		Assert.True(Singleton<GameFlagState>.Instance.getFlag(GameFlagEnum.BattleLose));
 		Assert.True(Saves.loadGameFlags()[GameFlagEnum.BattleLose]);
