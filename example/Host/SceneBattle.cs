@@ -17,6 +17,8 @@ public static partial class GameScenes
 		BB_InitializeCharactor init = root.AddComponent<BB_InitializeCharactor>();
 		Set(manager, "backImageRender", Child<SpriteRenderer>(root, "Back"));
 		Set(manager, "footerUI", new UIWidget[0]);
+		// The battle speed-up's rate, as its shop row and description say (x 1.5).
+		Set(manager, "fasterSpeed", 1.5f);
 
 		// The player's nests at the bottom, the enemy's at the top.
 		foreach (string side in new[] { "player", "enemy" })

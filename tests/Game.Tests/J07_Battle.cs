@@ -84,7 +84,7 @@ public class J07_Battle : HostTest
 		// The speed toggle goes between the normal and the fast speed.
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(battle.gameSpeedChange());
-		Assert.Equal(2f, Time.timeScale);
+		Assert.Equal(1.5f, Time.timeScale);
 		Assert.False(battle.gameSpeedChange());
 		Assert.Equal(1f, Time.timeScale);
 
