@@ -338,8 +338,14 @@ public static partial class GameHost
 			GameObject star = Child(frame, "Star" + (i + 1));
 			star.AddComponent<UISprite>();
 			stars[i] = Set(star.AddComponent<ReviewPanelStar>(), "reviewPanel", panel);
+			// Its number counts from 0, as ReviewPanel.starTouched reads it.
+			stars[i].no = i;
+			GameButton(star, stars[i], "starTouched");
 		}
 		Set(panel, "stars", stars);
+		GameButton(Child(frame, "SendButton"), panel, "sendReviewTouched");
+		GameButton(Child(frame, "LaterButton"), panel, "laterReviewTouched");
+		GameButton(Child(frame, "NoButton"), panel, "noReviewTouched");
 		Set(reminder, "reviewPanel", panel);
 	}
 

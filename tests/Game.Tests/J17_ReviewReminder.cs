@@ -82,4 +82,17 @@ public class J17_ReviewReminder : HostTest
 		Assert.False(Returns(6));
 		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
 	}
+
+	// The game's panel: a tap on its fifth star opens the store page.
+	[Fact]
+	public void FifthStarOpensTheStore()
+	{
+		GameHost.Boot();
+		HostTools.Set(ReviewReminder.Instance, "dispInterval", 1);
+		ReviewReminder.Instance.reviewDisp();
+		ReviewPanel game = HostTools.Get<ReviewPanel>(ReviewReminder.Instance, "reviewPanel");
+		Assert.True(EngineHost.StepUntil(() => HostTools.Get<UIWidget>(game, "frame").gameObject.activeSelf, 30));
+		Tap(game, "Frame/Star5");
+		Assert.Contains("Application.OpenURL: " + Constants.GooglePlayURL, EngineHost.LogLines);
+	}
 }
