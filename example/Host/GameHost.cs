@@ -188,7 +188,10 @@ public static partial class GameHost
 	{
 		root.AddComponent<AnalyticsManager>();
 		root.AddComponent<LobiService>();
-		root.AddComponent<TRankRanking>();
+		// Its app id and one board id per ranking.
+		TRankRanking trank = Set(root.AddComponent<TRankRanking>(), "appId", "host-app");
+		foreach (string board in new[] { "scoreRankinbBoard", "perfectRankingBoard", "timeRankingBoard", "breakRankingBoard", "lifeRankingBoard" })
+			Set(trank, board, "host-" + board);
 		root.AddComponent<SocialConnectorManager>();
 	}
 
