@@ -59,8 +59,9 @@ namespace UnityEngine
 		// Forgets what the service stand-ins hold for the running app (EngineHost.Billing.cs).
 		static partial void ResetServices();
 
-		// One frame: scene loads asked for, Start, FixedUpdate, bodies move, Update, coroutines and
-		// Invokes, LateUpdate, trigger messages, then the Destroys of the frame.
+		// One frame: the Destroys asked for between frames (Send, a handler call), scene loads asked for,
+		// Start, FixedUpdate, bodies move, Update, coroutines and Invokes, LateUpdate, trigger messages,
+		// then the Destroys of the frame.
 		public static void Step(int frames = 1)
 		{
 			for (int n = 0; n < frames; n++)
@@ -72,6 +73,7 @@ namespace UnityEngine
 				keysDown.UnionWith(pressedKeys);
 				pressedKeys.Clear();
 
+				RunDestroys();
 				RunLoads();
 				RunStarts();
 				RunMessage("FixedUpdate");
@@ -242,6 +244,7 @@ namespace UnityEngine
 		internal static void LogException(Exception e)
 		{
 			Write("Exception: ", e);
+			if (Application.logCallback != null) Application.logCallback(e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception);
 		}
 
 		internal static bool QueueLoad(string name, bool additive, AsyncOperation op)
