@@ -36,9 +36,15 @@ public class AudioTag : MonoBehaviour
 	[SerializeField]
 	private SEData[] seDatas = new SEData[]{
 		new SEData{ tag = SE_TAG.BUTTON_PUSHDOWN, filePath = ResourceFileName.SE_Resources.Sound_SE_Button_pop_up_rnd_01, volume = 1.0f },
+		new SEData{ tag = SE_TAG.BUTTON_CANCEL, filePath = ResourceFileName.SE_Resources.Sound_SE_Button_pop_up_rnd_01, volume = 1.0f },
+		new SEData{ tag = SE_TAG.BUTTON_PUSHUP, filePath = ResourceFileName.SE_Resources.Sound_SE_Button_pop_up_rnd_01, volume = 1.0f },
 		new SEData{ tag = SE_TAG.WEAPON_ATTACH, filePath = ResourceFileName.SE_Resources.Sound_SE_Equip_Weapon_ONOFF_straight_jump_01, volume = 1.0f },
 		new SEData{ tag = SE_TAG.WEAPON_REMOVE, filePath = ResourceFileName.SE_Resources.Sound_SE_Equip_Weapon_ONOFF_thumpy_jump_rnd_01, volume = 1.0f },
 		new SEData{ tag = SE_TAG.EQUIP_SLIDE, filePath = ResourceFileName.SE_Resources.Sound_SE_Equip_Slide_swing2, volume = 1.0f },
+		new SEData{ tag = SE_TAG.STATUS_UP, filePath = ResourceFileName.SE_Resources.Sound_SE_Equip_Weapon_ONOFF_straight_jump_01, volume = 1.0f },
+		new SEData{ tag = SE_TAG.STATUS_DOWN, filePath = ResourceFileName.SE_Resources.Sound_SE_Equip_Weapon_ONOFF_thumpy_jump_rnd_01, volume = 1.0f },
+		new SEData{ tag = SE_TAG.NEST_CHANGE, filePath = ResourceFileName.SE_Resources.Sound_SE_Equip_Slide_swing2, volume = 1.0f },
+		new SEData{ tag = SE_TAG.POINT_OVER, filePath = ResourceFileName.SE_Resources.Sound_SE_Bonus_pyoro43_a, volume = 1.0f },
 		new SEData{ tag = SE_TAG.BONUS_ROULETTE, filePath = ResourceFileName.SE_Resources.Sound_SE_Bonus_button70, volume = 1.0f },
 		new SEData{ tag = SE_TAG.BONUS_ITEM_GET, filePath = ResourceFileName.SE_Resources.Sound_SE_Bonus_one23, volume = 1.0f },
 		new SEData{ tag = SE_TAG.BONUS_START, filePath = ResourceFileName.SE_Resources.Sound_SE_Bonus_muci_fan_02, volume = 1.0f },

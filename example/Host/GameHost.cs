@@ -148,12 +148,17 @@ public static partial class GameHost
 		if (Resources.Load(path) == null) Prefab(path, fill);
 	}
 
+	// Blank sound clips, one second long each.
 	static void RegisterSounds()
 	{
 		foreach (string[] list in new[] { ResourceFileName.BGM_Resources.BGM_List, ResourceFileName.SE_Resources.SE_List })
 			foreach (string path in list)
 				if (path != ResourceFileName.BGM_Resources.None)
-					EngineHost.RegisterPrefab(path, new AudioClip { name = path.Substring(path.LastIndexOf('/') + 1) });
+				{
+					AudioClip clip = new AudioClip { name = path.Substring(path.LastIndexOf('/') + 1) };
+					EngineHost.SetClipLength(clip, 1f);
+					EngineHost.RegisterPrefab(path, clip);
+				}
 	}
 
 	static void RegisterCommonPrefabs()

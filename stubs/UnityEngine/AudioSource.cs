@@ -1,4 +1,5 @@
 // Stand-in for Unity's engine type UnityEngine.AudioSource: no sound; keeps its settings, playing state and one-shots.
+// A clip that is not looped stops once its length has passed in real (unscaled) time.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,21 +12,27 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool isPlaying { get; private set; }
+		public bool isPlaying { get { return playing && (loop || clip == null || RealTime - startedAt < clip.length); } }
+
+		bool playing;
+		float startedAt;
+
+		static float RealTime { get { return EngineHost.frameCount * EngineHost.FrameLength; } }
 
 		public void Play()
 		{
-			isPlaying = true;
+			playing = true;
+			startedAt = RealTime;
 		}
 
 		public void Stop()
 		{
-			isPlaying = false;
+			playing = false;
 		}
 
 		public void Pause()
 		{
-			isPlaying = false;
+			playing = false;
 		}
 
 		public void PlayOneShot(AudioClip clip)

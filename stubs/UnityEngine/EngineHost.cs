@@ -146,6 +146,12 @@ namespace UnityEngine
 			collider.radius = radius;
 		}
 
+		// An audio clip's length in seconds, as its sound file would give it.
+		public static void SetClipLength(AudioClip clip, float length)
+		{
+			clip.length = length;
+		}
+
 		// Input.GetKeyDown(key) is true during the next frame.
 		public static void PressKey(KeyCode key)
 		{

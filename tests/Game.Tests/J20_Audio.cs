@@ -40,7 +40,7 @@ public class J20_Audio : HostTest
 		Assert.True(Bgm.isPlaying);
 		Assert.Equal(1f, Bgm.source.volume);
 
-		// A button press plays its SE; its release tag has no file, so it plays nothing.
+		// A button press and its release each play their SE.
 		GameObject button = Child(null, "Button");
 		button.AddComponent<Animator>();
 		button.AddComponent<NGUIButton>();
@@ -48,7 +48,7 @@ public class J20_Audio : HostTest
 		UICamera.hoveredObject = button;
 		EngineHost.Send(button, "OnPress", true);
 		EngineHost.Send(button, "OnPress", false);
-		Assert.Equal(1, PlayingSE("pop_up_rnd_01"));
+		Assert.Equal(2, PlayingSE("pop_up_rnd_01"));
 		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Error: "));
 
 		// The options turn BGM and SE off (saved) and back on.
