@@ -77,8 +77,7 @@ public class BattleWinWindow : MonoBehaviour
         HPItem.popObject.SetActive(data.isLifePerHighScore);
         int brakePercent = (int)(brakePer * 100);
         brakeItem.scoreLabel.text = brakePercent + "%";
-        // The brake pop uses the life high-score flag, same as HP.
-        brakeItem.popObject.SetActive(data.isLifePerHighScore);
+        brakeItem.popObject.SetActive(data.isBrakePerHighScore);
         EXPItem.scoreLabel.text = "+" + data.getEXP;
         EXPItem.popObject.SetActive(false);
 
