@@ -13,6 +13,7 @@ public class SocialConnectorManager : Singleton<SocialConnectorManager> {
 
 	public void sendTextMessage(string mes, string scene){
 		 SocialConnector.Share(mes + "\n" + commonMessage, string.Empty, null);
+		recordShare();
 		// Analytics fires at request time, before the share sheet opens.
 		Singleton<AnalyticsManager>.Instance.sendSocialConnect (scene);
 	}
@@ -35,5 +36,12 @@ public class SocialConnectorManager : Singleton<SocialConnectorManager> {
 		Application.CaptureScreenshot ("SSImage.jpg");
 		yield return new WaitForSeconds(caputureWaitTime);
 		SocialConnector.Share(mes + "\n" + commonMessage, string.Empty, imagePath);
+		recordShare();
 	}	
+
+	// シェアボーナスの記録（SS_ShareBonusのマークが消える）。saveはloadの後でないと保存しない
+	void recordShare(){
+		SaveManager.ShareBonus.load();
+		SaveManager.ShareBonus.save(System.DateTime.Now);
+	}
 }

@@ -58,7 +58,7 @@ public class J14_LoginShareBonus : HostTest
 		Assert.Equal(coins, Coins.currentCoinNum());
 	}
 
-	// The share bonus mark stays until a share bonus is recorded, then goes within a second.
+	// The share bonus mark stays until a share is made, then goes within a second.
 	[Fact]
 	public void J14_ShareBonus_MarkGoesAfterAShare()
 	{
@@ -66,7 +66,7 @@ public class J14_LoginShareBonus : HostTest
 		GameObject mark = GameObject.Find("ShareBonusMark");
 		EngineHost.Step(60);
 		Assert.True(mark != null);
-		SaveManager.ShareBonus.save(DateTime.Now);
+		Singleton<SocialConnectorManager>.Instance.sendTextMessage("Stage 1 cleared", "StageSelect");
 		EngineHost.Step(35);
 		Assert.True(mark == null);
 	}
