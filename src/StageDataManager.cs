@@ -71,9 +71,33 @@ public class StageDataManager : Singleton<StageDataManager> {
 		if(ret.isFirstPerfect){
 			Singleton<ChallengeManager>.Instance.countUp(ChallengeIDEnum.PerfectClearStar);
 		}
+		Singleton<AnalyticsManager>.Instance.sendBattleWin(stageNum, data.winCount, Singleton<PlayerDataManager>.Instance.getLv());
 
 		dataSave();
+		postRankings();
 		return ret;
+	}
+
+	// 記録をランキングへ送る：ハイスコアの合計、パーフェクトクリア数、勝ったステージの最速タイム・最高破壊率・最高HP率の平均（率は％）
+	private void postRankings(){
+		int score = 0, perfects = 0, wins = 0;
+		float time = 0f, brakePer = 0f, hpPer = 0f;
+		foreach(StageSaveData data in clearDatas){
+			score += data.higeScore;
+			if(data.perfectCleared) perfects++;
+			if(data.winCount == 0) continue;
+			wins++;
+			time += data.fastestTime;
+			brakePer += data.bestBrakePer;
+			hpPer += data.bestHPPer;
+		}
+		TRankRanking trank = Singleton<TRankRanking>.Instance;
+		trank.postScoreRanking(score);
+		trank.postPerfectWinRanking(perfects);
+		trank.postTimeRanking(time / wins);
+		trank.postBreakPerRanking(brakePer * 100f / wins);
+		trank.postLifePerRanking(hpPer * 100f / wins);
+		Singleton<LobiService>.Instance.postScoreRanking(score);
 	}
 
 	// このステージから接続しているステージを開く。階級2・3の最初のステージが初めて開いたら階級クリア
@@ -105,6 +129,7 @@ public class StageDataManager : Singleton<StageDataManager> {
 		StageSaveData data = getStageClearData(stageNum);
 		data.loseCout++;
 		Singleton<ChallengeManager>.Instance.countUp(ChallengeIDEnum.BattleLose);
+		Singleton<AnalyticsManager>.Instance.sendBattleFailed(stageNum, data.loseCout, Singleton<PlayerDataManager>.Instance.getLv());
 		dataSave();
 		return Singleton<ExpManager>.Instance.stageFailedEXP(stageNum);
 	}

@@ -44,17 +44,15 @@ public class J16_Rankings : HostTest
 		Tap("CloseButton");
 		Assert.Null(GameObject.Find("Grid"));
 
-		// Scores go to both services, each to its board; the averages keep their fractions.
+		// A win posts to both services, each board its record: the high scores' total, the perfect
+		// clears, and over the stages won the average time and break and HP rates in percent.
 		foreach (string board in new[] { "score", "perfect", "time", "break", "life" })
 			HostTools.Set(trank, board == "score" ? "scoreRankinbBoard" : board + "RankingBoard", board);
-		LobiService.Instance.postScoreRanking(1200);
-		trank.postScoreRanking(1200);
-		trank.postPerfectWinRanking(3);
-		trank.postTimeRanking(45.25f);
-		trank.postBreakPerRanking(0.5f);
-		trank.postLifePerRanking(0.75f);
-		Assert.Equal("SendRanking(score, 1200)", LobiPlugin.Calls[LobiPlugin.Calls.Count - 1]);
-		Assert.Equal(new[] { ("score", 1200.0), ("perfect", 3.0), ("time", 45.25), ("break", 0.5), ("life", 0.75) },
+		int score = StageDataManager.Instance.stageClear(1, 30f, 0.5f, 0.75f).getScore;
+		scores = TRankUnity.Scores.Count;
+		score += StageDataManager.Instance.stageClear(2, 50.5f, 1f, 1f).getScore;
+		Assert.Equal("SendRanking(score, " + score + ")", LobiPlugin.Calls[LobiPlugin.Calls.Count - 1]);
+		Assert.Equal(new[] { ("score", (double)score), ("perfect", 1.0), ("time", 40.25), ("break", 75.0), ("life", 87.5) },
 			System.Linq.Enumerable.Skip(TRankUnity.Scores, scores));
 
 		// A debug build keeps away from T-Rank: no boards, no board shown, no scores.

@@ -40,17 +40,23 @@ public class J19_Analytics : HostTest
 			Assert.Empty(Since(count));
 			Assert.True(second == null);
 
+			// A win and a loss of stage 1 send their counts and the player's level.
+			DataManagers.Build(typeof(SaveManager), typeof(ExpManager), typeof(ItemManager), typeof(ChallengeManager), typeof(GameFlagState),
+				typeof(StageDataManager), typeof(PlayerDataManager), typeof(LobiService), typeof(TRankRanking));
+			StageDataManager.Instance.stageClear(1, 30f, 1f, 1f);
+			StageDataManager.Instance.stageFailed(1);
 			AnalyticsManager analytics = AnalyticsManager.Instance;
 			analytics.sendChangeScene("Option");
-			analytics.sendBattleWin(7, 2, 5);
 			analytics.sendCoinPurchase(PurchaseCoinPackEnum.PiyoCoin_00, 1.99, 100);
 			analytics.sendItemPurchase(PurchaseItemPackEnum.GetEXP_00, 120, 1);
 			analytics.sendEquipInfo(new[] { WeaponTypeEnum.MachineGun_A, WeaponTypeEnum.Beam_A });
 			analytics.sendStatusInfo(new NestPointData { size = 2, HP = 3, weaponATK = 4, weaponHP = 5, speed = 1, type = NestTypeEnum.Triple });
 			Assert.Equal(new[] {
+				"t=event&ec=BattleWin&ea=Stage_001&el=WinCount&ev=1",
+				"t=event&ec=BattleWin&ea=Stage_001&el=LV&ev=1",
+				"t=event&ec=BattleLose&ea=Stage_001&el=LoseCount&ev=1",
+				"t=event&ec=BattleLose&ea=Stage_001&el=LV&ev=1",
 				"t=screenview&cd=Option",
-				"t=event&ec=BattleWin&ea=Stage_007&el=WinCount&ev=2",
-				"t=event&ec=BattleWin&ea=Stage_007&el=LV&ev=5",
 				"t=event&ec=Coin&ea=CoinPurchase&el=PiyoCoin_00&ev=1",
 				"t=event&ec=Item&ea=ItemPurchase&el=GetEXP_00&ev=120",
 				"t=event&ec=Equip&ea=MachineGun_A",

@@ -55,7 +55,7 @@ public class J21_SharingVideo : HostTest
 		battle.viewPlayVideos();
 		int score = Get<int>(battle, "score");
 		Assert.True(score > 0);
-		Assert.Equal(new[] { "PresentChat()", "PresentVideos()", "StartCapturing(False)", "StopCapturing()",
+		Assert.Equal(new[] { "PresentChat()", "PresentVideos()", "StartCapturing(False)", "SendRanking(score, " + score + ")", "StopCapturing()",
 			"PresentPost(スズメ LV 1, スズメを倒して" + score + "点とったッピ！, " + score + ", )", "PresentVideos()" },
 			LobiPlugin.Calls.Skip(calls));
 		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));

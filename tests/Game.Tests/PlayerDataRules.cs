@@ -83,7 +83,8 @@ public class PlayerDataRules : HostTest
 	[Fact]
 	public void StageClearRecordsAndOpensTheNextStage()
 	{
-		DataManagers.Build(typeof(SaveManager), typeof(ExpManager), typeof(ItemManager), typeof(ChallengeManager), typeof(GameFlagState), typeof(StageDataManager));
+		DataManagers.Build(typeof(SaveManager), typeof(ExpManager), typeof(ItemManager), typeof(ChallengeManager), typeof(GameFlagState), typeof(StageDataManager),
+			typeof(PlayerDataManager), typeof(AnalyticsManager), typeof(LobiService), typeof(TRankRanking));
 		StageDataManager stages = Singleton<StageDataManager>.Instance;
 		Assert.False(stages.getStageClearData(2).playable);
 		// The rates are cut to 1/100 as BattleManager does; exactly 1 is a perfect.
