@@ -209,6 +209,9 @@ public class WeaponDataManager : Singleton<WeaponDataManager> {
 		Debug.Log("Get New Weapon :" + newWeapon.type + "(Rank " + newWeapon.rankName + ")");
 		newWeapon.haveWeapon = true;
 		equipWeaponDatas[newWeapon.type] = newWeapon;
+		if(newWeapon.rank >= Constants.Setting.RANK_MAX){
+			Singleton<ChallengeManager>.Instance.countUp(ChallengeIDEnum.GetRankS);
+		}
 	}
 
 	/// <summary>

@@ -54,10 +54,17 @@ public class J13_Challenges : HostTest
 
 		// Counts and clears survive a restart; a cleared count stays at its target.
 		Restart();
-		DataManagers.Build(typeof(SaveManager), typeof(ChallengeManager));
+		DataManagers.Build(typeof(SaveManager), typeof(ChallengeManager), typeof(WeaponDataManager));
 		Challenges.countUp(ChallengeIDEnum.BattleLose);
 		Assert.Equal(10, Challenges.getCount(ChallengeIDEnum.BattleLose));
 		Assert.True(Challenges.isCleared("BattleLose"));
 		Assert.False(Challenges.isCleared("BattleWin"));
+
+		// A weapon got counts GetRankS at rank S only.
+		WeaponDataManager weapons = Singleton<WeaponDataManager>.Instance;
+		weapons.getNewWeapon(weapons.createRandomWeapon(WeaponTypeEnum.Cannon_A, Constants.Setting.RANK_A, Constants.Setting.RANK_A));
+		Assert.Equal(0, Challenges.getCount(ChallengeIDEnum.GetRankS));
+		weapons.getNewWeapon(weapons.createRandomWeapon(WeaponTypeEnum.Cannon_A, Constants.Setting.RANK_MAX, Constants.Setting.RANK_MAX));
+		Assert.Equal(1, Challenges.getCount(ChallengeIDEnum.GetRankS));
 	}
 }
