@@ -175,8 +175,7 @@ public class WE_IWeapon : MonoBehaviour {
 			atk_rate += nestData.weaponATKRate - 1;
 
 			hp_rate = (itemData.usedHPUP) ? itemData.WeaponHP_rate: 1;
-			// HP rate uses the nest's weaponATKRate as well, so nest ATK bonuses also raise HP.
-			hp_rate += nestData.weaponATKRate - 1;
+			hp_rate += nestData.weaponHPRate - 1;
 
 			aspd_rate = (itemData.usedASPDUP) ? itemData.ASPD_rate: 1;
 			// ASPD and first attack are multiplied rather than added; both are delays, so a
