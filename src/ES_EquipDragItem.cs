@@ -20,6 +20,18 @@ public class ES_EquipDragItem : MonoBehaviour {
 	private void Awake()
 	{
 		equipStatusManager = GameObject.FindGameObjectWithTag( "SceneManager" ).GetComponent<EquipStatusManager>();
+		equipStatusManager.initializeEvent.registEvent( dispHave );
+	}
+
+	private void OnDestroy()
+	{
+		equipStatusManager.initializeEvent.unregistEvent( dispHave );
+	}
+
+	// 持っている武器だけ出す
+	private void dispHave()
+	{
+		gameObject.SetActive( Singleton<WeaponDataManager>.Instance.getEquipWeaponData( type ).haveWeapon );
 	}
 
 	private void OnClick()

@@ -17,8 +17,14 @@ public class ES_EquipDropErea : MonoBehaviour {
 	private void Awake()
 	{
 		equipStatusManager = GameObject.FindGameObjectWithTag( "SceneManager" ).GetComponent<EquipStatusManager>();
-		equipStatusManager.initializeEvent.registEvent( dispEquipIcon );
 		equipStatusManager.changeEquipItemEvent.registEvent( onChangeEquipItem );
+		// 巣は画面の初期化と形・サイズの変更で作り直されるので、作られたときに表示する
+		dispEquipIcon();
+	}
+
+	private void OnDestroy()
+	{
+		equipStatusManager.changeEquipItemEvent.unregistEvent( onChangeEquipItem );
 	}
 
 	/// <summary>

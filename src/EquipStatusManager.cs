@@ -31,6 +31,10 @@ public class EquipStatusManager : ISceneManager {
 	[SerializeField]
 	ErrorMessageBoard costErrorMessage; // ポイント不足時のエラーメッセージ表示board
 
+	[SerializeField]
+	GameObject nestRoot;				// 巣（装備スロット付き）の表示位置
+	GameObject nestObj;
+
 	[SerializeField,Heading("SE 設定")]
 	string 
 		_hoge2;
@@ -72,6 +76,7 @@ public class EquipStatusManager : ISceneManager {
 	public override void initialize( int arg )
 	{
 		// 初期化
+		dispNest();
 		initializeEvent.execute();
 
 		tapItem = WeaponTypeEnum.None;
@@ -308,6 +313,7 @@ public class EquipStatusManager : ISceneManager {
 			if( PlayerDataManager.ChangeStatusResultEnum.OK == result ) {
 				NestPointData nestPoint = Singleton<PlayerDataManager>.Instance.getNestPointData();
 				changeStatusEvent.execute( type, nestPoint.size );
+				dispNest();
 			}
 			break;
 		case ChangeStatusType.HP:
@@ -371,7 +377,20 @@ public class EquipStatusManager : ISceneManager {
 		if( Singleton<PlayerDataManager>.Instance.changeShape( shapeType ) ) {
 			changeShapeEvent.execute( shapeType );
 			Singleton<AudioManager>.Instance.playSE( nestChangeSE );
+			dispNest();
 		}
+	}
+
+	/// <summary>
+	/// 今の形とサイズの巣（2 + サイズの装備スロット付き）を出し直す.
+	/// </summary>
+	void dispNest()
+	{
+		if( nestObj != null ) {
+			DestroyImmediate( nestObj );
+		}
+		NestPointData nestPoint = Singleton<PlayerDataManager>.Instance.getNestPointData();
+		nestObj = NGUITools.AddChild( nestRoot, Singleton<NestDataManager>.Instance.getEquipSceneNestPrefab( nestPoint.type, nestPoint.size ) );
 	}
 
 

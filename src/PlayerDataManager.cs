@@ -127,7 +127,7 @@ public class PlayerDataManager : Singleton<PlayerDataManager> {
 
 	public ChangeStatusResultEnum changeHP(bool isUp){
 		dataLoad();
-		return changePoint(ref nestStatus.nestPoint.HP, 0, isUp);
+		return changePoint(ref nestStatus.nestPoint.HP, 1, isUp);
 	}
 
 	public ChangeStatusResultEnum changeWeaponATK(bool isUp){
@@ -171,7 +171,7 @@ public class PlayerDataManager : Singleton<PlayerDataManager> {
 	// レベルでもらえるポイントから使用中のポイントを引いた残り
 	private int remainingStatusPoint(){
 		NestPointData p = nestStatus.nestPoint;
-		int used = usedPoint(1, p.size) + usedPoint(0, p.HP) + usedPoint(1, p.weaponATK)
+		int used = usedPoint(1, p.size) + usedPoint(1, p.HP) + usedPoint(1, p.weaponATK)
 			+ usedPoint(1, p.weaponHP) + usedPoint(1, p.speed);
 		return getLv() * statusPointPerLv - used;
 	}

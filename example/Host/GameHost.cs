@@ -280,7 +280,7 @@ public static partial class GameHost
 		root.AddComponent<NativeDialogs>();
 	}
 
-	// Blank nest prefabs for each nest type and size.
+	// Blank nest prefabs for each nest type and size; the equip screen's ones hold their 2 + size slots.
 	static void BuildNestDataManager(GameObject root)
 	{
 		NestDataManager nests = root.AddComponent<NestDataManager>();
@@ -289,7 +289,7 @@ public static partial class GameHost
 			NestPrefabsData data = new NestPrefabsData();
 			for (int size = 1; size <= Constants.Setting.STATUS_MAX; size++)
 			{
-				data.atlasPrefab[size - 1] = Placeholder<UISprite>(type + "Nest" + size + "Atlas").gameObject;
+				data.atlasPrefab[size - 1] = Placeholder<UISprite>(type + "Nest" + size + "Atlas", s => GameScenes.EquipNestSlots(s.gameObject, size)).gameObject;
 				data.spritePrefab[size - 1] = new NestPrefabs { nestPrefabs = new[] { Placeholder<BB_NestDamageSender>(type + "Nest" + size) } };
 			}
 			Set(nests, type + "Nest", data);

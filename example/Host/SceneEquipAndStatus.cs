@@ -1,6 +1,7 @@
 // The EquipAndStatus scene as its scene file would hold it: the root tagged SceneManager with the
-// EquipStatusManager, the equip and status views, a drag icon per weapon type, the nest's slots, the
-// status and shape buttons, the cost display and the point-lack error. Blank widgets stand for art.
+// EquipStatusManager, the equip and status views, a drag icon per weapon type, the place of the nest
+// (its prefab holds the slots), the status and shape buttons, the cost display and the point-lack
+// error. Blank widgets stand for art.
 using System;
 using UnityEngine;
 using static HostTools;
@@ -27,13 +28,7 @@ public static partial class GameScenes
 		Set(manager, "nestChangeSE", SE_TAG.NEST_CHANGE);
 		Set(manager, "pointLackSE", SE_TAG.POINT_OVER);
 
-		// The nest at its first size has 2 + 1 slots.
-		for (int no = 0; no < 3; no++)
-		{
-			ES_EquipDropErea slot = Child<ES_EquipDropErea>(equipView, "Slot" + no);
-			slot.no = no;
-			Set(slot, "iconRoot", Child<UIWidget>(slot.gameObject, "Icon"));
-		}
+		Set(manager, "nestRoot", Child(equipView, "Nest"));
 		GameObject weaponList = Child(equipView, "WeaponList");
 		foreach (WeaponTypeEnum type in Enum.GetValues(typeof(WeaponTypeEnum)))
 			if (type != WeaponTypeEnum.None)
@@ -56,5 +51,16 @@ public static partial class GameScenes
 			"nestHPDownLabel", "nestHPUpLabel", "weaponAtkDownLabel", "weaponAtkUpLabel", "weaponHPDownLabel", "weaponHPUpLabel",
 			"rollSpeedDownLabel", "rollSpeedUpLabel" })
 			Set(disp, label, Child<UILabel>(disp.gameObject, label));
+	}
+
+	// The equip screen's nest prefab of a size (NestDataManager): 2 + size slots, each with its icon root.
+	public static void EquipNestSlots(GameObject nest, int size)
+	{
+		for (int no = 0; no < 2 + size; no++)
+		{
+			ES_EquipDropErea slot = Child<ES_EquipDropErea>(nest, "Slot" + no);
+			slot.no = no;
+			Set(slot, "iconRoot", Child<UIWidget>(slot.gameObject, "Icon"));
+		}
 	}
 }

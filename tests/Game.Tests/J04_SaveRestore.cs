@@ -29,7 +29,7 @@ public class J04_SaveRestore : HostTest
 		Assert.True(stages[0].playable);
 		Assert.False(stages[1].playable);
 		NestPointData nest = Save.loadNestPointData();
-		Assert.Equal(new[] { 1, 0, 1, 1, 1 }, new[] { nest.size, nest.HP, nest.weaponATK, nest.weaponHP, nest.speed });
+		Assert.Equal(new[] { 1, 1, 1, 1, 1 }, new[] { nest.size, nest.HP, nest.weaponATK, nest.weaponHP, nest.speed });
 		Assert.Equal(new[] { WeaponTypeEnum.MachineGun_A, WeaponTypeEnum.None, WeaponTypeEnum.None }, Save.loadCurrentEquipsData());
 		Dictionary<WeaponTypeEnum, EquipWeaponData> weapons = Save.loadWeaponPointData();
 		Assert.True(weapons[WeaponTypeEnum.MachineGun_A].haveWeapon);
@@ -116,7 +116,7 @@ public class J04_SaveRestore : HostTest
 		Assert.Equal(0, Save.loadItemCount(SpecialItemEnum.AtkUp));
 		Assert.Equal(0, Save.loadReview().count);
 		Assert.Equal(0, Save.loadStageScore()[0].winCount);
-		Assert.Equal(0, Save.loadNestPointData().HP);
+		Assert.Equal(1, Save.loadNestPointData().HP);
 		Assert.Equal(3, Save.loadCurrentEquipsData().Length);
 		Assert.False(Save.loadWeaponPointData()[WeaponTypeEnum.Missile_A].haveWeapon);
 		Assert.False(Save.loadGameFlags()[GameFlagEnum.FirstEquipView]);

@@ -13,7 +13,7 @@ public class J07_Battle : HostTest
 		BB_PlayerNestControl player = battle.getPlayerNestControl()[0];
 		BB_EnemyNestControl enemy = battle.getEnemyNestControl()[0];
 		// The player's circle nest with the saved machine gun; stage 1's nest with its own gun.
-		Assert.Equal(800f, player.maxHP);
+		Assert.Equal(1040f, player.maxHP);
 		Assert.Equal(WeaponTypeEnum.MachineGun_A, Assert.Single(player.weapons).type);
 		Assert.False(battle.getPlayerNestControl()[1].gameObject.activeSelf);
 		WE_IWeapon enemyGun = Assert.Single(enemy.weapons);
@@ -28,7 +28,7 @@ public class J07_Battle : HostTest
 		Assert.True(EngineHost.StepUntil(() => battle.battleEnd, 60));
 		Assert.True(enemy.isBroken);
 		Assert.False(enemy.gameObject.activeSelf);
-		Assert.Equal(800f, player.HP);
+		Assert.Equal(1040f, player.HP);
 
 		// The result shows after the wait: a perfect first clear.
 		Assert.True(EngineHost.StepUntil(() => BattleRun.Shown(battle, "winWindow"), 120));
@@ -44,9 +44,9 @@ public class J07_Battle : HostTest
 	public void J07_Battle_LostFromInitToResult()
 	{
 		GameController gc = BattleRun.Boot();
-		// A strong enemy: it fires first, and one shot takes more than the nest's 800 HP.
+		// A strong enemy: it fires first, and one shot takes more than the nest's 1040 HP.
 		BB_EnemyStatusData strong = Resources.Load<BB_EnemyStatusData>("Prefabs/Enemy/Nest/Stage01_1");
-		strong.weaponATKRate = 100f;
+		strong.weaponATKRate = 200f;
 		strong.weaponFirstATKRate = 0.3f;
 		BattleManager battle = BattleRun.Enter(gc);
 		BB_PlayerNestControl player = battle.getPlayerNestControl()[0];

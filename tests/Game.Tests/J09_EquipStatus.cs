@@ -21,6 +21,17 @@ public class J09_EquipStatus : HostTest
 		return LaterRun.Screen<EquipStatusManager>();
 	}
 
+	// A slot of the nest the screen shows.
+	static GameObject Slot(EquipStatusManager manager, int no)
+	{
+		return Get<GameObject>(manager, "nestObj").transform.FindChild("Slot" + no).gameObject;
+	}
+
+	static GameObject Item(EquipStatusManager manager, string weapon)
+	{
+		return Part(manager, "SwitchScroll/EquipView/WeaponList/" + weapon);
+	}
+
 	[Fact]
 	public void J09_EquipStatus_EquipShapeAndStatus()
 	{
@@ -33,25 +44,37 @@ public class J09_EquipStatus : HostTest
 		help.hide();
 		Assert.True(GameFlagState.Instance.getFlag(GameFlagEnum.FirstEquipView));
 
+		// Only the weapons had are offered; two got are offered on the next visit.
+		Assert.True(Item(manager, "MachineGun_A").activeSelf);
+		Assert.False(Item(manager, "Cannon_A").activeSelf);
+		foreach (WeaponTypeEnum type in new[] { WeaponTypeEnum.Cannon_A, WeaponTypeEnum.Missile_A })
+			Singleton<WeaponDataManager>.Instance.getNewWeapon(new EquipWeaponData(type, true, 1, 1, 1, 1));
+		manager.returnButtonPushed();
+		Assert.True(LaterRun.MovedTo("StageSelect"));
+		LaterRun.MainFrame().equipBtnClicked();
+		Assert.True(LaterRun.MovedTo("EquipAndStatus"));
+		Assert.True(Item(manager, "Cannon_A").activeSelf);
+
 		// A weapon dragged onto slot 1, another tapped then its slot tapped; the slots show them.
-		GameObject cannon = Part(manager, "SwitchScroll/EquipView/WeaponList/Cannon_A");
+		GameObject cannon = Item(manager, "Cannon_A");
 		EngineHost.Send(cannon, "OnDragStart");
 		EngineHost.Send(cannon, "OnDrag", new Vector2(0f, 50f));
-		EngineHost.Send(Part(manager, "SwitchScroll/EquipView/Slot1"), "OnDrop", cannon);
+		EngineHost.Send(Slot(manager, 1), "OnDrop", cannon);
 		EngineHost.Send(cannon, "OnDragEnd");
 		Assert.Equal(Vector3.zero, cannon.transform.localPosition);
-		EngineHost.Send(Part(manager, "SwitchScroll/EquipView/WeaponList/Missile_A"), "OnClick");
-		EngineHost.Send(Part(manager, "SwitchScroll/EquipView/Slot2"), "OnClick");
+		EngineHost.Send(Item(manager, "Missile_A"), "OnClick");
+		EngineHost.Send(Slot(manager, 2), "OnClick");
 		Assert.Equal(new[] { WeaponTypeEnum.MachineGun_A, WeaponTypeEnum.Cannon_A, WeaponTypeEnum.Missile_A }, Player.getNestStatus().equipWeapons);
 		EngineHost.Step();
-		Assert.Equal(1, Part(manager, "SwitchScroll/EquipView/Slot1/Icon").transform.childCount);
+		Assert.Equal(1, Slot(manager, 1).transform.FindChild("Icon").childCount);
 
-		// Delete, then a slot tapped: the weapon comes out.
+		// Delete, then slots tapped: the weapons come out.
 		manager.deleteButtonPushed();
-		EngineHost.Send(Part(manager, "SwitchScroll/EquipView/Slot1"), "OnClick");
+		EngineHost.Send(Slot(manager, 1), "OnClick");
+		EngineHost.Send(Slot(manager, 2), "OnClick");
 		Assert.Equal(WeaponTypeEnum.None, Player.getNestStatus().equipWeapons[1]);
 		EngineHost.Step();
-		Assert.Equal(0, Part(manager, "SwitchScroll/EquipView/Slot1/Icon").transform.childCount);
+		Assert.Equal(0, Slot(manager, 1).transform.FindChild("Icon").childCount);
 
 		// The shape, free of points.
 		EngineHost.Send(Part(manager, "SwitchScroll/EquipView/ShapeTriangle"), "OnClick");
@@ -59,19 +82,32 @@ public class J09_EquipStatus : HostTest
 		ES_StatusPerformanceDisp disp = Part(manager, "SwitchScroll/StatusView/PerformanceDisp").GetComponent<ES_StatusPerformanceDisp>();
 		Assert.Equal("トライアングル", Get<UILabel>(disp, "titleLabel").text);
 
-		// Level 1 gives one point: HP 0 -> 1 costs it, 1 -> 2 is refused with the point-lack board.
+		// Level 1's one point cannot pay 2 for HP 1 -> 2: refused with the point-lack board.
 		manager.switchViewButtonPushed();
 		Assert.True(help.isShowHelp());
-		EngineHost.Send(Part(manager, "SwitchScroll/StatusView/HPUp"), "OnClick");
-		Assert.Equal(1, Player.getNestPointData().HP);
-		Assert.Equal("+2", Get<UILabel>(disp, "nestHPUpLabel").text);
 		EngineHost.Send(Part(manager, "SwitchScroll/StatusView/HPUp"), "OnClick");
 		Assert.Equal(1, Player.getNestPointData().HP);
 		Assert.True(Get<ErrorMessageBoard>(manager, "costErrorMessage").gameObject.activeSelf);
 		Assert.Equal("COST 2", Get<UILabel>(disp, "costLabel").text);
 		EngineHost.Send(Part(manager, "SwitchScroll/StatusView/HPDown"), "OnClick");
-		Assert.Equal(0, Player.getNestPointData().HP);
-		Assert.Equal("+1", Get<UILabel>(disp, "nestHPUpLabel").text);
+		Assert.Equal(1, Player.getNestPointData().HP);
+
+		// Level 4: size 2 shows a nest with a fourth slot that takes a weapon; weapon HP 2.
+		Player.DebugChangeLv(4);
+		EngineHost.Send(Part(manager, "SwitchScroll/StatusView/SizeUp"), "OnClick");
+		EngineHost.Send(Part(manager, "SwitchScroll/StatusView/WeaponHPUp"), "OnClick");
+		manager.switchViewButtonPushed();
+		EngineHost.Send(Item(manager, "MachineGun_A"), "OnClick");
+		EngineHost.Send(Slot(manager, 3), "OnClick");
+		Assert.Equal(new[] { WeaponTypeEnum.MachineGun_A, WeaponTypeEnum.None, WeaponTypeEnum.None, WeaponTypeEnum.MachineGun_A }, Player.getNestStatus().equipWeapons);
+
+		// The battle nest carries both guns; their HP is raised by the weapon-HP points, not by ATK's.
+		manager.returnButtonPushed();
+		Assert.True(LaterRun.MovedTo("StageSelect"));
+		BB_PlayerNestControl nest = BattleRun.Enter(GameController.Instance).getPlayerNestControl()[0];
+		Assert.Equal(2, nest.weapons.Count);
+		float hp = Singleton<WeaponDataManager>.Instance.getEquipWeaponData(WeaponTypeEnum.MachineGun_A).hp;
+		Assert.Equal(hp * 1.125f, nest.weapons[1].hp, 3);
 		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
 	}
 }

@@ -36,10 +36,9 @@ public class PlayerDataRules : HostTest
 	{
 		DataManagers.Build(typeof(SaveManager), typeof(ExpManager), typeof(PlayerDataManager));
 		PlayerDataManager player = Singleton<PlayerDataManager>.Instance;
+		// Every point starts at 1, its floor; level 1's one point cannot pay 2 for 1 -> 2.
 		Assert.Equal(1, player.getLv());
-		Assert.Equal(PlayerDataManager.ChangeStatusResultEnum.OK, player.changeHP(true));
-		Assert.Equal(PlayerDataManager.ChangeStatusResultEnum.PointLack, player.changeSize(true));
-		Assert.Equal(PlayerDataManager.ChangeStatusResultEnum.OK, player.changeHP(false));
+		Assert.Equal(PlayerDataManager.ChangeStatusResultEnum.PointLack, player.changeHP(true));
 		Assert.Equal(PlayerDataManager.ChangeStatusResultEnum.Limit, player.changeHP(false));
 		Assert.Equal(PlayerDataManager.ChangeStatusResultEnum.Limit, player.changeSize(false));
 		// Level 2 brings a second point: size 2 costs 2 and opens a fourth weapon slot.
