@@ -157,12 +157,17 @@ public static partial class GameHost
 		if (Resources.Load(path) == null) Prefab(path, fill);
 	}
 
+	// Blank sound clips, one second long each.
 	static void RegisterSounds()
 	{
 		foreach (string[] list in new[] { ResourceFileName.BGM_Resources.BGM_List, ResourceFileName.SE_Resources.SE_List })
 			foreach (string path in list)
 				if (path != ResourceFileName.BGM_Resources.None)
-					EngineHost.RegisterPrefab(path, new AudioClip { name = path.Substring(path.LastIndexOf('/') + 1) });
+				{
+					AudioClip clip = new AudioClip { name = path.Substring(path.LastIndexOf('/') + 1) };
+					EngineHost.SetClipLength(clip, 1f);
+					EngineHost.RegisterPrefab(path, clip);
+				}
 	}
 
 	static void RegisterCommonPrefabs()
@@ -287,7 +292,7 @@ public static partial class GameHost
 		root.AddComponent<NativeDialogs>();
 	}
 
-	// Blank nest prefabs for each nest type and size.
+	// Blank nest prefabs for each nest type and size; the equip screen's ones hold their 2 + size slots.
 	static void BuildNestDataManager(GameObject root)
 	{
 		NestDataManager nests = root.AddComponent<NestDataManager>();
@@ -296,7 +301,7 @@ public static partial class GameHost
 			NestPrefabsData data = new NestPrefabsData();
 			for (int size = 1; size <= Constants.Setting.STATUS_MAX; size++)
 			{
-				data.atlasPrefab[size - 1] = Placeholder<UISprite>(type + "Nest" + size + "Atlas").gameObject;
+				data.atlasPrefab[size - 1] = Placeholder<UISprite>(type + "Nest" + size + "Atlas", s => GameScenes.EquipNestSlots(s.gameObject, size)).gameObject;
 				data.spritePrefab[size - 1] = new NestPrefabs { nestPrefabs = new[] { Placeholder<BB_NestDamageSender>(type + "Nest" + size) } };
 			}
 			Set(nests, type + "Nest", data);
