@@ -1,9 +1,10 @@
 // The Battle scene as its scene file would hold it: the root tagged BattleManager with the
 // BattleManager and BB_InitializeCharactor, the nest positions, the player's and the enemy's nest
-// controllers, the start telop, the HP bars, the bullet pool and the result windows. And the battle's
-// prefabs: the player's nests (NestDataManager) get their weapon slots and collider, the machine gun
-// (WeaponPrefabs) its bullet and collider, and stage 1's enemy nest is registered under the path its
-// stage data names. Blank sprites and widgets stand for art.
+// controllers, the start telop, the HP bars, the bullet and effect pools, the field's edges and the
+// result windows. The battle's prefabs are in SceneBattlePrefabs.cs. Blank sprites and widgets stand
+// for art.
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 using static HostTools;
 using static GameHost;
@@ -23,7 +24,7 @@ public static partial class GameScenes
 			foreach (string pos in new[] { "Nest1Pos", "Nest2Pos", "Nest3Pos", "NestTwin1Pos", "NestTwin2Pos" })
 			{
 				GameObject anchor = Child(root, side + pos);
-				anchor.transform.position = new Vector3(pos == "NestTwin1Pos" ? -2f : pos == "NestTwin2Pos" ? 2f : 0f, side == "player" ? -3f : 3f, 0f);
+				anchor.transform.position = new Vector3(pos == "NestTwin1Pos" ? -2f : pos == "NestTwin2Pos" ? 2f : pos == "Nest2Pos" ? -3.5f : pos == "Nest3Pos" ? 3.5f : 0f, side == "player" ? -3f : 3f, 0f);
 				Set(init, side + pos, anchor);
 			}
 		Set(init, "hiyokoCharactor", Resources.Load<BB_Charactor>("Host/Battle/Hiyoko"));
@@ -45,6 +46,21 @@ public static partial class GameScenes
 		Set(Child<BB_EnemyHPGUI>(root, "EnemyHP"), "hpSlider", BattleHPBars(root, "EnemyHPBar"));
 		Set(Child<BB_WeaponHPUIs>(root, "WeaponHPUI", TagName.WeaponHPUI), "hpBarPrefab", Resources.Load<BB_WeaponHP>("Host/Battle/WeaponHPBar"));
 		Child<BB_BulletPoolManager>(root, "BulletPool");
+		Child<BB_ParticlePoolManager>(root, "ParticlePool");
+		// The field's edges, a little outside the screen, put away the flying shots that miss.
+		List<WeaponTypeEnum> flying = new List<WeaponTypeEnum>();
+		foreach (WeaponTypeEnum type in Enum.GetValues(typeof(WeaponTypeEnum)))
+			if (type != WeaponTypeEnum.None && Array.IndexOf(FlyingShots, Family(type)) >= 0) flying.Add(type);
+		foreach (EreaTypeEnum side in Enum.GetValues(typeof(EreaTypeEnum)))
+		{
+			GameObject edge = Child(root, "Erea" + side);
+			edge.AddComponent<BoxCollider2D>();
+			BB_EreaChecker checker = edge.AddComponent<BB_EreaChecker>();
+			checker.ereaType = side;
+			checker.margine = 1f;
+			checker.coliderSize = 0.5f;
+			checker.checkTargets = flying;
+		}
 
 		BB_StartTelop telop = Child<BB_StartTelop>(root, "StartTelop");
 		telop.gameObject.AddComponent<UILabel>();
@@ -154,7 +170,7 @@ public static partial class GameScenes
 	}
 }
 
-// The battle's prefabs. Nests have a circle body with the weapon slots round it; bullets fly at 6 a second.
+// The battle's prefabs (SceneBattlePrefabs.cs). Nests have a circle body with the weapon slots round it.
 public static partial class GameHost
 {
 	const float SlotDistance = 1f;
@@ -162,12 +178,6 @@ public static partial class GameHost
 	// After the common prefabs, before the stage data is first loaded.
 	static void RegisterBattleAssets()
 	{
-		GameObject bullet = Placeholder("Battle/MachineGunBullet", go => {
-			go.AddComponent<SpriteRenderer>();
-			go.AddComponent<Rigidbody2D>();
-			go.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
-			go.AddComponent<WE_IBullet>().moveSpeed = 6f;
-		});
 		// A character on a nest: its default, damage and lose pictures.
 		Placeholder<BB_Charactor>("Battle/Hiyoko", chara => {
 			foreach (string sprite in new[] { "defaultSprite", "damageSprite", "loseSprite" })
@@ -179,41 +189,16 @@ public static partial class GameHost
 			bar.foregroundWidget = Child<UISprite>(go, "Foreground");
 			go.AddComponent<BB_WeaponHP>();
 		});
-
-		// The player's nest of each type and size: 2 + size slots (the equip count), slot 0 on top.
-		// Its body covers the weapons' bases, so shots from the front hit the nest first.
-		NestDataManager nests = Resources.Load<NestDataManager>(ResourceFileName.Prefab_Resources.Prefabs_Common_NestDataManager);
-		foreach (string type in new[] { "circleNest", "triangleNest", "squareNest", "doubleNest", "tripleNest" })
-			for (int size = 1; size <= Constants.Setting.STATUS_MAX; size++)
-				foreach (BB_NestDamageSender nest in Get<NestPrefabsData>(nests, type).spritePrefab[size - 1].nestPrefabs)
-				{
-					NestBody(nest.gameObject, 1.6f);
-					for (int no = 0; no < 2 + size; no++)
-						Slot(nest.gameObject, no * 360f / (2 + size)).AddComponent<BB_EquipEreaNo>().no = no;
-				}
-
-		// The player's machine gun (the weapon a new player has equipped).
-		WeaponPrefabs weapons = Resources.Load<WeaponPrefabs>(ResourceFileName.Prefab_Resources.Prefabs_Common_WeaponDataManager);
-		MachineGun(Get<WeaponPrefabs.sprite>(weapons, "weapon_sprites").MachineGun_A, bullet);
-
-		// Stage 1's enemy: one machine gun facing down that breaks at one shot and fires first after
-		// 10 seconds, on a nest that breaks at one shot and turns slowly.
-		Prefab("Prefabs/Enemy/Nest/Stage01_1", enemy => {
-			BB_EnemyStatusData status = enemy.AddComponent<BB_EnemyStatusData>();
-			status.HP = 10;
-			status.rollSpeed = 0.1f;
-			status.weaponHPRate = 0.05f;
-			status.weaponFirstATKRate = 10f;
-			enemy.AddComponent<BB_EnemyWeaponData>();
-			enemy.AddComponent<BB_NestDamageSender>();
-			NestBody(enemy, 0.6f);
-			MachineGun(Child(Slot(enemy, 180f), "MachineGun_A"), bullet);
-		});
+		RegisterPlayerNests();
+		RegisterWeapons();
+		RegisterEnemyNests();
 	}
 
 	static void NestBody(GameObject nest, float radius)
 	{
 		nest.AddComponent<SpriteRenderer>();
+		// A body, so that nests that meet in a tackle, and blasts that hit them, get their trigger messages.
+		nest.AddComponent<Rigidbody2D>();
 		EngineHost.SetCircleRadius(nest.AddComponent<CircleCollider2D>(), radius);
 	}
 
@@ -224,17 +209,5 @@ public static partial class GameHost
 		slot.transform.localRotation = Quaternion.Euler(0f, 0f, angle);
 		slot.transform.localPosition = slot.transform.localRotation * new Vector3(0f, SlotDistance, 0f);
 		return slot;
-	}
-
-	// A machine gun on its slot (or the player's prefab root).
-	static void MachineGun(GameObject go, GameObject bullet)
-	{
-		go.transform.localPosition = Vector3.zero;
-		go.AddComponent<SpriteRenderer>();
-		go.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
-		WE_IWeapon weapon = go.AddComponent<WE_IWeapon>();
-		weapon.type = WeaponTypeEnum.MachineGun_A;
-		weapon.shotPosAdd = 0.3f;
-		Set(weapon, "bulletPrefab", bullet);
 	}
 }

@@ -101,8 +101,87 @@ public class J07_Battle : HostTest
 	}
 }
 
+// Battles fought from start to end: each weapon family in turn against stage 1's nest, and each battle
+// type (stages 6, 12, 32, 10, 16) with the enemy's nests and the player's nest of as many parts.
+public class J07_BattleKinds : HostTest
+{
+	public static TheoryData<WeaponTypeEnum> Families()
+	{
+		var all = new TheoryData<WeaponTypeEnum>();
+		foreach (WeaponTypeEnum type in System.Enum.GetValues(typeof(WeaponTypeEnum)))
+			if (type.ToString().EndsWith("_A")) all.Add(type);
+		return all;
+	}
+
+	// The family's weapon on top facing stage 1's nest, a machine gun on the side so that a nest
+	// without an attack weapon fights on; the enemy's gun holds (100 HP), stops turning, fires first
+	// after 4 s and then twice as often, and breaks the nest at a hit.
+	[Theory]
+	[MemberData(nameof(Families))]
+	public void J07_Battle_EachWeaponFamilyFoughtToTheEnd(WeaponTypeEnum type)
+	{
+		GameController gc = BattleRun.Boot();
+		WeaponDataManager weapons = Singleton<WeaponDataManager>.Instance;
+		weapons.getNewWeapon(weapons.createRandomWeapon(type, 1, 1));
+		Singleton<PlayerDataManager>.Instance.changeWeapon(0, type);
+		Singleton<PlayerDataManager>.Instance.changeWeapon(1, WeaponTypeEnum.MachineGun_A);
+		BB_EnemyStatusData enemy = Resources.Load<BB_EnemyStatusData>("Prefabs/Enemy/Nest/Stage01_1");
+		enemy.rollSpeed = 0f;
+		enemy.weaponHPRate = 1f;
+		enemy.weaponATKRate = 100f;
+		enemy.weaponASPDRate = 0.5f;
+		enemy.weaponFirstATKRate = 4f;
+		BattleManager battle = BattleRun.Enter(gc);
+		Assert.Equal(type, battle.getPlayerNestControl()[0].weapons[0].type);
+
+		Assert.True(EngineHost.StepUntil(() => battle.battleEnd, 300));
+		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
+	}
+
+	// Each stage's nests with their drop weapon, made to break at a shot each, face the player's nest of
+	// as many parts (Circle, Double, Triple; its HP shared out) with a machine gun in every slot; the
+	// player wins, and the shots that miss have left the field when the result shows.
+	[Theory]
+	[InlineData(6, NestTypeEnum.Circle, 800f)]   // Normal
+	[InlineData(12, NestTypeEnum.Double, 440f)]  // Doubles
+	[InlineData(32, NestTypeEnum.Triple, 320f)]  // Triples
+	[InlineData(10, NestTypeEnum.Circle, 800f)]  // a boss
+	[InlineData(16, NestTypeEnum.Circle, 800f)]  // a tournament of two
+	public void J07_Battle_EachBattleTypeSteppedToItsResult(int stage, NestTypeEnum shape, float hp)
+	{
+		GameController gc = BattleRun.Boot();
+		PlayerDataManager player = Singleton<PlayerDataManager>.Instance;
+		player.changeShape(shape);
+		for (int no = 0; no < 3; no++)
+			player.changeWeapon(no, WeaponTypeEnum.MachineGun_A);
+		StageDataSO data = Singleton<StageDataManager>.Instance.getStageData(stage);
+		foreach (BB_EnemyStatusData nest in data.enemyPrefabs)
+		{
+			nest.HP = 1;
+			nest.weaponHPRate = 0.01f;
+		}
+		BattleManager battle = BattleRun.Enter(gc, stage);
+		int parts = shape == NestTypeEnum.Double ? 2 : shape == NestTypeEnum.Triple ? 3 : 1;
+		int shown = data.battleType == StageBattleTypeEnum.Doubles ? 2 : data.battleType == StageBattleTypeEnum.Triples ? 3 : 1;
+		for (int i = 0; i < 3; i++)
+		{
+			Assert.Equal(i < parts, battle.getPlayerNestControl()[i].gameObject.activeSelf);
+			Assert.Equal(i < parts ? hp : 0f, battle.getPlayerNestControl()[i].HP);
+			Assert.Equal(i < shown, battle.getEnemyNestControl()[i].gameObject.activeSelf);
+		}
+		Assert.All(battle.getEnemyNestControl()[..data.enemyPrefabs.Length], e => Assert.Equal(data.dropWeapon, Assert.Single(e.weapons).type));
+		Assert.Equal(data.boss, HostTools.Get<GameObject>(battle.getEnemyNestControl()[0], "nestObj").GetComponent<BB_Boss>() != null);
+
+		Assert.True(EngineHost.StepUntil(() => battle.battleEnd, 600));
+		Assert.All(battle.getEnemyNestControl()[..data.enemyPrefabs.Length], e => Assert.True(e.isBroken));
+		Assert.True(EngineHost.StepUntil(() => BattleRun.Shown(battle, "winWindow"), 120));
+		Assert.Equal(1, GameObject.Find("BulletPool").transform.childCount);
+		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
+	}
+}
+
 // Reaches a battle as the game does, as a returning player (the tutorial over): boot, stage select,
-// stage 1's battle start, then GameController.gotoBattleScene.
+// the stage's battle start, then GameController.gotoBattleScene.
 public static class BattleRun
 {
 	public static GameController Boot()
@@ -111,10 +190,10 @@ public static class BattleRun
 		return Singleton<GameController>.Instance;
 	}
 
-	// From stage select into stage 1's battle; returns once the start telop has ended.
-	public static BattleManager Enter(GameController gc)
+	// From stage select into a stage's battle; returns once the start telop has ended.
+	public static BattleManager Enter(GameController gc, int stage = 1)
 	{
-		gc.gotoBattleStartScene(1);
+		gc.gotoBattleStartScene(stage);
 		Assert.True(EngineHost.StepUntil(() => GameHost.IsShown("BattleStartting"), 600));
 		gc.gotoBattleScene();
 		BattleManager battle = null;
