@@ -58,10 +58,15 @@ public static partial class GameHost
 	static void RegisterWeapons()
 	{
 		bullets = Bullets();
-		WeaponPrefabs weapons = Resources.Load<WeaponPrefabs>(ResourceFileName.Prefab_Resources.Prefabs_Common_WeaponDataManager);
-		WeaponPrefabs.sprite sprites = Get<WeaponPrefabs.sprite>(weapons, "weapon_sprites");
 		foreach (FieldInfo f in typeof(WeaponPrefabs.sprite).GetFields())
-			Weapon((GameObject)f.GetValue(sprites), Enum.Parse<WeaponTypeEnum>(f.Name));
+			Weapon(WeaponPrefab(Enum.Parse<WeaponTypeEnum>(f.Name)), Enum.Parse<WeaponTypeEnum>(f.Name));
+	}
+
+	// The weapon prefab (a blank placeholder until RegisterWeapons fills it) that WeaponPrefabs holds for type.
+	static GameObject WeaponPrefab(WeaponTypeEnum type)
+	{
+		WeaponPrefabs weapons = Resources.Load<WeaponPrefabs>(ResourceFileName.Prefab_Resources.Prefabs_Common_WeaponDataManager);
+		return (GameObject)typeof(WeaponPrefabs.sprite).GetField(type.ToString()).GetValue(Get<WeaponPrefabs.sprite>(weapons, "weapon_sprites"));
 	}
 
 	// Every enemy nest the stage data names, before the stage data is loaded: a nest that turns with
@@ -72,8 +77,6 @@ public static partial class GameHost
 	static void RegisterEnemyNests()
 	{
 		string folder = Path.Combine(Path.GetDirectoryName(typeof(UnityEngine.Object).Assembly.Location), "Resources");
-		WeaponPrefabs weapons = Resources.Load<WeaponPrefabs>(ResourceFileName.Prefab_Resources.Prefabs_Common_WeaponDataManager);
-		WeaponPrefabs.sprite sprites = Get<WeaponPrefabs.sprite>(weapons, "weapon_sprites");
 		foreach (string stage in ResourceFileName.Asset_Resources.Asset_List)
 		{
 			if (!stage.StartsWith("StageData/")) continue;
@@ -99,8 +102,7 @@ public static partial class GameHost
 					Weapon(Child(slot, type.ToString()), type);
 					if (!boss) return;
 					slot.AddComponent<PrefabInPrefab>();
-					GameObject prefab = (GameObject)typeof(WeaponPrefabs.sprite).GetField(type.ToString()).GetValue(sprites);
-					Set(enemy.AddComponent<BB_Boss>(), "weapons", new[] { prefab.GetComponent<WE_IWeapon>() });
+					Set(enemy.AddComponent<BB_Boss>(), "weapons", new[] { WeaponPrefab(type).GetComponent<WE_IWeapon>() });
 				});
 		}
 	}
