@@ -24,6 +24,7 @@ public static partial class GameHost
 
 	static Dictionary<string, GameObject> bullets;
 
+	// A weapon type's family: its name before _A, _B or _C.
 	public static string Family(WeaponTypeEnum type)
 	{
 		string name = type.ToString();
@@ -59,7 +60,10 @@ public static partial class GameHost
 	{
 		bullets = Bullets();
 		foreach (FieldInfo f in typeof(WeaponPrefabs.sprite).GetFields())
-			Weapon(WeaponPrefab(Enum.Parse<WeaponTypeEnum>(f.Name)), Enum.Parse<WeaponTypeEnum>(f.Name));
+		{
+			WeaponTypeEnum type = Enum.Parse<WeaponTypeEnum>(f.Name);
+			Weapon(WeaponPrefab(type), type);
+		}
 	}
 
 	// The weapon prefab (a blank placeholder until RegisterWeapons fills it) that WeaponPrefabs holds for type.
@@ -109,8 +113,8 @@ public static partial class GameHost
 
 	// The weapon of type on go (a weapon prefab's root, or the child of an enemy nest's slot): its
 	// sprite and collider, the class of its family with the parts it reads, its attack motion, bullet
-	// and shot sound. Barrier, Parasol and Heal never fire and are plain WE_IWeapons (the laser and beam
-	// code reflects off Barrier by its type; candy and splash shots find Parasol by its type), as are
+	// and shot sound. Barrier, Parasol and Heal never fire and are plain WE_IWeapons (beam and fire
+	// shots reflect off Barrier by its type; candy and splash shots find Parasol by its type), as are
 	// MachineGun, Cannon, Splash and Bomber, whose bullets carry their ways; Missile turns to aim
 	// (WE_LockonWeapon) and Laser shoots down missiles and rockets (WE_ShieldLaserWeapon).
 	static void Weapon(GameObject go, WeaponTypeEnum type)
@@ -130,11 +134,11 @@ public static partial class GameHost
 			case "Candy": weapon = go.AddComponent<WE_CandyWeapon>(); break;
 			case "Aura": weapon = go.AddComponent<WE_AuraWeapon>(); break;
 			case "Shield":
-				// Ears that twitch at the blasts it stands against.
+				// It stands against bombs (the bomber and cannon shots cut their blast to one at a shield),
+				// its ears twitching.
 				weapon = Set(go.AddComponent<WE_ShieldWeapon>(), "earsMotion", new UITweener[] { Tween<TweenScale>(Child(go, "Ears"), 0.3f) });
-				Set(weapon, "types", new[] { WeaponTypeEnum.Missile_A, WeaponTypeEnum.Missile_B, WeaponTypeEnum.Missile_C,
-					WeaponTypeEnum.Rocket_A, WeaponTypeEnum.Rocket_B, WeaponTypeEnum.Rocket_C, WeaponTypeEnum.Cannon_A,
-					WeaponTypeEnum.Cannon_B, WeaponTypeEnum.Cannon_C, WeaponTypeEnum.Bomber_A, WeaponTypeEnum.Bomber_B, WeaponTypeEnum.Bomber_C });
+				Set(weapon, "types", new[] { WeaponTypeEnum.Bomber_A, WeaponTypeEnum.Bomber_B, WeaponTypeEnum.Bomber_C,
+					WeaponTypeEnum.Cannon_A, WeaponTypeEnum.Cannon_B, WeaponTypeEnum.Cannon_C });
 				break;
 			case "Spike":
 				// A round collider at rest, a longer one while tackling.
