@@ -142,11 +142,11 @@ public class J07_BattleKinds : HostTest
 	// as many parts (Circle, Double, Triple; its HP shared out) with a machine gun in every slot; the
 	// player wins, and the shots that miss have left the field when the result shows.
 	[Theory]
-	[InlineData(6, NestTypeEnum.Circle, 800f)]   // Normal
-	[InlineData(12, NestTypeEnum.Double, 440f)]  // Doubles
-	[InlineData(32, NestTypeEnum.Triple, 320f)]  // Triples
-	[InlineData(10, NestTypeEnum.Circle, 800f)]  // a boss
-	[InlineData(16, NestTypeEnum.Circle, 800f)]  // a tournament of two
+	[InlineData(6, NestTypeEnum.Circle, 1040f)]   // Normal
+	[InlineData(12, NestTypeEnum.Double, 572f)]  // Doubles
+	[InlineData(32, NestTypeEnum.Triple, 416f)]  // Triples
+	[InlineData(10, NestTypeEnum.Circle, 1040f)]  // a boss
+	[InlineData(16, NestTypeEnum.Circle, 1040f)]  // a tournament of two
 	public void J07_Battle_EachBattleTypeSteppedToItsResult(int stage, NestTypeEnum shape, float hp)
 	{
 		GameController gc = BattleRun.Boot();
