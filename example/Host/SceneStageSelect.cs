@@ -56,8 +56,12 @@ public static partial class GameScenes
 		Set(manager, "levelClearDisp", clearDisp);
 
 		loginBonus(root);
-		// The share bonus mark goes away while a share bonus was taken within a day.
-		Child<SS_ShareBonus>(root, "ShareBonusMark");
+		// The share button with a screenshot; its mark goes away while a share bonus was taken within a day.
+		SendSNSButton share = Child<UIButton>(root, "ShareButton").gameObject.AddComponent<SendSNSButton>();
+		Set(share, "message", "巣のバトルで遊んでるッピ！");
+		Set(share, "screenShot", true);
+		Set(share, "scene", "StageSelect");
+		Child<SS_ShareBonus>(share.gameObject, "ShareBonusMark");
 	}
 
 	// A stage button: its character, weapon and labels.

@@ -66,8 +66,9 @@ public class J14_LoginShareBonus : HostTest
 		GameObject mark = GameObject.Find("ShareBonusMark");
 		EngineHost.Step(60);
 		Assert.True(mark != null);
-		Singleton<SocialConnectorManager>.Instance.sendTextMessage("Stage 1 cleared", "StageSelect");
+		EngineHost.Send(mark.transform.parent.gameObject, "OnClick");
 		EngineHost.Step(35);
+		Assert.Equal(Application.persistentDataPath + "/SSImage.jpg", SocialConnector.Shares[^1].textureUrl);
 		Assert.True(mark == null);
 	}
 }
