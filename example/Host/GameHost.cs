@@ -131,8 +131,8 @@ public static partial class GameHost
 		return window;
 	}
 
-	// Blank prefabs for those the stage data assets name that RegisterBattleAssets left out; before
-	// StageDataManager loads the data.
+	// The assets the stage data names, before StageDataManager loads the data: the enemy nests (after
+	// the weapons), and blank pictures of the enemy characters.
 	static void RegisterStageAssets()
 	{
 		string folder = Path.Combine(Path.GetDirectoryName(typeof(UnityEngine.Object).Assembly.Location), "Resources");
@@ -141,8 +141,7 @@ public static partial class GameHost
 			if (!stage.StartsWith("StageData/")) continue;
 			using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(folder, stage + ".json")));
 			JsonElement data = doc.RootElement;
-			foreach (JsonElement nest in data.GetProperty("enemyPrefabs").EnumerateArray())
-				StageAsset(nest.GetString(), go => go.AddComponent<BB_EnemyStatusData>());
+			EnemyNests(data);
 			StageAsset(data.GetProperty("charactorSprite").GetString(), go => go.AddComponent<SpriteRenderer>());
 			StageAsset(data.GetProperty("charactorGUI").GetString(), go => {
 				CharactorGUI gui = go.AddComponent<CharactorGUI>();

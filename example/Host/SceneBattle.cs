@@ -216,7 +216,6 @@ public static partial class GameHost
 		});
 		RegisterPlayerNests();
 		RegisterWeapons();
-		RegisterEnemyNests();
 	}
 
 	static void NestBody(GameObject nest, float radius)

@@ -4,7 +4,6 @@
 // and three nests; and every enemy nest that the stage data names, built by one loop over that data.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using System.Text.Json;
 using UnityEngine;
@@ -73,42 +72,36 @@ public static partial class GameHost
 		return (GameObject)typeof(WeaponPrefabs.sprite).GetField(type.ToString()).GetValue(Get<WeaponPrefabs.sprite>(weapons, "weapon_sprites"));
 	}
 
-	// Every enemy nest the stage data names, before the stage data is loaded: a nest that turns with
+	// A stage's enemy nests (RegisterStageAssets reads the stage data): each a nest that turns with
 	// BB_EnemyStatusData's defaults and holds the stage's drop weapon on its slot facing down; a boss
 	// grows a new one there (BB_Boss). Stage 1's nest is the weak one a new player meets first: one
 	// machine gun that breaks at one shot and fires first after 10 seconds, on a nest that breaks at
 	// one shot and turns slowly.
-	static void RegisterEnemyNests()
+	static void EnemyNests(JsonElement data)
 	{
-		string folder = Path.Combine(Path.GetDirectoryName(typeof(UnityEngine.Object).Assembly.Location), "Resources");
-		foreach (string stage in ResourceFileName.Asset_Resources.Asset_List)
-		{
-			if (!stage.StartsWith("StageData/")) continue;
-			using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(folder, stage + ".json")));
-			WeaponTypeEnum drop = Enum.Parse<WeaponTypeEnum>(doc.RootElement.GetProperty("dropWeapon").GetString());
-			bool boss = doc.RootElement.GetProperty("boss").GetBoolean();
-			foreach (JsonElement path in doc.RootElement.GetProperty("enemyPrefabs").EnumerateArray())
-				Prefab(path.GetString(), enemy => {
-					BB_EnemyStatusData status = enemy.AddComponent<BB_EnemyStatusData>();
-					enemy.AddComponent<BB_EnemyWeaponData>();
-					enemy.AddComponent<BB_NestDamageSender>();
-					NestBody(enemy, 0.6f);
-					GameObject slot = Slot(enemy, 180f);
-					WeaponTypeEnum type = drop;
-					if (enemy.name == "Stage01_1")
-					{
-						type = WeaponTypeEnum.MachineGun_A;
-						status.HP = 10;
-						status.rollSpeed = 0.1f;
-						status.weaponHPRate = 0.05f;
-						status.weaponFirstATKRate = 10f;
-					}
-					Weapon(Child(slot, type.ToString()), type);
-					if (!boss) return;
-					slot.AddComponent<PrefabInPrefab>();
-					Set(enemy.AddComponent<BB_Boss>(), "weapons", new[] { WeaponPrefab(type).GetComponent<WE_IWeapon>() });
-				});
-		}
+		WeaponTypeEnum drop = Enum.Parse<WeaponTypeEnum>(data.GetProperty("dropWeapon").GetString());
+		bool boss = data.GetProperty("boss").GetBoolean();
+		foreach (JsonElement path in data.GetProperty("enemyPrefabs").EnumerateArray())
+			Prefab(path.GetString(), enemy => {
+				BB_EnemyStatusData status = enemy.AddComponent<BB_EnemyStatusData>();
+				enemy.AddComponent<BB_EnemyWeaponData>();
+				enemy.AddComponent<BB_NestDamageSender>();
+				NestBody(enemy, 0.6f);
+				GameObject slot = Slot(enemy, 180f);
+				WeaponTypeEnum type = drop;
+				if (enemy.name == "Stage01_1")
+				{
+					type = WeaponTypeEnum.MachineGun_A;
+					status.HP = 10;
+					status.rollSpeed = 0.1f;
+					status.weaponHPRate = 0.05f;
+					status.weaponFirstATKRate = 10f;
+				}
+				Weapon(Child(slot, type.ToString()), type);
+				if (!boss) return;
+				slot.AddComponent<PrefabInPrefab>();
+				Set(enemy.AddComponent<BB_Boss>(), "weapons", new[] { WeaponPrefab(type).GetComponent<WE_IWeapon>() });
+			});
 	}
 
 	// The weapon of type on go (a weapon prefab's root, or the child of an enemy nest's slot): its
