@@ -120,8 +120,7 @@ public static partial class GameScenes
 	// A result window's OK button: the window lets go of the EXP event, then the battle goes on.
 	static UIButton BattleOKButton(MonoBehaviour window, BattleManager manager, string method)
 	{
-		UIButton ok = Child<UIButton>(window.gameObject, "OKButton");
-		ok.onClick.Add(new EventDelegate(window, "touchOKButton"));
+		UIButton ok = Button(window.gameObject, "OKButton", window, "touchOKButton").GetComponent<UIButton>();
 		ok.onClick.Add(new EventDelegate(manager, method));
 		return ok;
 	}
@@ -140,9 +139,7 @@ public static partial class GameScenes
 		foreach (string star in new[] { "star1Sprite", "star2Sprite", "star3Sprite" })
 			Set(window, star, Child<UISprite>(go, star));
 		Set(window, "enemySpriteRoot", Child<UIWidget>(go, "EnemySpriteRoot"));
-		UIButton videoShare = Child<UIButton>(go, "VideoShareButton");
-		videoShare.onClick.Add(new EventDelegate(manager, "videoShareButtonTouched"));
-		Set(window, "videoShareButton", videoShare);
+		Set(window, "videoShareButton", Button(go, "VideoShareButton", manager, "videoShareButtonTouched").GetComponent<UIButton>());
 		Set(window, "tweens", BattleWindowTweens(go));
 		return window;
 	}

@@ -57,10 +57,8 @@ public static partial class GameScenes
 
 		loginBonus(root);
 		// The share button with a screenshot; its mark goes away while a share bonus was taken within a day.
-		SendSNSButton share = Child<UIButton>(root, "ShareButton").gameObject.AddComponent<SendSNSButton>();
-		Set(share, "message", "巣のバトルで遊んでるッピ！");
+		SendSNSButton share = shareButton(root, "巣のバトルで遊んでるッピ！", "StageSelect");
 		Set(share, "screenShot", true);
-		Set(share, "scene", "StageSelect");
 		Child<SS_ShareBonus>(share.gameObject, "ShareBonusMark");
 	}
 
@@ -78,12 +76,18 @@ public static partial class GameScenes
 		Set(button, "starSprite", Child<UISprite>(button.gameObject, "Star"));
 	}
 
+	// A share button that sends message, the analytics labelling it with scene.
+	static SendSNSButton shareButton(GameObject parent, string message, string scene)
+	{
+		SendSNSButton share = Child<UIButton>(parent, "ShareButton").gameObject.AddComponent<SendSNSButton>();
+		Set(share, "message", message);
+		return Set(share, "scene", scene);
+	}
+
 	// A level-clear view of level lv; its share button tells of the clear.
 	static SS_LevelClearDisp.LevelClearView levelClearView(GameObject parent, int lv)
 	{
-		SendSNSButton share = Child<UIButton>(parent, "ShareButton").gameObject.AddComponent<SendSNSButton>();
-		Set(share, "message", "レベル" + lv + "のマップをクリアしたッピ！");
-		Set(share, "scene", "LevelClear" + lv);
+		SendSNSButton share = shareButton(parent, "レベル" + lv + "のマップをクリアしたッピ！", "LevelClear" + lv);
 		TitleTelop telop = Child<TitleTelop>(parent, "Telop");
 		TextRoll roll = Child<TextRoll>(telop.gameObject, "Text");
 		roll.gameObject.AddComponent<UILabel>();
