@@ -198,9 +198,9 @@ namespace BB_Util {
 					if ( weapon != null ) {
 						//衝突地点から反射ベクトル上に算出
 						startPos = hit.point + ( hit.normal * 0.1f );
-						// hit.fraction is the 0 to 1 share of the ray's length, not a distance, so
-						// the remaining range shrinks by less than the distance travelled.
-						rayLength -= hit.fraction;
+						// hit.fraction is the 0 to 1 share of the ray's length, so the range left
+						// loses the distance travelled.
+						rayLength -= hit.fraction * rayLength;
 						direction = Vector3.Reflect( direction , hit.normal );
 						refrectWeapon = weapon;
 					} else {
@@ -279,7 +279,7 @@ namespace BB_Util {
 					if ( weapon != null ) {
 						//衝突地点から反射ベクトル上に算出
 						startPos = hit.point + ( hit.normal * 0.1f );
-						rayLength -= hit.fraction;
+						rayLength -= hit.fraction * rayLength;
 						direction = Vector3.Reflect( direction , hit.normal );
 						refrectWeapon = weapon;
 					} else {
