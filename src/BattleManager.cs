@@ -410,9 +410,6 @@ public class BattleManager : MonoBehaviour {
 
 		GameObject.FindGameObjectWithTag("ChallengePopupQueue").GetComponent<ChallengePopupQueue>().stopPopup();
 
-		// The result coroutine is also started directly below.
-		Invoke("_playerWin", winloseWaitTime);
-
 		StartCoroutine(_playerWin());
 	}
 
