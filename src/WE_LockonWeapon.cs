@@ -44,7 +44,7 @@ public class WE_LockonWeapon : WE_IWeapon {
 		
 		bullet.init(this);
 
-		createEffect(effectOn, pos, transform.rotation);
+		createEffect(effectOn, pos, rollingSprite.transform.rotation);
 
 		if (seOn && shotSE != SE_TAG.NONE) {
 			
@@ -104,8 +104,8 @@ public class WE_LockonWeapon : WE_IWeapon {
 		
 		// Wraps the difference into -180 to 180 so the sprite turns the short way, e.g. 350
 		// becomes -10.
-		if ( value > 180)  {value -= 360;
-		}else if(value < -180) {value += 360;}
+		while ( value > 180)  {value -= 360;}
+		while ( value < -180) {value += 360;}
 
 		// Turns at most rollClampAng degrees per frame, so turning speed depends on frame rate.
 		value = Mathf.Clamp(value, -rollClampAng, rollClampAng);
