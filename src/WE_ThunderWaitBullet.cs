@@ -38,6 +38,9 @@ public class WE_ThunderWaitBullet : WE_IBullet
         {
             startScale = transform.localScale.x;
         }
+        // The shrink starts from the world size; lossyScale is the parents' scale.
+        lossyScale = transform.lossyScale.x / transform.localScale.x;
+        currentScale = transform.lossyScale.x;
 
         parentPos = parentWepaon.transform;
         shotPosAdd = parentWepaon.shotPosAdd;
