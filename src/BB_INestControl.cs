@@ -396,6 +396,9 @@ public class BB_INestControl : MonoBehaviour {
                 if( w.type != WeaponTypeEnum.Spike_A && w.type != WeaponTypeEnum.Spike_B && w.type != WeaponTypeEnum.Spike_C ){
                     continue;
                 }
+                if( w.GetComponent<WE_SpikeWeapon>().isSpikeBroken() ){
+                    continue;
+                }
 
                 float cross = Vector2.Angle(adir, w.transform.up);
                 // Vector2.Angle is never negative, so in effect this tests angle <
@@ -671,7 +674,7 @@ public class BB_INestControl : MonoBehaviour {
 
                 if( s1.isSpikeBroken() == false ){
                     Debug.Log("hit Spike->Weapon :" + s1.name + " , " + hw.name );
-                    s1.tackleHitSpike();
+                    s1.tackleHitWeapon();
                     hw.damaged( float.MaxValue, WeaponTypeEnum.None );
                     this.damaged(s1.atk);
                 }else{
