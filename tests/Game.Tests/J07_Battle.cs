@@ -180,6 +180,94 @@ public class J07_BattleKinds : HostTest
 	}
 }
 
+// The weapon rules a battle rests on: a nest's weapon bonuses, reflected lasers, the lock-on turret's
+// turn, thunder's waiting shot and a tackle against a spike.
+public class J07_BattleWeaponRules : HostTest
+{
+	// A nest's weapon ATK bonus raises a weapon's attack, not its HP.
+	[Fact]
+	public void J07_Battle_WeaponHPTakesTheNestsHPBonus()
+	{
+		GameController gc = BattleRun.Boot();
+		PlayerDataManager player = Singleton<PlayerDataManager>.Instance;
+		player.DebugChangeLv(Constants.Setting.LV_MAX);
+		Assert.Equal(PlayerDataManager.ChangeStatusResultEnum.OK, player.changeWeaponATK(true));
+		WE_IWeapon gun = BattleRun.Enter(gc).getPlayerNestControl()[0].weapons[0];
+		Assert.Equal(gun.base_hp, gun.maxhp, 3);
+	}
+
+	// A laser that reflects off a barrier 2.9 ahead goes on for what is left of its range of 10.
+	[Fact]
+	public void J07_Battle_ReflectedLaserKeepsItsRange()
+	{
+		GameObject go = HostTools.Child(null, "Barrier", "PlayerWeapon");
+		go.layer = 11;
+		go.transform.position = new Vector3(0f, 3f, 0f);
+		go.AddComponent<BoxCollider2D>().size = new Vector2(2f, 0.2f);
+		go.AddComponent<WE_IWeapon>().type = WeaponTypeEnum.Barrier_A;
+		BB_Util.ReflectResult through = BB_Util.compReflectLaser.compLaserFirstTargetThrough(new Vector2(0f, 0f), new Vector2(0f, 1f), 10f, 0, "EnemyBullet");
+		BB_Util.ReflectResult laser = BB_Util.compReflectLaser.compLaser(new Vector2(0f, 0f), new Vector2(0f, 1f), 10f, 0);
+		foreach (BB_Util.ReflectResult r in new[] { through, laser })
+		{
+			Assert.Equal(3, r.reflectPoint.Count);
+			Assert.Equal(2.8f - 7.1f, r.reflectPoint[2].y, 3);
+		}
+	}
+
+	// The turret turns the short way to a target behind it on the left: from 350 up to 353, not down.
+	[Fact]
+	public void J07_Battle_LockonTurnsTheShortWay()
+	{
+		GameController gc = BattleRun.Boot();
+		Singleton<WeaponDataManager>.Instance.getNewWeapon(Singleton<WeaponDataManager>.Instance.createRandomWeapon(WeaponTypeEnum.Missile_A, 1, 1));
+		Singleton<PlayerDataManager>.Instance.changeWeapon(0, WeaponTypeEnum.Missile_A);
+		Resources.Load<BB_EnemyStatusData>("Prefabs/Enemy/Nest/Stage01_1").rollSpeed = 0f;
+		WE_IWeapon turret = BattleRun.Enter(gc).getPlayerNestControl()[0].weapons[0];
+		Transform sprite = HostTools.Get<SpriteRenderer>(turret, "rollingSprite").transform;
+		turret.transform.rotation = Quaternion.Euler(0f, 0f, 90f);
+		foreach (GameObject nest in GameObject.FindGameObjectsWithTag("EnemyNest"))
+			nest.transform.position = turret.transform.position + Quaternion.Euler(0f, 0f, -170f) * new Vector3(3f, 0f, 0f);
+		sprite.rotation = Quaternion.Euler(0f, 0f, 350f);
+		EngineHost.Step();
+		Assert.Equal(353f, sprite.rotation.eulerAngles.z, 0);
+	}
+
+	// Thunder's waiting shot shrinks away after its life time, 0.05 a frame.
+	[Fact]
+	public void J07_Battle_ThunderWaitShotShrinksAway()
+	{
+		WE_IWeapon gun = BattleRun.Enter(BattleRun.Boot()).getPlayerNestControl()[0].weapons[0];
+		WE_IBullet shot = ((GameObject)Object.Instantiate(Resources.Load<GameObject>("Host/Battle/ThunderWaitBullet"))).GetComponent<WE_IBullet>();
+		shot.init(gun);
+		HostTools.Set(shot, "lifeTime", 0f);
+		EngineHost.Step();
+		Assert.True(shot != null && shot.gameObject.activeSelf);
+		Assert.Equal(0.95f, shot.transform.localScale.x, 3);
+		Assert.True(EngineHost.StepUntil(() => shot == null || !shot.gameObject.activeSelf, 30));
+	}
+
+	// An enemy's unbroken spike that meets the tackling nest's gun breaks the gun and is itself only
+	// broken (a spike against a spike is destroyed).
+	[Fact]
+	public void J07_Battle_TackleOnASpikeBreaksTheWeaponAndKeepsTheSpike()
+	{
+		BattleManager battle = BattleRun.Enter(BattleRun.Boot(), 14);
+		BB_PlayerNestControl player = battle.getPlayerNestControl()[0];
+		BB_EnemyNestControl enemy = battle.getEnemyNestControl()[0];
+		WE_IWeapon gun = player.weapons[0];
+		WE_SpikeWeapon spike = Assert.IsType<WE_SpikeWeapon>(enemy.weapons[0]);
+		float toEnemy = MathMy.AngleVecToVecDeg(player.transform.position, enemy.transform.position) - 90f;
+		gun.transform.rotation = Quaternion.Euler(0f, 0f, toEnemy);
+		spike.transform.rotation = Quaternion.Euler(0f, 0f, toEnemy + 180f);
+		player.tackleTarget = enemy;
+		HostTools.Set<BB_INestControl>(player, "onTackle", true);
+		player.hitNestToNest(enemy);
+		EngineHost.Step();
+		Assert.True(gun == null);
+		Assert.True(spike != null && spike.isSpikeBroken());
+	}
+}
+
 // Reaches a battle as the game does, as a returning player (the tutorial over): boot, stage select,
 // the stage's battle start, then GameController.gotoBattleScene.
 public static class BattleRun
