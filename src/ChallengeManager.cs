@@ -124,7 +124,7 @@ public class ChallengeManager : Singleton<ChallengeManager> {
 
 	private void dataLoad(){
 		if(excelData == null){
-			excelData = Resources.Load("/ChallengeDatas") as ExcelChallengeDataSO;
+			excelData = Resources.Load("ChallengeDatas") as ExcelChallengeDataSO;
 			if(excelData == null){
 				Debug.LogError("ChallengeManager initialize Error : ExcelData ScriptableObject was not Found");
 				return;

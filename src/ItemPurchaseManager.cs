@@ -197,7 +197,7 @@ public class ItemPurchaseManager : Singleton<ItemPurchaseManager> {
 
         if( excelData == null )
         {
-            excelData = Resources.Load( "/ItemPackData" ) as ExcelItemPackDataSO;
+            excelData = Resources.Load( "ItemPackData" ) as ExcelItemPackDataSO;
 
             if( excelData == null )
             {

@@ -73,7 +73,7 @@ public class LvUpEXPTable : MonoBehaviour {
 
 	void Start(){
 		if (excelData == null) {
-			excelData = Resources.Load("/LvUpEXPDatas") as ExcelLvUpEXPTableSO;
+			excelData = Resources.Load("LvUpEXPDatas") as ExcelLvUpEXPTableSO;
 			if(excelData == null){
 				Debug.LogError("LvUpEXPTable initialize Error : ExcelData ScriptableObject was not Found");
 				return;

@@ -17,7 +17,7 @@ public class StageEXPTable : MonoBehaviour {
 	
 	void Start(){
 		if (excelData == null) {
-			excelData = Resources.Load("/StageEXPDatas") as ExcelStageEXPTableSO;
+			excelData = Resources.Load("StageEXPDatas") as ExcelStageEXPTableSO;
 			if(excelData == null){
 				Debug.LogError("StageEXPTable initialize Error : ExcelData ScriptableObject was not Found");
 				return;

@@ -392,7 +392,7 @@ public class WeaponDataManager : Singleton<WeaponDataManager> {
 	private void dataLoad(){
 		if(baseWeaponDatas == null){
 			if(excelData == null){
-				excelData = Resources.Load("/BaseWeaponDatas") as ExcelBaseWeaponDataSO;
+				excelData = Resources.Load("BaseWeaponDatas") as ExcelBaseWeaponDataSO;
 				if(excelData == null){
 					Debug.LogError("WeaponDataManager initialize Error : ExcelData ScriptableObject was not Found");
 					return;

@@ -247,8 +247,8 @@ public static partial class GameHost
 	static void BuildEXPManager(GameObject root)
 	{
 		root.AddComponent<ExpManager>();
-		Set(root.AddComponent<LvUpEXPTable>(), "excelData", Resources.Load(ResourceFileName.Asset_Resources._LvUpEXPDatas));
-		Set(root.AddComponent<StageEXPTable>(), "excelData", Resources.Load(ResourceFileName.Asset_Resources._StageEXPDatas));
+		Set(root.AddComponent<LvUpEXPTable>(), "excelData", Resources.Load("LvUpEXPDatas"));
+		Set(root.AddComponent<StageEXPTable>(), "excelData", Resources.Load("StageEXPDatas"));
 	}
 
 	// With the game flags and challenges. The cut-ins each on a child of their own: the cut-in tween
@@ -257,7 +257,7 @@ public static partial class GameHost
 	{
 		GameController gc = root.AddComponent<GameController>();
 		root.AddComponent<GameFlagState>();
-		Set(root.AddComponent<ChallengeManager>(), "excelData", Resources.Load("/ChallengeDatas"));
+		Set(root.AddComponent<ChallengeManager>(), "excelData", Resources.Load("ChallengeDatas"));
 		Set(gc, "backImagePrefab", Placeholder<UISprite>("BackImage").gameObject);
 		Set(gc, "titleCutin", Cutin(root, "TitleCutin"));
 		Set(gc, "battleStartCutin", Cutin(root, "BattleStartCutin"));
@@ -315,7 +315,7 @@ public static partial class GameHost
 	static void BuildPurchaseManager(GameObject root)
 	{
 		ItemPurchaseManager items = root.AddComponent<ItemPurchaseManager>();
-		Set(items, "excelData", Resources.Load(ResourceFileName.Asset_Resources._ItemPackData));
+		Set(items, "excelData", Resources.Load("ItemPackData"));
 		foreach (string icon in new[] { "getEXP", "battleEXPUp", "getRare", "AtkUp", "HPUp", "AspdUp", "BattlePack", "BattleSpeedUp" })
 			Set(items, icon + "_IconPrefab", Placeholder<UISprite>(icon + "Icon", sprite => {
 				// The EXP icon shows its amount on its first child "EXPLabel" (the shops and challenge rows use it).
@@ -374,7 +374,7 @@ public static partial class GameHost
 	// Blank icon and display object for every weapon type.
 	static void BuildWeaponDataManager(GameObject root)
 	{
-		Set(root.AddComponent<WeaponDataManager>(), "excelData", Resources.Load(ResourceFileName.Asset_Resources._BaseWeaponDatas));
+		Set(root.AddComponent<WeaponDataManager>(), "excelData", Resources.Load("BaseWeaponDatas"));
 		WeaponPrefabs prefabs = root.AddComponent<WeaponPrefabs>();
 		WeaponPrefabs.atlas atlas = new WeaponPrefabs.atlas();
 		WeaponPrefabs.sprite sprite = new WeaponPrefabs.sprite();
