@@ -259,8 +259,9 @@ public class SaveManager : Singleton<SaveManager> {
 		}
 		public static Dictionary<ChallengeIDEnum,int> load(){
 			loaded = true;
-			if(Singleton<SaveManager>.Instance.exist(KEY)){
-				Dictionary<string,int> hashdata = Singleton<SaveManager>.Instance.loadHash<string,int>(KEY);
+			// loadHash returns null when the stored data does not read; the default below replaces it.
+			Dictionary<string,int> hashdata = Singleton<SaveManager>.Instance.exist(KEY) ? Singleton<SaveManager>.Instance.loadHash<string,int>(KEY) : null;
+			if(hashdata != null){
 				Dictionary<ChallengeIDEnum,int> countHash = new Dictionary<ChallengeIDEnum, int>();
 				foreach(KeyValuePair<string,int> kv in hashdata){
 					ChallengeIDEnum id = ChallengeIDEnum.None;

@@ -136,6 +136,7 @@ public class J04_SaveRestore : HostTest
 		ES2.SaveRaw("5,?,", "MyCurrentEquipsData", es2);
 		ES2.SaveRaw("MachineGun_A,1,3,2,2,2,\nNoSuchWeapon,1,3,2,2,2,", "MyWeaponPointData", es2);
 		ES2.SaveRaw("1,1,\nflag,1,", "GameFlagsData", es2);
+		ES2.SaveRaw("BattleWin,5,", "ChallengeCount", es2);
 
 		List<StageSaveData> stages = Save.loadStageScore();
 		Assert.Equal((57, true, 0), (stages.Count, stages[0].playable, stages[0].winCount));
@@ -143,6 +144,7 @@ public class J04_SaveRestore : HostTest
 		Assert.Equal(new[] { WeaponTypeEnum.MachineGun_A, WeaponTypeEnum.None, WeaponTypeEnum.None }, Save.loadCurrentEquipsData());
 		Assert.Equal(1, Save.loadWeaponPointData()[WeaponTypeEnum.MachineGun_A].rank);
 		Assert.False(Save.loadGameFlags()[GameFlagEnum.FirstEquipView]);
+		Assert.Empty(SaveManager.ChallengeCount.load());
 		Assert.Contains(EngineHost.LogLines, l => l.StartsWith("Error: loadStageScore failed"));
 
 		// The defaults were written back: they load now without errors.
@@ -152,6 +154,7 @@ public class J04_SaveRestore : HostTest
 		Save.loadCurrentEquipsData();
 		Save.loadWeaponPointData();
 		Save.loadGameFlags();
+		SaveManager.ChallengeCount.load();
 		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Error: ") || l.StartsWith("Exception: "));
 	}
 }
