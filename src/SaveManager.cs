@@ -416,9 +416,9 @@ public class SaveManager : Singleton<SaveManager> {
 			str += datas[i].loseCout+",";
 			str += datas[i].perfectCleared?"1,":"0,";
 			str += datas[i].higeScore+",";
-			str += datas[i].fastestTime+",";
-			str += datas[i].bestBrakePer+",";
-			str += datas[i].bestHPPer+",";
+			str += datas[i].fastestTime.ToString(System.Globalization.CultureInfo.InvariantCulture)+",";
+			str += datas[i].bestBrakePer.ToString(System.Globalization.CultureInfo.InvariantCulture)+",";
+			str += datas[i].bestHPPer.ToString(System.Globalization.CultureInfo.InvariantCulture)+",";
 			if(i != datas.Count-1){
 				str += "\n"; //改行
 			}
@@ -443,9 +443,9 @@ public class SaveManager : Singleton<SaveManager> {
 						data.loseCout = int.Parse(strs[2]);
 						data.perfectCleared = strs[3]=="1";
 						data.higeScore = int.Parse(strs[4]);
-						data.fastestTime = float.Parse(strs[5]);
-						data.bestBrakePer = float.Parse(strs[6]);
-						data.bestHPPer = float.Parse(strs[7]);
+						data.fastestTime = float.Parse(strs[5], System.Globalization.CultureInfo.InvariantCulture);
+						data.bestBrakePer = float.Parse(strs[6], System.Globalization.CultureInfo.InvariantCulture);
+						data.bestHPPer = float.Parse(strs[7], System.Globalization.CultureInfo.InvariantCulture);
 					}
 					catch(System.Exception e){
 						Debug.LogError("loadStageScore failed : data parse Error "+e.Message);

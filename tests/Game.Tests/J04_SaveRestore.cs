@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -123,6 +124,27 @@ public class J04_SaveRestore : HostTest
 		Assert.Equal(TutorialStepEnum.TutorialBegin, SaveManager.TutorialStep.load());
 		Assert.False(SaveManager.OptionBattleSpeed.load());
 		Assert.NotEqual(userID, Save.loadUserID());
+	}
+
+	// A phone whose language writes a decimal comma keeps the stages' fractional times and rates.
+	[Fact]
+	public void StageScoreFractionsSurviveADecimalCommaLocale()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Boot();
+			List<StageSaveData> stages = Save.loadStageScore();
+			stages[0].fastestTime = 45.5f;
+			stages[0].bestHPPer = 0.8f;
+			Save.saveStageScore(stages);
+			Restart();
+			Boot();
+			stages = Save.loadStageScore();
+			Assert.Equal((45.5f, 0.8f), (stages[0].fastestTime, stages[0].bestHPPer));
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	// A stored line that does not parse is replaced by the default, which is written back.
