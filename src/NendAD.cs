@@ -118,8 +118,8 @@ public class NendAD : IShowAD {
 
 	override public void setupAD( int iconSize ) {
 		// Runs only once per process because nendADObj is static; later calls keep the first
-		// settings.
-		if (nendADObj != null) { return; }
+		// settings and take its icon and banner.
+		if (nendADObj != null) { nendIcon = nendADObj.GetComponent<NendAdIcon>(); nendBanner = nendADObj.GetComponent<NendAdBanner>(); return; }
 		nendADObj = Instantiate (nendADPrefab) as GameObject;
 		DontDestroyOnLoad (nendADObj);
 		// Placed beside this object in the hierarchy.

@@ -66,4 +66,26 @@ public class J18_Ads : HostTest
 		Assert.False(strip.gameObject.activeSelf);
 		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
 	}
+
+	// A second NendAD, as after a scene reload, shows the ad object that the first one set up.
+	[Fact]
+	public void J18_Ads_SecondNendADShowsTheSharedAd()
+	{
+		GameObject prefab = new GameObject("NendAD");
+		prefab.AddComponent<NendAdIcon>();
+		prefab.AddComponent<NendAdBanner>();
+		NendAD ad = null;
+		for (int i = 0; i < 2; i++)
+		{
+			ad = Child<NendAD>(null, "NendADHolder");
+			Set(ad, "nendADPrefab", prefab);
+			Set(ad, "icon_icon", new[] { new NendAd.Icon() });
+			foreach (string f in new[] { "debug_icon", "release_icon", "debug_banner", "release_banner" })
+				Set(ad, f, new NendAD.OS_Account { android = new NendAD.Account(), iOS = new NendAD.Account() });
+			ad.setupAD(45);
+		}
+		ad.showBanner();
+		ad.showIcons();
+		Assert.Equal(new[] { "nend stand-in: Show NendAdBanner", "nend stand-in: Show NendAdIcon" }, EngineHost.LogLines.Where(l => l.StartsWith("nend stand-in")));
+	}
 }
