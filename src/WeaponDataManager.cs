@@ -20,6 +20,7 @@ public class WeaponDataManager : Singleton<WeaponDataManager> {
 
 		if(!baseWeaponDatas.ContainsKey(weaponType)){
 			Debug.LogError("BaseWeaponData not contain [" + weaponType + "]");
+			return null;
 		}
 		return baseWeaponDatas[weaponType];
 	}
