@@ -86,8 +86,14 @@ public class MyCoroutine : MonoBehaviour
             return;
         }
             
-        foreach (Routine routine in routineList)
+        // The loop walks a copy, so a routine may start or stop routines: a new one takes its first
+        // step on the next Update, and stopped ones take no further step.
+        foreach (Routine routine in routineList.ToArray())
         {
+            if (!routineList.Contains(routine))
+            {
+                continue;
+            }
             // The frame that brings the wait to zero or below does not step the routine; it
             // continues on the following frame.
             if (routine.waitTime > 0)
@@ -112,8 +118,7 @@ public class MyCoroutine : MonoBehaviour
             }
         }
 
-        // Finished routines are removed after the loop, since foreach cannot change the list it
-        // walks.
+        // Finished routines are removed after the loop.
         routineList.RemoveAll(r => r.finished);
     }
 }
