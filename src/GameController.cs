@@ -140,6 +140,7 @@ public class GameController : Singleton<GameController> {
 		if (showADsCount >= showADsNum){
 			showADsCount = 0;
 			ShowADsManager.Instance.showInterstitial();
+			return true;
 		}
         return false;
 	}
