@@ -31,10 +31,6 @@ public class MyExchanger : Singleton<MyExchanger>
 	{
 		base.Awake ();
 
-		ExchangerPluginAndroid.onStartWaiting += ExchangerOnStartWaiting;
-		ExchangerPluginAndroid.onShow += ExchangerOnShow;
-		ExchangerPluginAndroid.onShowNotPossible += ExchangerOnShowNotPossible;
-		ExchangerPluginAndroid.onDismiss += ExchangerOnDismiss;
 		// Assigned with "=", not "+=", so it replaces any earlier handler and is not removed in
 		// OnDisable.
 		ExchangerPluginAndroid.isQuitOnShowNotPossible = HandleExchangerOnShowNotPossible;
@@ -43,8 +39,16 @@ public class MyExchanger : Singleton<MyExchanger>
 		DontDestroyOnLoad (this.gameObject);
 	}
 
+	void OnEnable()
+	{
+		ExchangerPluginAndroid.onStartWaiting += ExchangerOnStartWaiting;
+		ExchangerPluginAndroid.onShow += ExchangerOnShow;
+		ExchangerPluginAndroid.onShowNotPossible += ExchangerOnShowNotPossible;
+		ExchangerPluginAndroid.onDismiss += ExchangerOnDismiss;
+	}
+
 	/// <summary>
-	/// Undoes the Awake subscriptions so the plugin never calls into a disabled object.
+	/// Undoes the OnEnable subscriptions so the plugin never calls into a disabled object.
 	/// </summary>
 	void OnDisable()
 	{
