@@ -20,6 +20,7 @@ public class WeaponDataManager : Singleton<WeaponDataManager> {
 
 		if(!baseWeaponDatas.ContainsKey(weaponType)){
 			Debug.LogError("BaseWeaponData not contain [" + weaponType + "]");
+			return null;
 		}
 		return baseWeaponDatas[weaponType];
 	}
@@ -392,7 +393,7 @@ public class WeaponDataManager : Singleton<WeaponDataManager> {
 	private void dataLoad(){
 		if(baseWeaponDatas == null){
 			if(excelData == null){
-				excelData = Resources.Load("/BaseWeaponDatas") as ExcelBaseWeaponDataSO;
+				excelData = Resources.Load("BaseWeaponDatas") as ExcelBaseWeaponDataSO;
 				if(excelData == null){
 					Debug.LogError("WeaponDataManager initialize Error : ExcelData ScriptableObject was not Found");
 					return;
