@@ -34,7 +34,7 @@ public class ChallengeTable : MonoBehaviour
 
 		descript.text = data.description;
 
-		// A PiyoCoin reward picks no icon, so rewardIcon stays null for it.
+		// A PiyoCoin or None reward picks no icon, so rewardIcon stays null and no icon is added.
 		UIWidget rewardIcon = null;
 		switch(data.rewardID)
 		{
@@ -47,10 +47,14 @@ public class ChallengeTable : MonoBehaviour
 			case ChallengeRewardIDEnum.PiyoCoin:		break;
 		}
 
-		GameObject rewardObj = NGUITools.AddChild(rewardIconRoot.gameObject,  rewardIcon.gameObject);
+		GameObject rewardObj = null;
+		if(rewardIcon != null)
+		{
+			rewardObj = NGUITools.AddChild(rewardIconRoot.gameObject,  rewardIcon.gameObject);
 
-		rewardObj.transform.localPosition = Vector3.zero;
-		rewardObj.transform.localScale = new Vector3(rewardIconSize, rewardIconSize, 0);
+			rewardObj.transform.localPosition = Vector3.zero;
+			rewardObj.transform.localScale = new Vector3(rewardIconSize, rewardIconSize, 0);
+		}
 
 		// EXP rewards hide the icon's EXPLabel, move the icon down, and show the amount without
 		// the "x " prefix.

@@ -31,12 +31,17 @@ public class J13_Challenges : HostTest
 		Assert.Equal("七転び八起き", Get<UILabel>(queue.GetChild(0).GetComponent<ChallengePopUI>(), "titleLabel").text);
 		Assert.True(EngineHost.StepUntil(() => queue.childCount == 0, 300));
 
-		// The window lists every challenge; the cleared one's button gives its reward once.
+		// The window lists every challenge (a coin reward with its amount, no icon); the cleared
+		// one's button gives its reward once.
+		Challenges.getChallengeData("ItemUse").rewardID = ChallengeRewardIDEnum.PiyoCoin;
 		ranking.challengeButtonTouched();
 		ChallengeWindow window = Get<ChallengeWindow>(ranking, "challengeWindow");
 		Transform grid = Get<UIGrid>(window, "tableRootGrid").transform;
 		string[] ids = Challenges.getIDList();
 		Assert.Equal(ids.Length, grid.childCount);
+		ChallengeTable coinRow = grid.FindChild(System.Array.IndexOf(ids, "ItemUse") + "_challengeTable").GetComponent<ChallengeTable>();
+		Assert.Equal("x 3", Get<UILabel>(coinRow, "rewardNum").text);
+		Assert.Equal(0, Get<UIWidget>(coinRow, "rewardIconRoot").transform.childCount);
 		ChallengeTable row = grid.FindChild(System.Array.IndexOf(ids, "BattleLose") + "_challengeTable").GetComponent<ChallengeTable>();
 		GameObject getButton = Get<UIButton>(row, "getButton").gameObject;
 		Assert.True(getButton.activeSelf);
