@@ -78,7 +78,7 @@ public class SS_BonusItemRoll : MonoBehaviour {
 			speed *= stopFunc;
 
 			if (stopMinSpeed >= speed && speed >= 0 ||
-			    stopMinSpeed <= speed && speed <= 0) {
+			    -stopMinSpeed <= speed && speed <= 0) {
 				rollFinish = true;
 				getItemZoom ();
 			}
@@ -91,7 +91,7 @@ public class SS_BonusItemRoll : MonoBehaviour {
 
 			childAngs [i] += speed * Time.deltaTime;
 			if (childAngs [i] >= 360) childAngs [i] -= 360;
-			else if (childAngs [i] <= -360) childAngs [i] += 360;
+			else if (childAngs [i] < 0) childAngs [i] += 360;
 		}
 
 		// 中心を前面に出す

@@ -19,8 +19,8 @@ public class SS_BonusItemTable : MonoBehaviour {
 	private TweenScale twScale;
 
 	public void startTweenAnime(Vector3 toPosition){
-		// The tween plays from the given local position to the current world position.
-		twPos.to = transform.position;
+		// The tween plays from the given local position to the current local position.
+		twPos.to = transform.localPosition;
 		twPos.from = toPosition;
 		twPos.enabled = true;
 		twPos.ResetToBeginning ();

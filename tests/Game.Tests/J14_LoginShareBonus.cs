@@ -58,6 +58,32 @@ public class J14_LoginShareBonus : HostTest
 		Assert.Equal(coins, Coins.currentCoinNum());
 	}
 
+	// A roulette that turns backwards stops too, with the front table as the prize; off its
+	// parent's centre, the prize zooms where it stopped.
+	[Fact]
+	public void J14_LoginBonus_BackwardRouletteStops()
+	{
+		LaterRun.ToStageSelect(false);
+		SS_LoginBonus bonus = Singleton<SS_LoginBonus>.Instance;
+		SS_BonusItemRoll roll = Get<SS_BonusItemRoll>(bonus, "itemRoll");
+		UITweener stop = Get<UITweener[]>(bonus, "stopButtonTweens")[0];
+		Assert.True(EngineHost.StepUntil(() => stop.gameObject.activeInHierarchy && !stop.enabled, 300));
+		Set(roll, "speed", -360f);
+		Set(roll, "width", 100f);
+		Set(roll, "height", 50f);
+		roll.transform.localPosition = new Vector3(0, -40, 0);
+		EngineHost.Step(10);
+		bonus.stopButtonTouched();
+		Assert.True(EngineHost.StepUntil(() => Get<UITweener[]>(bonus, "okButtonTweens")[0].gameObject.activeSelf, 600));
+		SS_BonusItemTable front = null;
+		foreach (SS_BonusItemTable t in Get<SS_BonusItemTable[]>(roll, "itemTables"))
+			if (front == null || t.getDepth() > front.getDepth()) front = t;
+		Vector3 stopped = front.GetComponent<TweenPosition>().from;
+		Assert.Equal(stopped, front.transform.localPosition);
+		foreach (SS_BonusItemTable t in Get<SS_BonusItemTable[]>(roll, "itemTables"))
+			Assert.True(t == front || t.transform.localPosition.y > stopped.y);
+	}
+
 	// The share bonus mark stays until a share is made, then goes within a second.
 	[Fact]
 	public void J14_ShareBonus_MarkGoesAfterAShare()
