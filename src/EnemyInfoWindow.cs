@@ -63,8 +63,8 @@ public class EnemyInfoWindow : MonoBehaviour {
 		StageDataSO stageData = StageDataManager.Instance.getStageData(stageNum);
 		for(int i=0;i<stageData.enemyPrefabs.Length;i++){
 			Transform root = null;
-			// A two-enemy stage uses nests 3 and 4. Other counts fill nests 1 to 3, and a fourth
-			// or later enemy gets a null root, which places it at scene root.
+			// A two-enemy stage uses nests 3 and 4. Other counts fill nests 1 to 5, and a sixth or
+			// later enemy gets a null root, which places it at scene root.
 			if(stageData.enemyPrefabs.Length != 2){
 				if(i == 0){
 					root = nest1Root.transform;
@@ -72,6 +72,10 @@ public class EnemyInfoWindow : MonoBehaviour {
 					root = nest2Root.transform;
 				}else if(i == 2){
 					root = nest3Root.transform;
+				}else if(i == 3){
+					root = nest4Root.transform;
+				}else if(i == 4){
+					root = nest5Root.transform;
 				}
 			}else{
 				if(i == 0){

@@ -65,6 +65,17 @@ public class J06_BattleStart : HostTest
 		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
 	}
 
+	// A stage of four enemies shows the fourth in the info window's nest 4.
+	[Fact]
+	public void EnemyInfoShowsAFourthEnemy()
+	{
+		BattleStartManager manager = ToBattleStart(SpecialItemEnum.AtkUp, 0);
+		StageDataSO stage = Singleton<StageDataManager>.Instance.getStageData(1);
+		stage.enemyPrefabs = new[] { stage.enemyPrefabs[0], stage.enemyPrefabs[0], stage.enemyPrefabs[0], stage.enemyPrefabs[0] };
+		Tap(manager, "EnemyInfoButton");
+		Assert.Equal(2, Get<UIWidget>(Get<EnemyInfoWindow>(manager, "enemyInfo"), "nest4Root").transform.childCount);
+	}
+
 	// Return goes back to stage select and pays nothing; an item picked is not used, and a button
 	// with no items opens the item shop instead.
 	[Fact]
