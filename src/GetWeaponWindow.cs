@@ -30,7 +30,11 @@ public class GetWeaponWindow : MonoBehaviour
         
         WeaponDataManager manager = Singleton<WeaponDataManager>.Instance;
         UISprite atlasObj = manager.getAtlasPrefab(data.type);
-        // Adds a new icon copy each call, drawn one depth above the root.
+        // Replaces the icon of an earlier call with a new copy, drawn one depth above the root.
+        foreach (Transform child in iconRoot.transform)
+        {
+            Destroy(child.gameObject);
+        }
         GameObject iconObj = NGUITools.AddChild(iconRoot.gameObject, atlasObj.gameObject);
         NGUITools.AdjustDepth(iconObj, iconRoot.depth + 1);
         iconObj.transform.localScale = new Vector3(iconScale, iconScale, 0.0f);

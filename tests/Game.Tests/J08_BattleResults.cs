@@ -83,6 +83,11 @@ public class J08_BattleResults : HostTest
 		Assert.False(Hears(win));
 		Assert.True(BattleRun.Shown(battle, "getWeaponWindow"));
 		Assert.False(BattleRun.Shown(battle, "winWindow"));
+		// Shown once more, the window still holds one weapon icon.
+		GetWeaponWindow getWindow = HostTools.Get<GetWeaponWindow>(battle, "getWeaponWindow");
+		getWindow.init(drop);
+		EngineHost.Step();
+		Assert.Equal(1, HostTools.Get<UIWidget>(getWindow, "iconRoot").transform.childCount);
 		Tap(battle, "GetWeaponWindow/OKButton");
 		Assert.True(EngineHost.StepUntil(() => GameHost.IsShown("StageSelect"), 300));
 		EquipWeaponData saved = Saves.loadWeaponPointData()[WeaponTypeEnum.Missile_A];
