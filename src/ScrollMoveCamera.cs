@@ -185,8 +185,8 @@ public class ScrollMoveCamera : MonoBehaviour {
 
 
 		// 方向が逆だった場合リセットする
-		if((this.dragDistance > 0.0f && dragMoveDistance < 0.0f) ||
-		   (this.dragDistance < 0.0f && dragMoveDistance > 0.0f)){
+		if((this.dragDistance > 0.0f && dragMoveDistance > 0.0f) ||
+		   (this.dragDistance < 0.0f && dragMoveDistance < 0.0f)){
 
 			this.dragStartTime = Time.time;
 			this.dragDistance  = 0.0f;

@@ -22,6 +22,26 @@ public class J05_StageSelect : HostTest
 		return Get<SS_GameLvChange>(manager, "lv" + lv + "Button").gameObject.activeSelf;
 	}
 
+	// ScrollMoveCamera, a map dragged by touch: a drag one way flings on with the speed of all of it
+	// (1.5 over 0.1 s with factor 120 gives 0.125, less 3% a frame).
+	[Fact]
+	public void ScrollCameraFlingsOnAfterAOneWayDrag()
+	{
+		ScrollMoveCamera cam = new GameObject("Map").AddComponent<ScrollMoveCamera>();
+		cam.moveMax = new Vector2(100, 0);
+		cam.transform.localPosition = new Vector3(50, 0, 0);
+		EngineHost.Step();
+		cam.onTouchDown(new Vector2());
+		for (int i = 0; i < 3; i++)
+		{
+			EngineHost.Step();
+			cam.onDragging(new Vector2(), new Vector2(-50, 0));
+		}
+		cam.onTouchUp(new Vector2());
+		EngineHost.Step();
+		Assert.Equal(51.5f + 0.125f * 0.97f, cam.transform.localPosition.x, 3);
+	}
+
 	[Fact]
 	public void J05_StageSelect_NewPlayerOpensBattleStart()
 	{
