@@ -10,7 +10,7 @@ public class BS_FitTween : MonoBehaviour {
 	/// Offsets the tween start from the fixed end point, so the tween always slides in by fromDiff
 	/// and stops at toPos.
 	/// </summary>
-	void OnStart(){
+	void Start(){
 		tweenPos.from = toPos+fromDiff;
 		tweenPos.to = toPos;
 	}

@@ -65,6 +65,20 @@ public class J06_BattleStart : HostTest
 		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
 	}
 
+	// BS_FitTween sets its tween's ends when it starts: from toPos + fromDiff to toPos.
+	[Fact]
+	public void FitTweenSetsItsEndsAtStart()
+	{
+		TweenPosition tween = new GameObject("Fit").AddComponent<TweenPosition>();
+		BS_FitTween fit = tween.gameObject.AddComponent<BS_FitTween>();
+		Set(fit, "tweenPos", tween);
+		Set(fit, "toPos", new Vector3(10, 0, 0));
+		Set(fit, "fromDiff", new Vector3(0, -50, 0));
+		EngineHost.Step();
+		Assert.Equal(new Vector3(10, -50, 0), tween.from);
+		Assert.Equal(new Vector3(10, 0, 0), tween.to);
+	}
+
 	// A stage of four enemies shows the fourth in the info window's nest 4.
 	[Fact]
 	public void EnemyInfoShowsAFourthEnemy()
