@@ -47,6 +47,11 @@ public class ChallengeTable : MonoBehaviour
 			case ChallengeRewardIDEnum.PiyoCoin:		break;
 		}
 
+		// The icon of an earlier initialize goes, so a row set up again shows one icon.
+		foreach(Transform child in rewardIconRoot.transform)
+		{
+			Destroy(child.gameObject);
+		}
 		GameObject rewardObj = null;
 		if(rewardIcon != null)
 		{
