@@ -31,7 +31,7 @@ public class LoadingIcon : MonoBehaviour {
 			// one step.
 			deltaTime = 0;
 			Vector3 eulerAngles	= transform.localEulerAngles;
-			transform.eulerAngles	= eulerAngles + new Vector3 (0, 0, 360f / division);
+			transform.localEulerAngles	= eulerAngles + new Vector3 (0, 0, 360f / division);
 		}		
 	}
 }
