@@ -153,6 +153,7 @@ public class MainFrameManager : ISceneManager {
 			}
 		} else {
 			expLabel.text = string.Empty;
+			expSlider.foregroundWidget.enabled = true;
 			expSlider.value = 1;
 		}
 	}
