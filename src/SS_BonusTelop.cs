@@ -32,8 +32,8 @@ public class SS_BonusTelop : MonoBehaviour {
 			
 			tw.enabled =  true;
 			tw.duration = moveTime;
-			// Delays stack each time show is called, because += is applied to the existing delay.
-			tw.delay += delay;
+			// The delay is set, not added to, so a later show staggers the same as the first.
+			tw.delay = delay;
 			tw.PlayForward ();
 
 			// Each tweener starts 0.1 s after the one before it.
