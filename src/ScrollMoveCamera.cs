@@ -39,7 +39,7 @@ public class ScrollMoveCamera : MonoBehaviour {
 	private void Start(){
 
 		// ドラッグ調整
-		this.dragMoveMax = Screen.width / 400;
+		this.dragMoveMax = Screen.width / 400f;
 	}
 
 	private void Update(){
