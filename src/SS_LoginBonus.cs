@@ -82,8 +82,8 @@ public class SS_LoginBonus : Singleton<SS_LoginBonus> {
 	}
 	
 	/// <summary>
-	/// Replays the same tweens forward; _hideEnd is reached through the legacy string-based finish
-	/// callback on tweens[0].
+	/// Plays the same tweens in reverse, so the frame closes as it opened; _hideEnd is reached
+	/// through the legacy string-based finish callback on tweens[0].
 	/// </summary>
 	private void hide(){
 		if(frame == null){return;}
@@ -91,7 +91,7 @@ public class SS_LoginBonus : Singleton<SS_LoginBonus> {
 		tweens[0].eventReceiver = this.gameObject;
 		foreach( UITweener tw in tweens ){
 			tw.enabled = true;
-			tw.PlayForward();
+			tw.PlayReverse();
 		}
 	}
 	
