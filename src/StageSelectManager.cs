@@ -65,12 +65,14 @@ public class StageSelectManager : ISceneManager {
 		
 		// -1 means not yet chosen; the saved level is used only on the first initialize, and the
 		// in-memory choice is kept after that.
+		int lv = currentGameLv;
 		if(currentGameLv == -1){
-			currentGameLv = SaveManager.LastPlayLevel.load ();
+			lv = SaveManager.LastPlayLevel.load ();
 		}
 		// When called with the current level, changeGameLevel also restores the scroll position
-		// saved by finalize.
-		changeGameLevel( currentGameLv );
+		// saved by finalize; on the first initialize currentGameLv is still -1, so the map keeps
+		// its default position.
+		changeGameLevel( lv );
 
 		if(mainFrame== null){
 			mainFrame = GameObject.FindGameObjectWithTag("MainFrameManager").GetComponent<MainFrameManager>();
