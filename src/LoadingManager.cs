@@ -74,7 +74,7 @@ public class LoadingManager : MonoBehaviour {
 				continue;
 			}
 
-			loadStartTime = Time.time;
+			loadStartTime = Time.realtimeSinceStartup;
 			try 
 			{
 				// Only paths under Prefabs/Common are loaded; any other path logs a warning and
@@ -87,7 +87,7 @@ public class LoadingManager : MonoBehaviour {
 						GameObject obj	= Instantiate (prefab) as GameObject;
 						obj.name	= prefab.name;
 						obj.transform.parent	= common.transform;
-						Debug.Log("Resouces ["+res+"] loading Time :" + (Time.time - loadStartTime).ToString());
+						Debug.Log("Resouces ["+res+"] loading Time :" + (Time.realtimeSinceStartup - loadStartTime).ToString());
 					}
 					else{
 						Debug.Log("Resouces ["+res+"] is aleady exist in common");

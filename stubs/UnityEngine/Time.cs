@@ -9,5 +9,10 @@ namespace UnityEngine
 		public static float deltaTime { get { return EngineHost.FrameLength * timeScale; } }
 
 		public static float timeScale { get; set; } = 1f;
+
+		// Seconds since the program started, from the clock: it moves within a frame too.
+		public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
+
+		static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 	}
 }
