@@ -74,14 +74,15 @@ public class J14_LoginShareBonus : HostTest
 		roll.transform.localPosition = new Vector3(0, -40, 0);
 		EngineHost.Step(10);
 		bonus.stopButtonTouched();
+		SS_BonusItemTable[] tables = Get<SS_BonusItemTable[]>(roll, "itemTables");
+		SS_BonusItemTable prize = null;
+		Assert.True(EngineHost.StepUntil(() => (prize = Array.Find(tables, t => t.GetComponent<TweenPosition>().enabled)) != null, 600));
+		Vector3 stopped = prize.GetComponent<TweenPosition>().from;
 		Assert.True(EngineHost.StepUntil(() => Get<UITweener[]>(bonus, "okButtonTweens")[0].gameObject.activeSelf, 600));
-		SS_BonusItemTable front = null;
-		foreach (SS_BonusItemTable t in Get<SS_BonusItemTable[]>(roll, "itemTables"))
-			if (front == null || t.getDepth() > front.getDepth()) front = t;
-		Vector3 stopped = front.GetComponent<TweenPosition>().from;
-		Assert.Equal(stopped, front.transform.localPosition);
-		foreach (SS_BonusItemTable t in Get<SS_BonusItemTable[]>(roll, "itemTables"))
-			Assert.True(t == front || t.transform.localPosition.y > stopped.y);
+		Assert.Equal(stopped, prize.transform.localPosition);
+		// The prize is the lowest on the ellipse.
+		foreach (SS_BonusItemTable t in tables)
+			Assert.True(t == prize || t.transform.localPosition.y > stopped.y);
 	}
 
 	// The share bonus mark stays until a share is made, then goes within a second.
