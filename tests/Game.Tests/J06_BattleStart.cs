@@ -65,6 +65,31 @@ public class J06_BattleStart : HostTest
 		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Exception: "));
 	}
 
+	// BS_FitTween sets its tween's ends when it starts: from toPos + fromDiff to toPos.
+	[Fact]
+	public void FitTweenSetsItsEndsAtStart()
+	{
+		TweenPosition tween = new GameObject("Fit").AddComponent<TweenPosition>();
+		BS_FitTween fit = tween.gameObject.AddComponent<BS_FitTween>();
+		Set(fit, "tweenPos", tween);
+		Set(fit, "toPos", new Vector3(10, 0, 0));
+		Set(fit, "fromDiff", new Vector3(0, -50, 0));
+		EngineHost.Step();
+		Assert.Equal(new Vector3(10, -50, 0), tween.from);
+		Assert.Equal(new Vector3(10, 0, 0), tween.to);
+	}
+
+	// A stage of four enemies shows the fourth in the info window's nest 4.
+	[Fact]
+	public void EnemyInfoShowsAFourthEnemy()
+	{
+		BattleStartManager manager = ToBattleStart(SpecialItemEnum.AtkUp, 0);
+		StageDataSO stage = Singleton<StageDataManager>.Instance.getStageData(1);
+		stage.enemyPrefabs = new[] { stage.enemyPrefabs[0], stage.enemyPrefabs[0], stage.enemyPrefabs[0], stage.enemyPrefabs[0] };
+		Tap(manager, "EnemyInfoButton");
+		Assert.Equal(2, Get<UIWidget>(Get<EnemyInfoWindow>(manager, "enemyInfo"), "nest4Root").transform.childCount);
+	}
+
 	// Return goes back to stage select and pays nothing; an item picked is not used, and a button
 	// with no items opens the item shop instead.
 	[Fact]

@@ -58,6 +58,33 @@ public class J14_LoginShareBonus : HostTest
 		Assert.Equal(coins, Coins.currentCoinNum());
 	}
 
+	// A roulette that turns backwards stops too, with the front table as the prize; off its
+	// parent's centre, the prize zooms where it stopped.
+	[Fact]
+	public void J14_LoginBonus_BackwardRouletteStops()
+	{
+		LaterRun.ToStageSelect(false);
+		SS_LoginBonus bonus = Singleton<SS_LoginBonus>.Instance;
+		SS_BonusItemRoll roll = Get<SS_BonusItemRoll>(bonus, "itemRoll");
+		UITweener stop = Get<UITweener[]>(bonus, "stopButtonTweens")[0];
+		Assert.True(EngineHost.StepUntil(() => stop.gameObject.activeInHierarchy && !stop.enabled, 300));
+		Set(roll, "speed", -360f);
+		Set(roll, "width", 100f);
+		Set(roll, "height", 50f);
+		roll.transform.localPosition = new Vector3(0, -40, 0);
+		EngineHost.Step(10);
+		bonus.stopButtonTouched();
+		SS_BonusItemTable[] tables = Get<SS_BonusItemTable[]>(roll, "itemTables");
+		SS_BonusItemTable prize = null;
+		Assert.True(EngineHost.StepUntil(() => (prize = Array.Find(tables, t => t.GetComponent<TweenPosition>().enabled)) != null, 600));
+		Vector3 stopped = prize.GetComponent<TweenPosition>().from;
+		Assert.True(EngineHost.StepUntil(() => Get<UITweener[]>(bonus, "okButtonTweens")[0].gameObject.activeSelf, 600));
+		Assert.Equal(stopped, prize.transform.localPosition);
+		// The prize is the lowest on the ellipse.
+		foreach (SS_BonusItemTable t in tables)
+			Assert.True(t == prize || t.transform.localPosition.y > stopped.y);
+	}
+
 	// The share bonus mark stays until a share is made, then goes within a second.
 	[Fact]
 	public void J14_ShareBonus_MarkGoesAfterAShare()
