@@ -34,6 +34,10 @@ public class SelectWeaponWindow : MonoBehaviour {
 	private void dispWeapon(WeaponItem item, EquipWeaponData data) {
 		WeaponDataManager manager = Singleton<WeaponDataManager>.Instance;
 		UISprite atlasObj = manager.getAtlasPrefab(data.type);
+		// 前回のアイコンを消してから追加する
+		foreach (Transform child in item.iconRoot.transform) {
+			Destroy(child.gameObject);
+		}
 		GameObject iconObj = NGUITools.AddChild(item.iconRoot.gameObject, atlasObj.gameObject);
 		NGUITools.AdjustDepth(iconObj, item.iconRoot.depth + 1);
 		iconObj.transform.localScale = new Vector3(iconScale, iconScale, 0.0f);

@@ -108,6 +108,11 @@ public class J08_BattleResults : HostTest
 		Assert.True(BattleRun.Shown(battle, "selectWeaponWindow"));
 		Assert.Same(drop, Weapons.getEquipWeaponData(WeaponTypeEnum.Missile_A));
 		EquipWeaponData second = HostTools.Get<EquipWeaponData>(battle, "newWeapon");
+		// Shown once more, each side still holds one weapon icon.
+		SelectWeaponWindow select = HostTools.Get<SelectWeaponWindow>(battle, "selectWeaponWindow");
+		select.init(drop, second);
+		EngineHost.Step();
+		Assert.Equal(1, HostTools.Get<SelectWeaponWindow.WeaponItem>(select, "oldItem").iconRoot.transform.childCount);
 		Tap(battle, "SelectWeaponWindow/NewButton");
 		Assert.Same(second, Weapons.getEquipWeaponData(WeaponTypeEnum.Missile_A));
 		Assert.True(EngineHost.StepUntil(() => GameHost.IsShown("StageSelect"), 300));
