@@ -11,14 +11,21 @@ public class J14_LoginShareBonus : HostTest
 	static ItemManager Items { get { return Singleton<ItemManager>.Instance; } }
 	static readonly SpecialItemEnum[] battlePack = { SpecialItemEnum.BattleEXPUp, SpecialItemEnum.AtkUp, SpecialItemEnum.HPUp, SpecialItemEnum.AspdUp };
 
-	[Fact]
-	public void J14_LoginBonus_RouletteOnceADay()
+	// Stage select as a returning player, once the roulette's stop button has come up.
+	static SS_LoginBonus ToRoulette()
 	{
 		LaterRun.ToStageSelect(false);
 		SS_LoginBonus bonus = Singleton<SS_LoginBonus>.Instance;
-		SS_BonusItemRoll roll = Get<SS_BonusItemRoll>(bonus, "itemRoll");
 		UITweener stop = Get<UITweener[]>(bonus, "stopButtonTweens")[0];
 		Assert.True(EngineHost.StepUntil(() => stop.gameObject.activeInHierarchy && !stop.enabled, 300));
+		return bonus;
+	}
+
+	[Fact]
+	public void J14_LoginBonus_RouletteOnceADay()
+	{
+		SS_LoginBonus bonus = ToRoulette();
+		SS_BonusItemRoll roll = Get<SS_BonusItemRoll>(bonus, "itemRoll");
 
 		// A table per bonus item, turning.
 		SS_BonusItemTable[] tables = Get<SS_BonusItemTable[]>(roll, "itemTables");
@@ -63,11 +70,8 @@ public class J14_LoginShareBonus : HostTest
 	[Fact]
 	public void J14_LoginBonus_BackwardRouletteStops()
 	{
-		LaterRun.ToStageSelect(false);
-		SS_LoginBonus bonus = Singleton<SS_LoginBonus>.Instance;
+		SS_LoginBonus bonus = ToRoulette();
 		SS_BonusItemRoll roll = Get<SS_BonusItemRoll>(bonus, "itemRoll");
-		UITweener stop = Get<UITweener[]>(bonus, "stopButtonTweens")[0];
-		Assert.True(EngineHost.StepUntil(() => stop.gameObject.activeInHierarchy && !stop.enabled, 300));
 		Set(roll, "speed", -360f);
 		Set(roll, "width", 100f);
 		Set(roll, "height", 50f);
