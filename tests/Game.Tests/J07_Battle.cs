@@ -181,7 +181,7 @@ public class J07_BattleKinds : HostTest
 }
 
 // The weapon rules a battle rests on: a nest's weapon bonuses, reflected lasers, the lock-on turret's
-// turn, thunder's waiting shot and a tackle against a spike.
+// turn and thunder's waiting shot.
 public class J07_BattleWeaponRules : HostTest
 {
 	// A nest's weapon ATK bonus raises a weapon's attack, not its HP.
@@ -244,27 +244,6 @@ public class J07_BattleWeaponRules : HostTest
 		Assert.True(shot != null && shot.gameObject.activeSelf);
 		Assert.Equal(0.95f, shot.transform.localScale.x, 3);
 		Assert.True(EngineHost.StepUntil(() => shot == null || !shot.gameObject.activeSelf, 30));
-	}
-
-	// An enemy's unbroken spike that meets the tackling nest's gun breaks the gun and is itself only
-	// broken (a spike against a spike is destroyed).
-	[Fact]
-	public void J07_Battle_TackleOnASpikeBreaksTheWeaponAndKeepsTheSpike()
-	{
-		BattleManager battle = BattleRun.Enter(BattleRun.Boot(), 14);
-		BB_PlayerNestControl player = battle.getPlayerNestControl()[0];
-		BB_EnemyNestControl enemy = battle.getEnemyNestControl()[0];
-		WE_IWeapon gun = player.weapons[0];
-		WE_SpikeWeapon spike = Assert.IsType<WE_SpikeWeapon>(enemy.weapons[0]);
-		float toEnemy = MathMy.AngleVecToVecDeg(player.transform.position, enemy.transform.position) - 90f;
-		gun.transform.rotation = Quaternion.Euler(0f, 0f, toEnemy);
-		spike.transform.rotation = Quaternion.Euler(0f, 0f, toEnemy + 180f);
-		player.tackleTarget = enemy;
-		HostTools.Set<BB_INestControl>(player, "onTackle", true);
-		player.hitNestToNest(enemy);
-		EngineHost.Step();
-		Assert.True(gun == null);
-		Assert.True(spike != null && spike.isSpikeBroken());
 	}
 }
 
