@@ -479,8 +479,8 @@ public class BattleManager : MonoBehaviour {
 
 			if (Singleton<GameController>.Instance.tutorialStep != TutorialStepEnum.TutorialEnd)
 			{
-				// Tutorial drops are always made with rank bounds 10 and 10.
-				newWeapon = Singleton<WeaponDataManager>.Instance.createRandomWeapon(type, 10, 10);
+				// Tutorial drops are always made at the top rank.
+				newWeapon = Singleton<WeaponDataManager>.Instance.createRandomWeapon(type, Constants.Setting.RANK_MAX, Constants.Setting.RANK_MAX);
 			}
 			else
 			{
