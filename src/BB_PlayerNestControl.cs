@@ -32,9 +32,9 @@ public class BB_PlayerNestControl : BB_INestControl {
         // A nest with more points gets lower HP each: a base of 1000 gives 550 for Double and 400
         // for Triple.
         if( nestPoint == NestTypeEnum.Double ){
-            maxHP = (float)(maxHP * doubleNestHPRaito);
+            maxHP = maxHP * doubleNestHPRaito;
         }else if( nestPoint == NestTypeEnum.Triple ){
-            maxHP = (float)(maxHP * tripleNestHPRaito);
+            maxHP = maxHP * tripleNestHPRaito;
         }
         
         HP               = maxHP;
