@@ -26,14 +26,14 @@ public class BB_PlayerNestControl : BB_INestControl {
 
         var data = Singleton<PlayerDataManager>.Instance.getNestStatus();
 
-        var nestPoint = data.nestPoint.type;
+        var nestType = data.nestPoint.type;
         maxHP = data.maxHP;
 
         // A nest with more points gets lower HP each: a base of 1000 gives 550 for Double and 400
         // for Triple.
-        if( nestPoint == NestTypeEnum.Double ){
+        if( nestType == NestTypeEnum.Double ){
             maxHP = maxHP * doubleNestHPRaito;
-        }else if( nestPoint == NestTypeEnum.Triple ){
+        }else if( nestType == NestTypeEnum.Triple ){
             maxHP = maxHP * tripleNestHPRaito;
         }
         
