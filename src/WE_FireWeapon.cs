@@ -51,9 +51,7 @@ public class WE_FireWeapon : WE_IWeapon {
 		yield return new WaitForSeconds(0.5f);
 
 
-		GameObject obj = base.fire(false, true, false);
-
-		beamObj = obj;
+		beamObj = base.fire(false, true, false);
 
 		if (shotEffectPrefab != null) {
 			
