@@ -194,22 +194,22 @@ public class WE_IWeapon : MonoBehaviour {
 			gameObject.tag = "EnemyWeapon";
 			
 			//武器本体のポイント情報取得
-			BB_EnemyWeaponData fp = transform.parent.parent.GetComponent<BB_EnemyWeaponData>();
+			BB_EnemyWeaponData ewData = transform.parent.parent.GetComponent<BB_EnemyWeaponData>();
 			//武器データ取得
 			BaseWeaponData baseData = Singleton<WeaponDataManager>.Instance.getBaseWeaponData(type);
 
 
 			// Linear interpolation by rank: point 1 gives minATK, point RANK_MAX gives maxATK.
 			base_atk = baseData.minATK + (baseData.maxATK - baseData.minATK)
-				* (float)(fp.atk_point - 1 )/ (float)(Constants.Setting.RANK_MAX - 1 );
+				* (float)(ewData.atk_point - 1 )/ (float)(Constants.Setting.RANK_MAX - 1 );
 
 			base_hp = baseData.minHP + (baseData.maxHP - baseData.minHP)
-				* (float)(fp.hp_point - 1)/ (float)(Constants.Setting.RANK_MAX - 1);
+				* (float)(ewData.hp_point - 1)/ (float)(Constants.Setting.RANK_MAX - 1);
 
 			// Inverted: rank 1 gives lateAspd and rank RANK_MAX gives fastAspd, since aspd is the
 			// delay between shots.
 			base_aspd = baseData.fastAspd + (baseData.lateAspd - baseData.fastAspd)
-				* (1 - (float)(fp.aspd_point - 1)/(float)(Constants.Setting.RANK_MAX - 1));
+				* (1 - (float)(ewData.aspd_point - 1)/(float)(Constants.Setting.RANK_MAX - 1));
 
 			base_firstAtkTime = baseData.firstAtkTime;
 			
