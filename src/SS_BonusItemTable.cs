@@ -18,10 +18,10 @@ public class SS_BonusItemTable : MonoBehaviour {
 	private TweenPosition twPos;
 	private TweenScale twScale;
 
-	public void startTweenAnime(Vector3 toPosition){
+	public void startTweenAnime(Vector3 fromPosition){
 		// The tween plays from the given local position to the current local position.
 		twPos.to = transform.localPosition;
-		twPos.from = toPosition;
+		twPos.from = fromPosition;
 		twPos.enabled = true;
 		twPos.ResetToBeginning ();
 
