@@ -409,16 +409,16 @@ public class WeaponDataManager : Singleton<WeaponDataManager> {
 					continue;
 				}
 
-				bool isNotFound = false;
+				bool isFound = false;
 				foreach(BaseWeaponData data in excelData.list){
 					if(data.type == type){
 						baseWeaponDatas[type] = data;
-						isNotFound = true;
+						isFound = true;
 						break;
 					}
 				}
 
-				if(!isNotFound){
+				if(!isFound){
 					Debug.LogError("WeaponDataManager Error : ColudNot found BaseData in ExcelData " + type);
 				}
 			}
