@@ -61,6 +61,6 @@ public class EquipWeaponData {
 	}
 
 	private static float pointRate(int point){
-		return (float)(point - 1) / (float)(Constants.Setting.RANK_MAX - 1);
+		return (float)(point - 1) / (Constants.Setting.RANK_MAX - 1);
 	}
 }

@@ -31,26 +31,26 @@ public class NestStatusData{
 
 		// Scales HP by HP / STATUS_MAX, so HP 0 gives minHP and HP STATUS_MAX gives maxHP.
 		maxHP = (int)(nestBaseData.minHP + (nestBaseData.maxHP - nestBaseData.minHP) * 
-		            ((float)pointData.HP / (float)Constants.Setting.STATUS_MAX));
+		            ((float)pointData.HP / Constants.Setting.STATUS_MAX));
 		// Levels 1..STATUS_MAX map linearly onto min..max. If STATUS_MAX were 5, level 3 would
 		// give (3-1)/(5-1) = 0.5, halfway.
 		weaponATKRate = nestBaseData.minWeaponATK + 
 			(nestBaseData.maxWeaponATK - nestBaseData.minWeaponATK) * 
 				((float)(pointData.weaponATK - 1) / 
-				 	((float)Constants.Setting.STATUS_MAX - 1));
+				 	(Constants.Setting.STATUS_MAX - 1));
 		weaponHPRate = nestBaseData.minWeaponHP + 
 			(nestBaseData.maxWeaponHP - nestBaseData.minWeaponHP) * 
 				((float)(pointData.weaponHP - 1) / 
-				 ((float)Constants.Setting.STATUS_MAX - 1));
+				 (Constants.Setting.STATUS_MAX - 1));
 		// Inverted: speed 1 gives lateASPD and the top speed level gives fastASPD. The same speed
 		// level also drives speedRate.
 		aspdRate = nestBaseData.fastASPD + 
 			(nestBaseData.lateASPD - nestBaseData.fastASPD) * 
 				(1 - (float)(pointData.speed - 1) / 
-				 ((float)Constants.Setting.STATUS_MAX - 1));
+				 (Constants.Setting.STATUS_MAX - 1));
 		speedRate = nestBaseData.minRollSpeed + 
 			(nestBaseData.maxRollSpeed - nestBaseData.minRollSpeed) * 
-				((float)(pointData.speed - 1) / ((float)Constants.Setting.STATUS_MAX - 1));
+				((float)(pointData.speed - 1) / (Constants.Setting.STATUS_MAX - 1));
 		
 		//装備武器枠数変更
 		WeaponTypeEnum[] weaponArray = 

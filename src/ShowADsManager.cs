@@ -48,7 +48,7 @@ public class ShowADsManager : Singleton<ShowADsManager> {
 
 		// 50 dp converted to pixels, then to NGUI units. Example: density 2 gives 100 px; with
 		// activeHeight 640 and a screen 1280 high this gives 50.
-		bannerHeight = (int)(convertDPtoPX (50) * ((float)r.activeHeight / (float)Screen.height));
+		bannerHeight = (int)(convertDPtoPX (50) * ((float)r.activeHeight / Screen.height));
 	}
 
 	public static int convertDPtoPX(int height) {
@@ -67,7 +67,7 @@ public class ShowADsManager : Singleton<ShowADsManager> {
 
 		// iconBackHeight is given for a 640-pixel-high screen. With 100, a 1280 screen and
 		// activeHeight 640: 100 * 2 * 0.5 = 100.
-		iconHeight = (int) ( iconBackHeight * ( Screen.height / 640.0f ) * ((float)r.activeHeight / (float)Screen.height));
+		iconHeight = (int) ( iconBackHeight * ( Screen.height / 640.0f ) * ((float)r.activeHeight / Screen.height));
 	}
 
 	void Awake() {

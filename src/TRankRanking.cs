@@ -114,7 +114,7 @@ public class TRankRanking : Singleton<TRankRanking> {
         if (!Debug.isDebugBuild)
         {
             // Both overloads widen to double for sendScore.
-            TRankUnity.sendScore((double)score, boardID);
+            TRankUnity.sendScore(score, boardID);
         }
 	}
 
@@ -127,7 +127,7 @@ public class TRankRanking : Singleton<TRankRanking> {
 	protected void postNumberScore( string boardID, float score){
         if (!Debug.isDebugBuild)
         {
-            TRankUnity.sendScore((double)score, boardID);
+            TRankUnity.sendScore(score, boardID);
         }
 	}
 }
