@@ -225,8 +225,7 @@ public class SaveManager : Singleton<SaveManager> {
 			if(Singleton<SaveManager>.Instance.exist(KEY)){
 				// loadHash returns null if the read throws ES2InvalidDataException, so callers may
 				// get null here.
-				Dictionary<string,bool> hashdata = Singleton<SaveManager>.Instance.loadHash<string,bool>(KEY);
-				return hashdata;
+				return Singleton<SaveManager>.Instance.loadHash<string,bool>(KEY);
 			}
 			Dictionary<string,bool> clearHash = new Dictionary<string, bool>();
 			save(clearHash);

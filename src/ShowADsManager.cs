@@ -52,13 +52,10 @@ public class ShowADsManager : Singleton<ShowADsManager> {
 	}
 
 	public static int convertDPtoPX(int height) {
-		float h = height;
 		// Read from the Android display metrics.
 		float density = DisplayMetricsAndroid.Density;
 
-		float targetHeight = h * density ;
-
-		return (int)targetHeight;
+		return (int)(height * density);
 	}
 
 	void culcIconsHeight () {
