@@ -19,12 +19,13 @@ public class J24_PushNotifications : HostTest
 		});
 		EngineHost.Step();
 		HealthManager health = HealthManager.Instance;
+		int interval = HostTools.Get<int>(health, "recoverySeconds");
 
 		// A battle's cost sets the full-health reminder; a second cost replaces it, later.
 		health.useHealth(3);
 		Assert.Single(fello.Scheduled);
 		DateTime first = fello.Scheduled[0].time;
-		Assert.InRange((first - DateTime.UtcNow).TotalSeconds, 3 * 300 - 5, 3 * 300 + 5);
+		Assert.InRange((first - DateTime.UtcNow).TotalSeconds, 3 * interval - 5, 3 * interval + 5);
 		health.useHealth(1);
 		Assert.Single(fello.Scheduled);
 		Assert.Equal("PiyoWarsPushNotifi_HealthRecover", fello.Scheduled[0].id);
