@@ -186,7 +186,7 @@ public class J07_BattleWeaponRules : HostTest
 {
 	// A nest's weapon ATK bonus raises a weapon's attack, not its HP.
 	[Fact]
-	public void J07_Battle_WeaponHPTakesTheNestsHPBonus()
+	public void J07_Battle_NestsATKBonusLeavesWeaponHP()
 	{
 		GameController gc = BattleRun.Boot();
 		PlayerDataManager player = Singleton<PlayerDataManager>.Instance;
